@@ -394,7 +394,7 @@ namespace Polenter.DesktopReminder {
                 return;
             }
 
-            mainWindow.ShowMainWindow();
+            mainWindow.ShowWindow();
 
             TraceLogger.TraceInformation(
                 Program.Log,

@@ -423,7 +423,7 @@ namespace Polenter.DesktopReminder
 							ReminderScheduler scheduler = AppServices.Instance.GetService<ReminderScheduler>();
 							TaskCounts counts = scheduler.GetCounts();
 							// Shows the current task counts in the tray for 2000 ms.
-							mainWindow.ShowTrayNotification(counts, 2000);
+							mainWindow.ShowTasksBalloon(counts, 2000);
 						}
 						break;
 				}

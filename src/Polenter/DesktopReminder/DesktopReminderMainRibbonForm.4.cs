@@ -198,7 +198,7 @@ namespace Polenter.DesktopReminder
                     this.exitRequested = true;
                     ReminderScheduler scheduler = AppServices.Instance.GetService<ReminderScheduler>();
                     TaskCounts counts = scheduler.GetCounts();
-                    this.mainWindow.ShowTrayNotification(counts, 2000);
+                    this.mainWindow.ShowTasksBalloon(counts, 2000);
                 }
                 // Cancelling keeps the form and its services alive while it sits in the tray.
                 e.Cancel = true;

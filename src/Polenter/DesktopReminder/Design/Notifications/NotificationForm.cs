@@ -325,7 +325,7 @@ namespace Polenter.DesktopReminder.Design.Notifications
             if (taskSelection != null)
                 taskSelection.SetSelectedTasks(new[] {Task});
 
-            TrayHost.ShowMainWindow();
+            TrayHost.ShowWindow();
         }
 
         private void OnSyncService_QueuedChanged(object sender, EventArgs e)

@@ -1,0 +1,15 @@
+using System;
+using Polenter.DesktopReminder.Model;
+
+namespace TaskSelection
+{
+    /// <summary>
+    /// The tasks selected in the active view.
+    /// </summary>
+    public interface ITaskSelection
+    {
+        Task[] GetSelectedTasks();
+
+        event EventHandler SelectedTasksChanged;
+    }
+}
