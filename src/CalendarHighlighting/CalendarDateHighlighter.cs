@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
-using DesktopReminder.Library;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Calendar;
 using DevExpress.XtraScheduler;
@@ -18,6 +17,13 @@ namespace CalendarHighlighting
         private readonly Skins.SkinSettings skinSettings;
         private Appointments.IAppointmentIndex appointments;
         private DateTime selectedDate;
+
+        public CalendarDateHighlighter(DateNavigator dateNavigator, Skins.SkinSettings skinSettings)
+        {
+            this.dateNavigator = dateNavigator;
+            this.skinSettings = skinSettings;
+            this.dateNavigator.CustomDrawDayNumberCell += OnCustomDrawDayNumberCell;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DateTime GetSelectedDate()

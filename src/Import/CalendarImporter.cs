@@ -8,7 +8,7 @@ using DevExpress.XtraScheduler;
 using Polenter.DesktopReminder.Model;
 using Polenter.DesktopReminder.Properties;
 
-using AppointmentMapping;
+using Polenter.DesktopReminder.Design.Calendar;
 using ImportErrors;
 using TaskQueries;
 

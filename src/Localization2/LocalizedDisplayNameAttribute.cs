@@ -10,6 +10,11 @@ namespace Localization2
     class LocalizedDisplayNameAttribute : DisplayNameAttribute
     {
         private readonly string resourceName;
+
+        public LocalizedDisplayNameAttribute(string resourceName)
+        {
+            this.resourceName = resourceName;
+        }
         
         public override string DisplayName
         {

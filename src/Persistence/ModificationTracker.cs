@@ -5,7 +5,6 @@ namespace Persistence
     using DevExpress.Xpo;
 
     using Polenter.DesktopReminder.Model;
-    using Polenter.DesktopReminder.Utils;
 
     using DateProviders;
 

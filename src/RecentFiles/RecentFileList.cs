@@ -26,12 +26,12 @@ namespace RecentFiles
         /// <summary>
         /// Lazy loaded property
         /// </summary>
-        private Strings _Strings;
+        private System.Collections.Specialized.StringCollection _Strings;
 
         /// <summary>
         /// Gets the list of last used files. Loads it from Properties.Settings on first use
         /// </summary>
-        public Strings GetRecentFiles()
+        public System.Collections.Specialized.StringCollection GetRecentFiles()
         {
             // The list is read from settings only on the first call for this instance, and that
             // same list object is returned on every later call.
@@ -106,13 +106,13 @@ namespace RecentFiles
             return b.ToString().TrimEnd(Separator);
         }
 
-        private Strings LoadList()
+        private System.Collections.Specialized.StringCollection LoadList()
         {
             // Settings are read once per instance, so a later change to LastUsedFiles is not seen
             // by this instance.
             if (_Strings == null)
             {
-                _Strings = new Strings();
+                _Strings = new System.Collections.Specialized.StringCollection();
                 ParseFiles(Settings.Default.LastUsedFiles);
             }
             return _Strings;

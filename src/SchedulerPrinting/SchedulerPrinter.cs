@@ -4,7 +4,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Localization;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Printing;
-using Polenter.DesktopReminder.Design.Printing;
 using Polenter.Services;
 using Resources3;
 using Synchronization2;
@@ -37,7 +36,7 @@ namespace SchedulerPrinting {
 			// The active view is saved here so it can be restored after the preview closes.
 			SchedulerViewType viewType = scheduler.ActiveViewType;
 			this.SetPrintStyle(viewType, scheduler);
-			v.DisposableScope scope = new v.DisposableScope();
+			Ui.DisposableScope scope = new Ui.DisposableScope();
 			try {
 				PrintableComponentLink link = new PrintableComponentLink();
 				link.Component = scheduler;
@@ -92,7 +91,7 @@ namespace SchedulerPrinting {
 			if (grid == null) {
 				return false;
 			}
-			v.DisposableScope scope = new v.DisposableScope();
+			Ui.DisposableScope scope = new Ui.DisposableScope();
 			try {
 				PrintableComponentLink link = new PrintableComponentLink();
 				link.Component = grid;

@@ -4,7 +4,6 @@ namespace Scheduling3
 
     using Polenter.DesktopReminder.Model;
     using Polenter.DesktopReminder.Properties;
-    using Polenter.DesktopReminder.Utils;
     using Polenter.Services;
 
     using App.Events;

@@ -10,7 +10,6 @@ namespace Strings
     using DevExpress.XtraScheduler.Commands;
 
     using Polenter.DesktopReminder.Model;
-    using Polenter.DesktopReminder.Utils;
 
 
     internal static class StringExtensions

@@ -14,7 +14,6 @@ namespace TaskViews
     using DevExpress.XtraScheduler;
 
     using Polenter.DesktopReminder.Model;
-    using Polenter.DesktopReminder.Utils;
 
     using TaskSelection;
 

@@ -137,6 +137,12 @@ namespace Tray
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void DisplayReminders()
+        {
+            this.ShowTasksBalloon(Polenter.Services.AppServices.Instance.GetService<Scheduling3.ReminderScheduler>().GetCounts(), 2000);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnTrayIconDoubleClick(object c, EventArgs e)
         {
             this.ShowWindow();

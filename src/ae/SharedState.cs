@@ -6,7 +6,6 @@ namespace ae
     using Usage;
     using SchedulerPrinting;
     using Tasks.Commands;
-    using DesktopReminder.Library;
     using DevExpress.UserSkins;
     using DevExpress.XtraScheduler;
     using Polenter.DesktopReminder;

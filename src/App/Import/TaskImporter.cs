@@ -17,7 +17,7 @@ namespace App.Import
 
 	using Synchronization2;
 
-	using Tasks.Commands;
+	using global::Tasks.Commands;
 
 	/// <summary>
 	/// Imports tasks from a chosen file, lets the user pick which to copy, and reports import

@@ -5,10 +5,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Drawing;
 using Polenter.DesktopReminder.Design.Calendar;
-using Polenter.DesktopReminder.Design.CommandReminder;
 using Polenter.DesktopReminder.Design.Notepad;
-using Polenter.DesktopReminder.Library;
-using Polenter.DesktopReminder.ReminderEngine;
 
 namespace Polenter.DesktopReminder
 {

@@ -3,6 +3,7 @@ using System;
 #endregion
 
 namespace Polenter.DesktopReminder.Model {
+	[Serializable]
 	public struct TimeOffset {
 		private int count;
 		private TimeUnit unit;

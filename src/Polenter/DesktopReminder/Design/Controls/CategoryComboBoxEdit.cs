@@ -4,11 +4,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using App.ImageCaching;
 using DevExpress.XtraEditors.Drawing;
-using Polenter.DesktopReminder.Gui;
-using Polenter.DesktopReminder.Localization;
 using Polenter.DesktopReminder.Model;
-using Polenter.DesktopReminder.Model.Repositories;
-using Polenter.DesktopReminder.Presenters;
 
 namespace Polenter.DesktopReminder.Design.Controls {
     [ToolboxItem(true)]

@@ -22,7 +22,7 @@ namespace Polenter.DesktopReminder.Design.DateNavigating
 
     public class DateNavigatorXtraUserControl : XtraUserControl
     {
-        private CalendarHighlighter highlighter;
+        private CalendarHighlighting.CalendarDateHighlighter highlighter;
 
         [Service]
         private SkinSettings skinSettings;
@@ -76,7 +76,7 @@ namespace Polenter.DesktopReminder.Design.DateNavigating
         public void Initialize()
         {
             AppServices.Instance.InjectServices(this);
-            highlighter = new CalendarHighlighter(dateNavigator, skinSettings);
+            highlighter = new CalendarHighlighting.CalendarDateHighlighter(dateNavigator, skinSettings);
             UpdateSelectedDate();
             SubscribeControlHandlers();
             OnCaptionChanged(EventArgs.Empty);

@@ -11,7 +11,7 @@ using Polenter.DesktopReminder.Design.Licensing;
 using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
 using Autostart;
-using Fonts;
+using Polenter.DesktopReminder.Appearance;
 using Licensing4;
 using Reminders;
 using Skins;

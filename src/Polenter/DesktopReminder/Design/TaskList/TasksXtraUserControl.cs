@@ -25,7 +25,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Dialogs;
 using DockLayout;
 using Licensing4;
-using Metadata;
 using Polenter.DesktopReminder.Design.DateNavigating;
 using Polenter.DesktopReminder.Design.Licensing;
 using Polenter.DesktopReminder.Model;
@@ -43,7 +42,6 @@ using TaskViews;
 using Tasks.Commands;
 using Ui;
 using ae;
-using ay;
 
 namespace Polenter.DesktopReminder.Design.TaskList
 {
@@ -444,7 +442,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
             if (DesignMode)
             {
                 BindingSource source = new BindingSource();
-                source.DataSource = Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(33554603));
+                source.DataSource = typeof(Task);
                 tasksGridControl.DataSource = source;
             }
         }

@@ -1,0 +1,13 @@
+namespace Domain
+{
+    /// <summary>
+    /// Mode of a sound device.
+    /// </summary>
+    public enum DeviceStatus
+    {
+        Unknown,
+        Stopped,
+        Playing,
+        Paused
+    }
+}

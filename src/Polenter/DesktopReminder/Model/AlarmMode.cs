@@ -1,0 +1,11 @@
+namespace Polenter.DesktopReminder.Model
+{
+    /// <summary>
+    /// Whether the task's alarm plays a sound.
+    /// </summary>
+    public enum AlarmMode
+    {
+        Default,
+        NoSound
+    }
+}
