@@ -41,11 +41,11 @@ namespace AppointmentScheduling
             // thrown before anything is changed.
             if (appointment.Type != AppointmentType.Normal && !task.IsRepeated)
             {
-                throw new ArgumentException(string.Format(Strings.ImpossibleTaskToAppointmentConversion, task.IsRepeated, appointment.Type, AppointmentType.Normal));
+                throw new ArgumentException(string.Format(Polenter.DesktopReminder.Properties.Resources.ImpossibleTaskToAppointmentConversion, task.IsRepeated, appointment.Type, AppointmentType.Normal));
             }
             if (appointment.Type != AppointmentType.Pattern && task.IsRepeated)
             {
-                throw new ArgumentException(string.Format(Strings.ImpossibleTaskToAppointmentConversion, task.IsRepeated, appointment.Type, AppointmentType.Pattern));
+                throw new ArgumentException(string.Format(Polenter.DesktopReminder.Properties.Resources.ImpossibleTaskToAppointmentConversion, task.IsRepeated, appointment.Type, AppointmentType.Pattern));
             }
 
             // Batches all changes between BeginUpdate and EndUpdate; the finally block makes sure
@@ -80,9 +80,9 @@ namespace AppointmentScheduling
 
                 appointment.LabelId = this.schedulerStorage.GetLabelIndexForCategory(task.LabelId);
 
-                // Copies the task ids onto the appointment so it can be traced back to its task
+                // Binds the task's snapshot to the appointment so it can be traced back to its task
                 // when saved.
-                appointment.SetTaskIdsForSerialization(task.GetTaskIdsForSerialization());
+                appointment.SetBinding(task.GetContext());
             } 
             finally
             {

@@ -22,6 +22,11 @@ namespace Autostart
         /// </summary>
         private readonly string valueName;
 
+        public StartupRegistry(string valueName)
+        {
+            this.valueName = valueName;
+        }
+
         /// <summary>
         /// Gets or sets a value indicating whether its auto starting up.
         /// </summary>

@@ -135,7 +135,7 @@ namespace CalendarSync
 
         void OnCategoriesDeleted(object sender, CategoryEvents.CategoryListEventArgs e)
         {
-            Category[] categories = e.Categories();
+            Category[] categories = e.Categories;
             for (var i = 0; i < categories.Length; i++)
             {
                 Category category = categories[i];

@@ -137,14 +137,14 @@ namespace Synchronization2 {
 			{
 				this._Service = value;
 				// The tracker uses the same clock as the service; changing the service updates it.
-				this.GetRefresher().Clock(value);
+				this.GetRefresher().Clock = value;
 			}
 		}
 
 		internal ModificationTracker GetRefresher() {
 			if ((null == this._Tracker)) {
 				this._Tracker = new ModificationTracker();
-				this._Tracker.Clock(this.Service);
+				this._Tracker.Clock = this.Service;
 			}
 			return this._Tracker;
 		}

@@ -695,7 +695,7 @@ namespace TaskScheduling
         /// </summary>
         public static Task GetAppointmentTask(CustomAppointment apEvent)
         {
-            TaskSnapshot snapshot = apEvent.GetTaskSnapshot();
+            TaskSnapshot snapshot = apEvent.GetBinding();
             if (snapshot == null)
             {
                 return null;

@@ -11,6 +11,13 @@ namespace TaskSnapshots {
         TimeSpan? mTimeToStartTask;
         CustomAppointment mAppointment;
 
+        public TaskSnapshot() {
+        }
+
+        public TaskSnapshot(TaskSnapshot descriptor) {
+            CopyFrom(descriptor);
+        }
+
         public Model.Task GetCurrentTask() {
             return mTask;
         }

@@ -9,6 +9,11 @@ namespace App.Events
     {
         private DateTime _CurrentDateTime;
 
+        public TimeTickEventArgs(DateTime time)
+        {
+            _CurrentDateTime = time;
+        }
+
         public DateTime GetTime()
         {
             return _CurrentDateTime;

@@ -110,7 +110,7 @@ namespace App.SchedulerMenus
             // which calls the task command handler.
             HideMenuItem(SchedulerMenuItemId.DeleteAppointment);
 
-            var addItem = new SchedulerMenuItem(taskCommands.AddTaskItem().Caption, OnAddTask);
+            var addItem = new SchedulerMenuItem(taskCommands.AddTaskItem.Caption, OnAddTask);
             menu.Items.Insert(0, addItem);
 
             var selectedTasks = taskCommands.GetSelectedTasks();
@@ -118,7 +118,7 @@ namespace App.SchedulerMenus
             // stay visible but disabled.
             var singleSelection = selectedTasks.Length == 1;
 
-            var editItem = new SchedulerMenuItem(taskCommands.EditTaskItem().Caption, OnEditTask);
+            var editItem = new SchedulerMenuItem(taskCommands.EditTaskItem.Caption, OnEditTask);
             editItem.Enabled = singleSelection;
             menu.Items.Insert(1, editItem);
 
@@ -126,13 +126,13 @@ namespace App.SchedulerMenus
             var openItem = menu.GetMenuItemById(SchedulerMenuItemId.OpenAppointment);
             if (openItem != null)
             {
-                openItem.Caption = taskCommands.OpenTaskItem().Caption;
+                openItem.Caption = taskCommands.OpenTaskItem.Caption;
             }
 
-            var refreshItem = new SchedulerMenuItem(taskCommands.RefreshItem().Caption, OnRefresh);
+            var refreshItem = new SchedulerMenuItem(taskCommands.RefreshItem.Caption, OnRefresh);
             menu.Items.Add(refreshItem);
 
-            var deleteItem = new SchedulerMenuItem(taskCommands.DeleteTaskItem().Caption, OnDeleteTask);
+            var deleteItem = new SchedulerMenuItem(taskCommands.DeleteTaskItem.Caption, OnDeleteTask);
             deleteItem.Enabled = singleSelection;
             menu.Items.Add(deleteItem);
 
@@ -161,7 +161,7 @@ namespace App.SchedulerMenus
             // selected task is that task.
             Task task = taskCommands.GetFirstSelectedTask();
 
-            schedulerControl.EditTask(task);
+            taskCommands.ShowEditTaskDialog(task);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Polenter.DesktopReminder.Design.Calendar;
 using Polenter.DesktopReminder.Design.Categories;
 using Polenter.DesktopReminder.Design.Editing;
 using Polenter.DesktopReminder.Design.TaskList;
+using Polenter.DesktopReminder.Domain;
 using Polenter.DesktopReminder.Model;
 using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
@@ -125,7 +126,7 @@ namespace Tasks.Commands
         {
             // With no selection source the method returns early and every item keeps its current
             // state.
-            var selection = TaskSelection.TaskSelection();
+            var selection = TaskSelection.TaskSelection;
             if (selection == null)
             {
                 return;
@@ -432,7 +433,7 @@ namespace Tasks.Commands
 
         internal Task[] GetSelectedTasks()
         {
-            var selection = TaskSelection.TaskSelection();
+            var selection = TaskSelection.TaskSelection;
             if (selection != null)
             {
                 return selection.GetSelectedTasks();
@@ -768,7 +769,7 @@ namespace Tasks.Commands
 
                         // The caller's in-memory state is copied onto the loaded task first, so
                         // values the caller has not yet saved are included in the save.
-                        loadedTask.SetState(new TaskSnapshot(task.GetState()));
+                        loadedTask.SetContext(new TaskSnapshot(task.GetContext()));
 
                         // Non-repeating tasks are deleted. Repeated ones only get their next alarm
                         // time from now.
@@ -784,7 +785,7 @@ namespace Tasks.Commands
                         Repository.SaveUnitOfWork(unitOfWork);
                         // The saved state is copied back, so the caller's object also shows the
                         // deletion or the new alarm time.
-                        task.SetState(new TaskSnapshot(loadedTask.GetState()));
+                        task.SetContext(new TaskSnapshot(loadedTask.GetContext()));
                     }
                     catch (Exception exc)
                     {
@@ -1052,7 +1053,7 @@ namespace Tasks.Commands
                 using (new DisposableScope())
                 {
                     // Any action other than the two handled here returns false and saves nothing.
-                    switch (choice.Endpoint())
+                    switch (choice.Endpoint)
                     {
                         case DeleteAction.DeleteTasks:
                             DeleteCategoryWithTasks(categoryId, tasks, unitOfWork);
@@ -1060,7 +1061,7 @@ namespace Tasks.Commands
                         case DeleteAction.MoveTasks:
                             // The selection's Counter value is used as the target category id for
                             // the moved tasks.
-                            MoveTasksAndDeleteCategory(categoryId, tasks, choice.Counter(), unitOfWork);
+                            MoveTasksAndDeleteCategory(categoryId, tasks, choice.Counter, unitOfWork);
                             return true;
                     }
 

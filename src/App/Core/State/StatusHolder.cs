@@ -12,6 +12,11 @@ namespace App.Core.State {
     /// </summary>
     private bb.DeleteAction endpoint;
 
+    public StatusHolder(bb.DeleteAction endpoint, int counter = 0) {
+      this.endpoint = endpoint;
+      this.counter = counter;
+    }
+
     public int Counter {
       get { return counter; }
       set { counter = value; }

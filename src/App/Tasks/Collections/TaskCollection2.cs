@@ -59,7 +59,7 @@ namespace App.Tasks.Collections
                         taskContext = oldItemsWithContext.FirstOrDefault(c => c.GetCurrentTask().Id == task.Id);
                         if (taskContext != null)
                         {
-                            task.dru(taskContext);
+                            task.SetContext(taskContext);
                         }
                     }
                 }
@@ -104,7 +104,7 @@ namespace App.Tasks.Collections
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static TaskSnapshot GetSnapshot(Task task)
         {
-            return task.drt();
+            return task.GetContext();
         }
     }
 }

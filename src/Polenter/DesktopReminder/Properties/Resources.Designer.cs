@@ -173,6 +173,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_LongDateFormat {
+            get {
+                return ResourceManager.GetString("Captions_LongDateFormat", resourceCulture);
+            }
+        }
+        
         internal static string Captions_MarkAsDone {
             get {
                 return ResourceManager.GetString("Captions_MarkAsDone", resourceCulture);
@@ -390,6 +396,24 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string FullDateString {
+            get {
+                return ResourceManager.GetString("FullDateString", resourceCulture);
+            }
+        }
+        
+        internal static string iCalendarFilter {
+            get {
+                return ResourceManager.GetString("iCalendarFilter", resourceCulture);
+            }
+        }
+        
+        internal static string ImpossibleTaskToAppointmentConversion {
+            get {
+                return ResourceManager.GetString("ImpossibleTaskToAppointmentConversion", resourceCulture);
+            }
+        }
+        
         internal static string Install_PleaseRestartTheProgramToUseTheLatestVersion {
             get {
                 return ResourceManager.GetString("Install_PleaseRestartTheProgramToUseTheLatestVersion", resourceCulture);
@@ -406,6 +430,12 @@ namespace Polenter.DesktopReminder.Properties {
             get {
                 object obj = ResourceManager.GetObject("InvertSelection32x32", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string InvalidTimeFormatDesignator {
+            get {
+                return ResourceManager.GetString("InvalidTimeFormatDesignator", resourceCulture);
             }
         }
         
@@ -514,6 +544,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string License_InXDaysTrialModeIsOverAndFollowingFunctionalityIsDisabled {
             get {
                 return ResourceManager.GetString("License_InXDaysTrialModeIsOverAndFollowingFunctionalityIsDisabled", resourceCulture);
+            }
+        }
+        
+        internal static string License_LicensedToWithOSDAString2 {
+            get {
+                return ResourceManager.GetString("License_LicensedToWithOSDAString2", resourceCulture);
             }
         }
         

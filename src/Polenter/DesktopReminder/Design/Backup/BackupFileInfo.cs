@@ -19,6 +19,11 @@ namespace Polenter.DesktopReminder.Design.Backup {
         /// </summary>
         public DateTime CreationDate { get; private set; }
 
+        public BackupFileInfo(string filename, Match match) {
+            Filename = filename;
+            CreationDate = ParseDate(match);
+        }
+
         private DateTime ParseDate(Match match) {
             DateTime date = default(DateTime);
             

@@ -1,4 +1,5 @@
 using System;
+using bb;
 using App.Core.State;
 
 namespace Polenter.DesktopReminder.Design.Categories

@@ -2,6 +2,7 @@ namespace Polenter.DesktopReminder.Design.Controls
 {
    
    using System;
+using ae;
    using System.ComponentModel;
    using System.Linq;
    using System.Windows.Forms;

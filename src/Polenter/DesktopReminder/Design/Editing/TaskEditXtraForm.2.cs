@@ -13,7 +13,7 @@ namespace Polenter.DesktopReminder.Design.Editing {
       internal partial class CategoryEditBinder {
 
          private void LoadCategories(object sender, CategoryEvents.CategoryListEventArgs e) {
-            Category[] categories = e.Categories();
+            Category[] categories = e.Categories;
             for (int i = 0; i < categories.Length; i++) {
                var category = categories[i];
                categoryEdit.AddCategory(category);

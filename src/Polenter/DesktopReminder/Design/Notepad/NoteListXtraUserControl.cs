@@ -1,4 +1,5 @@
 using System;
+using ae;
 using System.Linq;
 using DevExpress.Data;
 using DevExpress.XtraGrid;

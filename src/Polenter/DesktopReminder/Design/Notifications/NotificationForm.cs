@@ -221,7 +221,7 @@ namespace Polenter.DesktopReminder.Design.Notifications
 
             // Reacts only if the selected note is among the deleted ones; both objects are
             // reloaded so the list stops showing the deleted note.
-            if (e.Notes().All(note => note.Id != selectedNote.Id))
+            if (e.Notes.All(note => note.Id != selectedNote.Id))
                 return;
 
             selectedNote.Reload();
@@ -321,7 +321,7 @@ namespace Polenter.DesktopReminder.Design.Notifications
         {
             // The task is selected in the main window only if a selection is available; the window
             // is shown either way.
-            var taskSelection = SelectionService.TaskSelection();
+            var taskSelection = SelectionService.TaskSelection;
             if (taskSelection != null)
                 taskSelection.SetSelectedTasks(new[] {Task});
 
