@@ -10,6 +10,11 @@ namespace DockLayout
     {
         private readonly DockManager _DockManager;
 
+        public DockLayoutPersistence(DockManager dockManager)
+        {
+            _DockManager = dockManager;
+        }
+
         protected override void LoadFromFile(string fileName)
         {
             // Exceptions from reading the XML propagate to TryLoadFromFile, which returns false.

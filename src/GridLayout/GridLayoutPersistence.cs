@@ -10,6 +10,11 @@ namespace GridLayout
     {
         private readonly GridView _GridView;
 
+        public GridLayoutPersistence(GridView gridView)
+        {
+            _GridView = gridView;
+        }
+
         protected override void LoadFromFile(string fileName)
         {
             // Forces the grid control to initialise so its columns exist before the saved layout

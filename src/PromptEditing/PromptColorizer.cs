@@ -18,6 +18,15 @@ namespace PromptEditing
         private readonly Color promptForeColor;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public PromptColorizer(BarEditItem editItem)
+        {
+            this.editItem = editItem;
+            normalForeColor = editItem.Edit.Appearance.ForeColor;
+            promptForeColor = SystemColors.GrayText;
+            SubscribeToEvents();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SubscribeToEvents()
         {
             editItem.ShownEditor += OnShownEditor;

@@ -10,6 +10,11 @@ namespace Scheduling
     {
         private readonly SchedulerControl _SchedulerControl;
 
+        public SchedulerLayoutPersistence(SchedulerControl schedulerControl)
+        {
+            _SchedulerControl = schedulerControl;
+        }
+
         protected override void LoadFromFile(string fileName)
         {
             // This reads the layout from the XML file at the given path. Exceptions propagate to

@@ -33,6 +33,18 @@ namespace Audio.Mci
 
         #region Constructors
         public MciDevice(String fileName) : this(fileName, null) { }
+        public MciDevice(String fileName, IWin32Window owner)
+        {
+            // The device is opened under its short path and a name of its own.
+            StringBuilder shortPath = new StringBuilder(260);
+            GetShortPathNameA(fileName, shortPath, shortPath.Capacity);
+            _shortPath = shortPath.ToString();
+            _owner = owner;
+            _deviceId = "device" + GetHashCode();
+            Int32 errorCode;
+            if ((errorCode = mciSendStringA(GetOpenString(), null, 0, IntPtr.Zero)) != 0)
+                throw new TaskException(GetErrorMessage(errorCode));
+        }
         #endregion
 
         #region Properties
@@ -293,6 +305,8 @@ namespace Audio.Mci.Devices
     /// </summary>
     internal partial class PlayerDevice : Audio.Mci.MciDevice
     {
+        public PlayerDevice(String fileName) : base(fileName) { }
+
         protected override String GetOpenString()
         {
             // The path is quoted so that a path containing spaces is passed as a single argument.

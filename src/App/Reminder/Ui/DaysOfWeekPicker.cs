@@ -17,6 +17,13 @@ namespace App.Reminder.Ui {
         private readonly CheckedListBoxControl daysListBox;
         private bool isUpdating;
         private DaysOfWeek days;
+
+        public DaysOfWeekPicker(CheckedListBoxControl daysListBox, int dayLimit) {
+            this.daysListBox = daysListBox;
+            this.dayLimit = dayLimit;
+            FillItems();
+            AttachEvents();
+        }
         
         public DaysOfWeek GetSelectedDays() {
             return ReadSelectedDays();

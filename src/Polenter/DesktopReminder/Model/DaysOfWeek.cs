@@ -3,19 +3,20 @@ using System;
 namespace Polenter.DesktopReminder.Model
 {
     /// <summary>
-    /// The weekdays a weekly repeat falls on.
+    /// The weekdays a weekly repeat falls on; day index i (0 = Sunday) is the bit 2^(i+1), as the
+    /// day picker lists them.
     /// </summary>
     [Flags]
     public enum DaysOfWeek
     {
         Nothing = 0,
         None = Nothing,
-        Monday = 1,
-        Tuesday = 2,
-        Wednesday = 4,
-        Thursday = 8,
-        Friday = 16,
-        Saturday = 32,
-        Sunday = 64
+        Sunday = 2,
+        Monday = 4,
+        Tuesday = 8,
+        Wednesday = 16,
+        Thursday = 32,
+        Friday = 64,
+        Saturday = 128
     }
 }

@@ -251,6 +251,11 @@ namespace Polenter.DesktopReminder.Design.Backup
 
       public DateTime CreationDate { get { return Info.CreationDate; } }
 
+      public BackupFileInfoRow(BackupFileInfo info)
+      {
+        Info = info;
+      }
+
       #endregion property
 
       #region override

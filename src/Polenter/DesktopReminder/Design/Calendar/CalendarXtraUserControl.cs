@@ -488,7 +488,7 @@ namespace Polenter.DesktopReminder.Design.Calendar
             if (_weekViewLayout == null)
             {
                 _weekViewLayout = new SchedulerLayoutPersistence(schedulerControl);
-                _weekViewLayout.StoreDefaultLayout();
+                _weekViewLayout.SaveToBuffer();
             }
 
             return _weekViewLayout;
@@ -503,7 +503,7 @@ namespace Polenter.DesktopReminder.Design.Calendar
             if (_monthViewLayout == null)
             {
                 _monthViewLayout = new DockLayoutPersistence(dockManagerCalendar);
-                _monthViewLayout.StoreDefaultLayout();
+                _monthViewLayout.SaveToBuffer();
             }
 
             return _monthViewLayout;
@@ -906,7 +906,7 @@ namespace Polenter.DesktopReminder.Design.Calendar
             try
             {
                 var restore = monthViewLayout();
-                restore.RestoreLayout(MonthViewLayoutFile());
+                restore.TryLoadFromFile(MonthViewLayoutFile());
 
                 if (dockPanelMonthCalendar.FloatForm != null &&
                     !ScreenUtilities.IsVisibleOnAnyScreen(dockPanelMonthCalendar.FloatForm.Bounds))
@@ -928,7 +928,7 @@ namespace Polenter.DesktopReminder.Design.Calendar
             var restore = weekViewLayout();
             try
             {
-                restore.RestoreLayout(WeekViewLayoutFile());
+                restore.TryLoadFromFile(WeekViewLayoutFile());
                 InitViews();
             }
             catch (Exception)
@@ -940,26 +940,26 @@ namespace Polenter.DesktopReminder.Design.Calendar
         private void SaveMonthViewLayout()
         {
             var save = monthViewLayout();
-            save.SaveLayout(MonthViewLayoutFile());
+            save.SaveFileSafely(MonthViewLayoutFile());
         }
 
         private void SaveWeekViewLayout()
         {
             var save = weekViewLayout();
-            save.SaveLayout(WeekViewLayoutFile());
+            save.SaveFileSafely(WeekViewLayoutFile());
         }
 
         private void ResetMonthViewLayout()
         {
             var layout = monthViewLayout();
-            layout.ResetLayout();
+            layout.TryLoadFromBuffer();
             DockPanelConfigurator.ConfigureDockPanel(dockPanelMonthCalendar);
         }
 
         private void ResetWeekViewLayout()
         {
             var layout = weekViewLayout();
-            layout.ResetLayout();
+            layout.TryLoadFromBuffer();
             InitViews();
         }
 

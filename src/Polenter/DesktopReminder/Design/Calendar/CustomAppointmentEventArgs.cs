@@ -13,6 +13,12 @@ namespace Polenter.DesktopReminder.Design.Calendar
         private CustomAppointment[] appointments;
         #endregion Members
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CustomAppointmentEventArgs(CustomAppointment[] appointments)
+        {
+            Appointments = appointments;
+        }
+
         #region Properties
         public CustomAppointment[] Appointments
         {

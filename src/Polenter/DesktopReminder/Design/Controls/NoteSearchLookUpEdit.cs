@@ -28,6 +28,11 @@ using ae;
       {
          private Model.Note note;
 
+         public NoteRow(Model.Note note)
+         {
+            this.note = note;
+         }
+
          [Browsable(false)]
          internal Model.Note Note
          {

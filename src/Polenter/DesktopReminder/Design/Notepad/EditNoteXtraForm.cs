@@ -789,6 +789,11 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             public SearchState() {
             }
 
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public SearchState(string text) {
+                this.text = text;
+            }
+
             public System.String Text {
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 get {

@@ -369,6 +369,10 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             [BrowsableAttribute(false)]
             public Note Note { get; private set; }
 
+            public NoteRow(Note note) {
+                Note = note;
+            }
+
             [ReadOnlyAttribute(true)]
             public String Title {
                 get { return Note.Title; }

@@ -158,6 +158,12 @@ namespace Polenter.DesktopReminder.Design.Options
       string mDisplayName;
       int mDayValue;
 
+      public DayOfWeekItem(int dayValue, string displayName)
+      {
+        mDayValue = dayValue;
+        mDisplayName = displayName;
+      }
+
       public string DisplayName
       {
         get { return mDisplayName; }

@@ -96,7 +96,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			try
 			{
 				GridLayoutPersistence persistence = GetLayoutPersistence();
-				persistence.RestoreLayout(layoutName);
+				persistence.TryLoadFromFile(layoutName);
 				// Restoring a layout can bring back stored view options, so the settings made in
 				// code are applied again afterwards to take precedence.
 				ConfigureGridView();
@@ -111,13 +111,13 @@ namespace Polenter.DesktopReminder.Design.TaskList
 		internal void SaveLayout(string layoutName)
 		{
 			GridLayoutPersistence persistence = GetLayoutPersistence();
-			persistence.SaveLayout(layoutName);
+			persistence.SaveFileSafely(layoutName);
 		}
 
 		internal void ResetGridState()
 		{
 			GridLayoutPersistence persistence = GetLayoutPersistence();
-			if (!persistence.RestoreDefaultLayout())
+			if (!persistence.TryLoadFromBuffer())
 				return;
 
 			ConfigureGridView();
@@ -353,7 +353,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			if (layoutPersistence == null)
 			{
 				layoutPersistence = new GridLayoutPersistence(gridView);
-				layoutPersistence.SaveDefaultLayout();
+				layoutPersistence.SaveToBuffer();
 			}
 
 			return layoutPersistence;

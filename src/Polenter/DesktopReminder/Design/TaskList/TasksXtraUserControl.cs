@@ -803,11 +803,11 @@ namespace Polenter.DesktopReminder.Design.TaskList
             _taskListControl.SaveLayout(GridFileName);
 
             DockLayoutPersistence dockManagerLayouter = GetDockingManagerForSaving();
-            dockManagerLayouter.ets(DockingManagerFileName);
+            dockManagerLayouter.SaveFileSafely(DockingManagerFileName);
         }
 
         /// <summary>
-        /// Created on first use and then shared by restore, save and delete. etq runs only when the
+        /// Created on first use and then shared by restore, save and delete. SaveToBuffer runs only when the
         /// object is created.
         /// </summary>
         private DockLayoutPersistence GetDockingManagerForSaving()
@@ -815,7 +815,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
             if (_dockManagerHelper == null)
             {
                 _dockManagerHelper = new DockLayoutPersistence(_dockManager);
-                _dockManagerHelper.etq();
+                _dockManagerHelper.SaveToBuffer();
             }
             return _dockManagerHelper;
         }
@@ -831,7 +831,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
             try
             {
                 DockLayoutPersistence dockManagerLayouter = GetDockingManagerForSaving();
-                dockManagerLayouter.etr(DockingManagerFileName);
+                dockManagerLayouter.TryLoadFromFile(DockingManagerFileName);
 
                 if (_dockPanelDateNavigator.FloatForm != null)
                 {
@@ -868,7 +868,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
         private void DeleteDockingManagerLayout()
         {
             DockLayoutPersistence dockManagerLayouter = GetDockingManagerForSaving();
-            dockManagerLayouter.etp();
+            dockManagerLayouter.TryLoadFromBuffer();
             DockPanelConfigurator.ConfigureDockPanel(_dockPanelDateNavigator);
         }
 
@@ -1901,6 +1901,14 @@ namespace Polenter.DesktopReminder.Design.TaskList
             [Service] private TaskCommandHandler _taskCommandHandler;
             [Service] private SyncManager _syncManager;
 
+            public NoteMenuBuilder(PopupMenu popupMenu, BarSubItem subItem)
+            {
+                _items = new List<BarButtonItem>();
+                _subItem = subItem;
+                AppServices.Instance.InjectServices(this);
+                popupMenu.BeforePopup += ReaOnBeforePopup;
+            }
+
             /// <summary>
             /// The submenu is rebuilt on every popup, and the items from the last popup are
             /// disposed first. The finally block ends the update even on the early return taken
@@ -1964,6 +1972,14 @@ namespace Polenter.DesktopReminder.Design.TaskList
             private readonly BarSubItem _subItem;
             [Service] private TaskCommandHandler _taskCommandHandler;
             [Service] private SyncManager _syncManager;
+
+            public CategoryMenuBuilder(PopupMenu popupMenu, BarSubItem subItem)
+            {
+                _items = new List<BarButtonItem>();
+                _subItem = subItem;
+                AppServices.Instance.InjectServices(this);
+                popupMenu.BeforePopup += ReaOnBeforePopup;
+            }
 
             /// <summary>
             /// Rebuilt on every popup, with one item per category. The previous items and their

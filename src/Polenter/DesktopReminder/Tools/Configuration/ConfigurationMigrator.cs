@@ -14,6 +14,11 @@ namespace Polenter.DesktopReminder.Tools.Configuration
             private string _name;
             private string _path;
             private Version _version;
+            public ConfigurationFolder(string path)
+            {
+                Path = path;
+                Name = System.IO.Path.GetFileName(path);
+            }
             public string Path
             {
                 get { return _path; }
