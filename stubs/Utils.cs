@@ -39,8 +39,3 @@ namespace DevExpress.Skins { public class SkinContainer { public string SkinName
 namespace DevExpress.UserSkins { public class BonusSkins { public static void Register() {} } }
 namespace DevExpress.Data { public class SelectionChangedEventArgs : EventArgs {} public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e); public enum ColumnSortOrder { None, Ascending, Descending } }
 namespace DevExpress.Data.Filtering { public abstract class CriteriaOperator { } public class BinaryOperator : CriteriaOperator { public BinaryOperator(string propertyName, object value) {} } }
-namespace LogicNP.ShellObjects {
- public class NewInstanceEventArgs : EventArgs { public bool AllowInstance { get; set; } public object Data { get; } }
- public delegate void NewInstanceEventHandler(object sender, NewInstanceEventArgs e);
- public class SingleInstanceComponent : Component { public static string ApplicationID { get; set; } public static bool NotifyExistingInstance(object data) => true; public static event NewInstanceEventHandler NewInstance; }
-}
