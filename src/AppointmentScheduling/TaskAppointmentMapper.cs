@@ -14,6 +14,16 @@ namespace AppointmentScheduling
         private readonly CustomSchedulerStorage schedulerStorage;
 
         /// <summary>
+        /// A task with a time of day lasts half an hour in the calendar, one without a whole day.
+        /// </summary>
+        public TaskAppointmentMapper(CustomSchedulerStorage schedulerStorage)
+        {
+            this.schedulerStorage = schedulerStorage;
+            this.minimumDuration = TimeSpan.FromMinutes(30);
+            this.minimumReminderTime = TimeSpan.FromDays(1);
+        }
+
+        /// <summary>
         /// Picks a Pattern appointment for repeated tasks and a Normal one otherwise, which keeps
         /// the check in ApplyTaskToAppointment from throwing.
         /// </summary>

@@ -19,13 +19,26 @@ namespace Backups {
         readonly string mFileBaseName;
         readonly int mNrFilesToProcess;
 
+        /// <summary>
+        /// Backups go beside the database. They are made from a copy of the database taken here,
+        /// before the database is opened; Dispose deletes that copy.
+        /// </summary>
+        public BackupManager(string databaseFileName, IDateSource dateSource, int nrFilesToProcess) {
+            mDateSource = dateSource;
+            mNrFilesToProcess = nrFilesToProcess;
+            mFileBaseName = Path.GetFileName(databaseFileName);
+            mBackupTempDir = Path.GetDirectoryName(databaseFileName);
+            mDatabaseFileName = Path.Combine(Path.GetTempPath(), mFileBaseName + "." + Guid.NewGuid().ToString("N"));
+            if (File.Exists(databaseFileName))
+                AppUtilities.CopyFile(databaseFileName, mDatabaseFileName);
+        }
 
         /// <summary>
         /// Creates at most one backup per calendar day and trims older backups first so the count
         /// stays within mNrFilesToProcess.
         /// </summary>
         public void CreateBackup() {
-            string searchPattern = mFileBaseName + ".";
+            string searchPattern = mFileBaseName + "_*.db3";
             string[] files = Directory.GetFiles(mBackupTempDir, searchPattern, SearchOption.TopDirectoryOnly);
             List<FileInfo> backupFileInfos = new List<FileInfo>();
             foreach (var file in files) {
@@ -43,12 +56,12 @@ namespace Backups {
 
         /// <summary>
         /// The name holds only the date (yyyy_MM_dd), so the name is the same for every copy made
-        /// on one day.
+        /// on one day; it is the name BackupFinder looks for.
         /// </summary>
         void GenerateNewBackup() {
             DateTime currentDateTime = mDateSource.GetCurrentTime();
             string currentDateTimeString = currentDateTime.ToString("yyyy_MM_dd");
-            string fileName = string.Format("{0}_{1}_{2}", mFileBaseName, BackupMarker, currentDateTimeString);
+            string fileName = string.Format("{0}_{1}.db3", mFileBaseName, currentDateTimeString);
             string fullPathName = Path.Combine(mBackupTempDir, fileName);
             CopyFile(mDatabaseFileName, fullPathName);
         }

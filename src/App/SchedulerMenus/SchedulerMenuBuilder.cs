@@ -20,6 +20,13 @@ namespace App.SchedulerMenus
         [Service]
         private TaskCommandHandler taskCommands;
 
+        public SchedulerMenuBuilder(SchedulerPopupMenu menu, CustomSchedulerControl schedulerControl)
+        {
+            this.menu = menu;
+            this.schedulerControl = schedulerControl;
+            AppServices.Instance.InjectServices(this);
+        }
+
         /// <summary>
         /// Each menu Id matches at most one branch, so the first method that returns true ends the
         /// chain and the rest are skipped.

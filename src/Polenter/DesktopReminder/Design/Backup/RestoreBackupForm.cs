@@ -24,6 +24,12 @@ namespace Polenter.DesktopReminder.Design.Backup
 
     #endregion
 
+    public RestoreBackupForm(string targetFolder)
+    {
+      _targetFolder = targetFolder;
+      InitializeComponent();
+    }
+
     #region override
 
     protected override void OnLoad(EventArgs e)
@@ -68,7 +74,7 @@ namespace Polenter.DesktopReminder.Design.Backup
     {
       // Restoring is silently skipped while the main ribbon does not allow it, so neither
       // double-click nor the button does anything then.
-      if (!SharedState.GetMainRibbon().cbh()) return;
+      if (!SharedState.GetMainRibbon().ConfirmSaveNotes()) return;
       var selectedBackup = (BackupFileInfoRow) myChooseBackupLixtbox.SelectedItem;
       // A double-click can arrive with no item selected.
       if (selectedBackup == null) return;

@@ -37,6 +37,11 @@ namespace Polenter.DesktopReminder.Design.Calendar
         public CustomAppointmentLabel(Color color, string displayName, string menuCaption):base(color,displayName,menuCaption)
         {
         }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CustomAppointmentLabel(Category category)
+        {
+            CopyFrom(category);
+        }
         #endregion Constructors
         #region Properties
         /// <summary>
