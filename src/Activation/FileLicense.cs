@@ -7,6 +7,7 @@ using Models;
 using Helpers;
 using dl;
 using Polenter.DesktopReminder.Properties;
+using Polenter.DesktopReminder.Storage;
 
 namespace Activation {
     ///<summary>
@@ -101,7 +102,7 @@ namespace Activation {
 
             // Store the data as the runtime now holds it, so HasValidStoredKey can reload it on
             // later starts.
-            cc.LocalFileStore.SaveFile(KeyStoreFileName, AppHost.HostRuntime.GetLicenseData());
+            LocalFileStore.SaveFile(KeyStoreFileName, AppHost.HostRuntime.GetLicenseData());
             Settings.Default.IsProActive = true;
             Settings.Default.Save();
             return true;
@@ -112,7 +113,7 @@ namespace Activation {
         /// </summary>
         /// <returns> true, if key is valid</returns>
         private bool HasValidStoredKey() {
-            byte[] keys = cc.LocalFileStore.LoadFile(KeyStoreFileName);
+            byte[] keys = LocalFileStore.LoadFile(KeyStoreFileName);
             // A missing or empty stored file means no Pro key; it is not treated as an error.
             if (keys == null || keys.Length == 0) { return false; }
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Clients;
-using DesktopReminder.Licences;
 using Polenter.DesktopReminder.Properties;
 using dl;
 using Models;

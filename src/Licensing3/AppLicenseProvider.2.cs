@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -33,6 +34,8 @@ namespace Licensing3
 			{
 				CancelAsync(c);
 			}
+
+			private EventHandler<ResultEventArgs> activateCompletedHandler;
 		}
 
 		[DebuggerStepThrough]
@@ -94,6 +97,20 @@ namespace Licensing3
 				}
 				ExpiryTimer = null;
 			}
+
+			/// <summary>
+			/// An expired timer runs the trial expiry check, if one is set up.
+			/// </summary>
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			private static void OnExpired(bool c)
+			{
+				if (c && TrialExpiryChecker.Instance != null)
+				{
+					TrialExpiryChecker.Instance.CheckExpiry(null);
+				}
+			}
+
+			internal static bool ExpiryEnabled;
 
 			private static bool isStarted = false;
 
@@ -238,6 +255,13 @@ namespace Licensing3
 			internal static LicenseHeartbeat Instance;
 
 			internal Timer HeartbeatTimer;
+
+			/// <summary>
+			/// Key and IV of heartbeat responses; nothing sets them, so no response is accepted.
+			/// </summary>
+			internal static byte[] ResponseKey;
+
+			internal static byte[] ResponseIV;
 		}
 
 		private class ServiceHeartbeat
@@ -614,5 +638,50 @@ namespace Licensing3
 
 			private bool pending;
 		}
+
+		/// <summary>
+		/// Compares count bytes of a from index aStart with b from index bStart; a range that does
+		/// not fit either array compares unequal.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static bool BytesEqual(byte[] a, byte[] b, int aStart, int bStart, int count)
+		{
+			if (a == null || b == null || aStart < 0 || bStart < 0 || count < 0
+			    || a.Length - aStart < count || b.Length - bStart < count)
+			{
+				return false;
+			}
+			for (int i = 0; i < count; i++)
+			{
+				if (a[aStart + i] != b[bStart + i])
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static void ShowMessage(string c)
+		{
+			System.Windows.Forms.MessageBox.Show(c);
+		}
+
+		[DllImport("user32.dll")]
+		private static extern bool EnableWindow(IntPtr hWnd, bool enable);
+
+		[DllImport("kernel32.dll")]
+		private static extern IntPtr GetCurrentProcess();
+
+		[DllImport("kernel32.dll")]
+		private static extern bool TerminateProcess(IntPtr process, int exitCode);
+
+		/// <summary>
+		/// Due time, in milliseconds, of the shutdown timer that a failed or expired check starts
+		/// when ShutdownDelayEnabled is set.
+		/// </summary>
+		private static int ShutdownDelay;
+
+		private static bool ShutdownDelayEnabled;
 	}
 }

@@ -7,6 +7,7 @@ using System.Management;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.Text;
 using StringTable = Resources3.StringTable;
 
@@ -803,6 +804,130 @@ namespace Licensing3
         internal static bool IsRevoked()
         {
             return false;
+        }
+
+        /// <summary>
+        /// Grants a licence while IsAvailable() holds and IsRevoked() does not; otherwise refuses
+        /// with a LicenseException where exceptions are allowed, or null. It makes no key,
+        /// computes no hardware id and starts no timer.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+        {
+            if (IsAvailable() && !IsRevoked())
+            {
+                return new GrantedLicense();
+            }
+            if (allowExceptions)
+            {
+                throw new LicenseException(type, instance);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Hex digest (SHA-256, upper case) of the string's Unicode bytes.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string Digest(string text)
+        {
+            using (SHA256 sha = SHA256.Create())
+            {
+                byte[] hash = sha.ComputeHash(Encoding.Unicode.GetBytes(text));
+                StringBuilder digest = new StringBuilder(hash.Length * 2);
+                foreach (byte b in hash)
+                {
+                    digest.Append(b.ToString("X2"));
+                }
+                return digest.ToString();
+            }
+        }
+
+        [DllImport("kernel32.dll", EntryPoint = "CreateFileW", CharSet = CharSet.Unicode, SetLastError = true)]
+        private static extern uint NativeCreateFile(string fileName, uint access, uint share, IntPtr security, uint disposition, uint flags, IntPtr template);
+
+        [DllImport("kernel32.dll", EntryPoint = "GetFileSize", SetLastError = true)]
+        private static extern uint NativeGetFileSize(uint handle, IntPtr sizeHigh);
+
+        [DllImport("kernel32.dll", EntryPoint = "ReadFile", SetLastError = true)]
+        private static extern bool NativeReadFile(uint handle, byte[] buffer, uint count, ref uint read, IntPtr overlapped);
+
+        [DllImport("kernel32.dll", EntryPoint = "WriteFile", SetLastError = true)]
+        private static extern bool NativeWriteFile(uint handle, byte[] buffer, uint count, ref uint written, IntPtr overlapped);
+
+        [DllImport("kernel32.dll", EntryPoint = "CloseHandle", SetLastError = true)]
+        private static extern bool NativeCloseHandle(uint handle);
+
+        [DllImport("iphlpapi.dll", EntryPoint = "GetAdaptersInfo")]
+        private static extern int NativeGetAdaptersInfo(IntPtr adapterInfo, ref long size);
+
+        /// <summary>
+        /// GENERIC_READ and GENERIC_WRITE.
+        /// </summary>
+        private const uint readAccess = 0x80000000u;
+
+        private const uint writeAccess = 0x40000000u;
+
+        private static string keyPrefix = "";
+
+        private static string hardwareIdOverride;
+
+        private static string currentLicenseKey;
+
+        private static string baseBoardId = "";
+
+        private static bool baseBoardLoaded;
+
+        private static string biosSerial = "";
+
+        private static bool biosSerialLoaded;
+
+        private static string cachedWmiValue = "";
+
+        private static bool cachedWmiLoaded;
+
+        private static string diskModel = "";
+
+        private static bool diskModelLoaded;
+
+        private static string diskSerial = "";
+
+        private static bool diskSerialLoaded;
+
+        private static string macAddress = "";
+
+        private static bool macAddressLoaded;
+
+        private static string networkAdapterId = "";
+
+        private static bool networkAdapterLoaded;
+
+        private static string systemDeviceName = "";
+
+        private static bool systemDeviceLoaded;
+
+        private static string systemInfoId = "";
+
+        private static bool systemInfoLoaded;
+
+        /// <summary>
+        /// The licence GetLicense grants; it carries no key.
+        /// </summary>
+        private class GrantedLicense : License
+        {
+            public override string LicenseKey
+            {
+                [MethodImpl(MethodImplOptions.NoInlining)]
+                get
+                {
+                    return string.Empty;
+                }
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public override void Dispose()
+            {
+            }
         }
     }
 }

@@ -20,6 +20,15 @@ namespace Models {
 
         #endregion
 
+        #region Constructors
+
+        public LicenseItem(string label, string value) {
+            _name = label;
+            _value = value;
+        }
+
+        #endregion
+
         #region Getter/Setter
 
         public string GetLabel() {
