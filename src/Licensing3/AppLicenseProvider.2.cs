@@ -99,14 +99,15 @@ namespace Licensing3
 			}
 
 			/// <summary>
-			/// An expired timer runs the trial expiry check, if one is set up.
+			/// An expired timer runs the trial expiry check, if one is set up with its counter.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private static void OnExpired(bool c)
 			{
-				if (c && TrialExpiryChecker.Instance != null)
+				var e = TrialExpiryChecker.Instance;
+				if (c && e != null && e.Counter != null)
 				{
-					TrialExpiryChecker.Instance.CheckExpiry(null);
+					e.CheckExpiry(null);
 				}
 			}
 
