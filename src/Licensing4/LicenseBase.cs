@@ -81,14 +81,12 @@ namespace Licensing4 {
         /// <summary>
         /// actually the Singleton Pattern
         /// </summary>
-        public static LicenseBase Instance {
+        public static LicenseBase Instance() {
             // Created lazily on first access; every caller then shares this one FileLicense.
-            get {
-                if (_instance == null) {
-                    _instance = new Activation.FileLicense();
-                }
-                return _instance;
+            if (_instance == null) {
+                _instance = new Activation.FileLicense();
             }
+            return _instance;
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace Polenter.DesktopReminder.Design.Licensing
                     Resources.License_YouAreUsingXY, Application.ProductName,
                     LicenseFormatter.GetLicenseTypeName(LicenseBase.Instance().GetStatus()));
                 lbProInfo.Text = string.Format(Resources.License_InXDaysTrialModeIsOverAndFollowingFunctionalityIsDisabled,
-                    LicenseBase.Instance().GetRemainingDays());
+                    LicenseBase.Instance().Count());
                 // Reads the lbInfo text set just above, so the two statements must stay in this
                 // order.
                 var usageInfo = lbInfo.Text;
