@@ -138,7 +138,7 @@ namespace Reminders
 		{
 			// Any profile change is applied through SetPlaybackState, so switching to Muted also
 			// closes the player.
-			this.SetPlaybackState(this._watcher.GetProfile().ehi());
+			this.SetPlaybackState(this._watcher.GetProfile().GetMode());
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SetRepeatedSoundFileSetting(string soundFile)

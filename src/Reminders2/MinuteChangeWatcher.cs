@@ -145,12 +145,12 @@ namespace Reminders2
             session = new Session(Store.GetDataLayer());
             try
             {
-                if (Store.GetRefresher().IfThereAreChangesAfterDate(session) == true)
+                if (Store.GetRefresher().HasChanged(session) == true)
                 {
                     RaiseChangeDetected();
                     // Called only after a change was found and reported, so the refresher's
                     // reference point moves only when listeners have already been told.
-                    Store.GetRefresher().MinuteHasPassed(session);
+                    Store.GetRefresher().Load(session);
                 }
             }
             catch (Exception) { }

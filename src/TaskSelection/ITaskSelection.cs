@@ -10,6 +10,8 @@ namespace TaskSelection
     {
         Task[] GetSelectedTasks();
 
+        void SetSelectedTasks(Task[] tasks);
+
         event EventHandler SelectedTasksChanged;
     }
 }

@@ -146,6 +146,15 @@ namespace Timing2
         private readonly System.Windows.Forms.Timer timer;
 
         /// <summary>
+        /// Ticks once a second while enabled.
+        /// </summary>
+        public TimeTicker()
+        {
+            this.timer = new System.Windows.Forms.Timer { Interval = 1000 };
+            this.timer.Tick += this.OnTimerTick;
+        }
+
+        /// <summary>
         /// Starting and stopping go straight to the timer. lastDayOfYear and lastMinute keep their
         /// values, so restarting does not repeat events for the current day or minute.
         /// </summary>

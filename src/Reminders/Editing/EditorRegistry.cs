@@ -18,7 +18,7 @@ namespace Reminders.Editing
     {
         #region Fields and properties
 
-        private readonly Dictionary<string, TaskEditXtraForm> forms;
+        private readonly Dictionary<string, TaskEditXtraForm> forms = new Dictionary<string, TaskEditXtraForm>();
 
         private string[] names;
 

@@ -30,7 +30,7 @@ namespace Reminders.Notifications
         /// Holds only notices still open. OnFormClosed removes each one, so the list and the screen
         /// stay in step.
         /// </summary>
-        private readonly IList<NotificationForm> forms;
+        private readonly IList<NotificationForm> forms = new List<NotificationForm>();
 
         private SyncManager feed;
 
@@ -209,7 +209,7 @@ namespace Reminders.Notifications
             for (int i = this.forms.Count - 1; i >= 0; i--)
             {
                 NotificationForm form = this.forms[i];
-                form.czf(date);
+                form.ScheduleAlarm(date);
             }
         }
 
@@ -218,9 +218,9 @@ namespace Reminders.Notifications
             NotificationForm form = (NotificationForm)sender;
             // A notice that closes in the Opened state opens its task, unless an editor for that
             // id is already registered. Either way the notice leaves the list.
-            if (form.cxy() == NotificationState.Opened && !this.Editors.ContainsForm(form.cyd()))
+            if (form.GetFormState() == NotificationState.Opened && !this.Editors.ContainsForm(form.GetTaskId()))
             {
-                this.Notifier.OpenTaskById(form.cyd());
+                this.Notifier.OpenTaskById(form.GetTaskId());
             }
             this.forms.Remove(form);
         }
@@ -240,7 +240,7 @@ namespace Reminders.Notifications
             // A linear scan, so ids are compared against every open notice. The first match wins.
             foreach (NotificationForm form in this.forms)
             {
-                if (form.cyd() == task.Id)
+                if (form.GetTaskId() == task.Id)
                 {
                     return form;
                 }

@@ -31,7 +31,7 @@ namespace Polenter.DesktopReminder.Design.Editing
                 return;
             // Must come before SubscribeEvents and the highlighter, which use the injected
             // timeNotifier and skinSettings.
-            Services.AppServices.Instance.InjectServices(this);
+            Polenter.Services.AppServices.Instance.InjectServices(this);
             SubscribeEvents();
             dateHighlighter = new CalendarDateHighlighter(calendar, skinSettings);
             HighlightToday();

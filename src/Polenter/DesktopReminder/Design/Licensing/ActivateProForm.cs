@@ -27,6 +27,13 @@ namespace Polenter.DesktopReminder.Design.Licensing
         /// Disabled pro in login form.
         /// </summary>
         private readonly bool _isProDisabled;
+
+        public ActivateProForm(string additionalInfo, bool isProDisabled)
+        {
+            _additionalInfo = additionalInfo;
+            _isProDisabled = isProDisabled;
+            InitializeComponent();
+        }
         #region IoC
 
         [Service]
@@ -198,7 +205,7 @@ namespace Polenter.DesktopReminder.Design.Licensing
             // change flag left untouched.
             if (LicenseBase.Instance().BrowseForKeyFile())
             {
-                SharedState.GetPrimaryStore().SetLicenseChanged(true);
+                SharedState.GetPrimaryStore().Synchronize(true);
                 Close();
             }
         }

@@ -97,6 +97,11 @@ namespace Polenter.DesktopReminder.Design.Notifications
             InitializeComponent();
         }
 
+        public NotificationForm(Task task) : this()
+        {
+            Task = task;
+        }
+
         /// <summary>
         /// The setter keeps _taskId equal to the task's Id, or null when there is no task.
         /// </summary>

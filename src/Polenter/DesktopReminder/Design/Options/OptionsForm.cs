@@ -280,7 +280,7 @@ namespace Polenter.DesktopReminder.Design.Options
         {
             // The checkbox shows the actual startup registration, not a stored setting.
             var startupRegistry = new StartupRegistry(StringTable.DecodeString(4852));
-            _startAutomaticallyCheckEdit.Checked = startupRegistry.StartWithWindows();
+            _startAutomaticallyCheckEdit.Checked = startupRegistry.StartWithWindows;
 
             // The index follows the order of the three items added in InitializeComponent.
             _startModeComboBox.SelectedIndex = Settings.Default.StartMode;
@@ -311,7 +311,7 @@ namespace Polenter.DesktopReminder.Design.Options
         private void SaveGeneralOptions()
         {
             var startupRegistry = new StartupRegistry(StringTable.DecodeString(4852));
-            startupRegistry.StartWithWindows(_startAutomaticallyCheckEdit.Checked);
+            startupRegistry.StartWithWindows = _startAutomaticallyCheckEdit.Checked;
 
             Settings.Default.StartMode = _startModeComboBox.SelectedIndex;
 
