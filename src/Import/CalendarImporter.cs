@@ -22,6 +22,14 @@ namespace Import
     {
         private readonly AppointmentTaskMapper converter;
 
+        /// <summary>
+        /// The calendar's storage maps the imported labels to categories.
+        /// </summary>
+        public CalendarImporter(CustomSchedulerStorage storage)
+        {
+            converter = new AppointmentTaskMapper(storage);
+        }
+
         public List<Task> QueryTasks(string fileName, Session session)
         {
             List<Task> result = new List<Task>();

@@ -25,6 +25,11 @@ namespace App.Calendar
 		private string _fileFormat;
 		private string _defaultExtension;
 
+		public CalendarExporter(SchedulerHost schedulerHost)
+		{
+			this._schedulerHost = schedulerHost;
+		}
+
 		public string ExportFilter
 		{
 			get

@@ -35,6 +35,11 @@ namespace App.Import
 
 		private TaskQueries.ITaskQuery _taskSelector;
 
+		public TaskImporter()
+		{
+			Polenter.Services.AppServices.Instance.InjectServices(this);
+		}
+
 		public string Filter
 		{
 			get

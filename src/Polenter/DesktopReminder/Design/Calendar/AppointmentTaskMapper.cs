@@ -12,6 +12,11 @@ namespace Polenter.DesktopReminder.Design.Calendar
   {
     private readonly CustomSchedulerStorage _storage;
 
+    public AppointmentTaskMapper(CustomSchedulerStorage storage)
+    {
+      _storage = storage;
+    }
+
     public void MapAppointmentToTask(Appointment a, Task t)
     {
       t.IsRepeated = a.Type == AppointmentType.Pattern;

@@ -640,7 +640,7 @@ namespace Polenter.DesktopReminder.Design.Calendar
         /// </summary>
         private void mainRibbon_CaptionChanged(object sender, EventArgs e)
         {
-            ribbonControl.ApplicationCaption = SharedState.GetMainRibbon().GetCaption();
+            ribbonControl.ApplicationCaption = SharedState.GetMainRibbon().GetApplicationCaption();
         }
 
         private void taskCommands_DataChanged(object sender, EventArgs e)
