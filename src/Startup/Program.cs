@@ -14,6 +14,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LogicNP.ShellObjects;
 using Polenter.DesktopReminder;
+using Polenter.DesktopReminder.Appearance;
 using Polenter.DesktopReminder.Design.SplashScreen;
 using Polenter.DesktopReminder.Properties;
 using Polenter.DesktopReminder.Services;

@@ -19,6 +19,21 @@ namespace Tray
 
         private EventHandler minimizeToTrayCompleted;
 
+        /// <summary>
+        /// The host must already hold the form, the tray icon and both menu items: the icon's
+        /// clicks and the menu items are wired here.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public MainTrayHandler(TrayIcons.TrayIconHost trayIconHost)
+        {
+            this.trayIconHost = trayIconHost;
+            this.trayIconHost.GetTrayIcon().DoubleClick += new EventHandler(this.OnTrayIconDoubleClick);
+            this.trayIconHost.GetTrayIcon().MouseClick += new MouseEventHandler(this.OnTrayIconMouseClick);
+            this.trayIconHost.GetTrayIcon().BalloonTipClicked += new EventHandler(this.OnBalloonTipClicked);
+            this.trayIconHost.GetShowMenuItem().Click += new EventHandler(this.OnShowMenuItemClick);
+            this.trayIconHost.GetExitMenuItem().Click += new EventHandler(this.OnExitMenuItemClick);
+        }
+
         public event EventHandler MinimizeToTrayCompleted
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -121,14 +136,14 @@ namespace Tray
             StringBuilder builder = new StringBuilder();
             // This first line is always added, even when its count is 0. The next two lines are
             // added only when their counts are above 0.
-            builder.AppendLine(Resources.Captions_TodayTasks + Resources3.StringTable.MdSjGGxXpi(8896) + message.MissedCount());
-            if (message.TodayCount() > 0)
+            builder.AppendLine(Resources.Captions_MissedTasks + Resources3.StringTable.MdSjGGxXpi(8896) + message.MissedCount);
+            if (message.TodayCount > 0)
             {
-                builder.AppendLine(Resources.Captions_MissedTasks + Resources3.StringTable.MdSjGGxXpi(8896) + message.TodayCount());
+                builder.AppendLine(Resources.Captions_TodayTasks + Resources3.StringTable.MdSjGGxXpi(8896) + message.TodayCount);
             }
-            if (message.UrgentCount() > 0)
+            if (message.UrgentCount > 0)
             {
-                builder.AppendLine(Resources.Captions_UrgentTasks + Resources3.StringTable.MdSjGGxXpi(8896) + message.UrgentCount());
+                builder.AppendLine(Resources.Captions_UrgentTasks + Resources3.StringTable.MdSjGGxXpi(8896) + message.UrgentCount);
             }
             // timeout is passed to NotifyIcon.ShowBalloonTip in milliseconds. The title is the
             // form's ProductName.

@@ -37,7 +37,7 @@ namespace Polenter.DesktopReminder {
                 return;
             }
 
-            databaseService.Tasks.UpdateVisibleTasks(
+            databaseService.Tasks.UpdateContexts(
                 clock.GetCurrentTime(true));
 
             UpdateMenuVisibility();
@@ -523,7 +523,7 @@ namespace Polenter.DesktopReminder {
 
             CheckReminders();
 
-            databaseService.Tasks.UpdateVisibleTasks(
+            databaseService.Tasks.UpdateContexts(
                 clock.GetCurrentTime(true));
 
             UpdateMenuVisibility();

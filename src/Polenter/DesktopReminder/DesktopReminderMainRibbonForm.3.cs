@@ -44,6 +44,44 @@ namespace Polenter.DesktopReminder
 		#region Constructors
 
 		/// <summary>
+		/// Builds the layout, gives its items the names the form's code uses and restores the
+		/// saved window state.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public DesktopReminderMainRibbonForm()
+		{
+			SharedState.SetMainRibbon(this);
+			BuildLayout();
+			SharedState.TasksXtraUserControl = tasksControl;
+			SharedState.CalendarXtraUserControl = calendarControl;
+			SharedState.NotepadXtraUserControl = notepadControl;
+
+			// The layout's items under the names the form's code uses.
+			addTaskButton = minimizeBarItem;
+			showItem = bbtnShowMenuItem;
+			exitItem = bbtnHideMenuItem;
+			soundButton = soundBarItem;
+			listPopup = recentDatabasesPopupMenu;
+			profileList = recentDatabasesListItem;
+			importButton = downloadBarItem;
+			checkUpdateItem = downloadHelpBarItem;
+			exportButton = favoriteBarItem;
+			exitAppButton = bookmarkBarItem;
+			newReminderItem = refreshBarItem;
+			restoreMenu = contextSubItem;
+			helpMenu = moreSubItem;
+			optionsMenu = databaseSubItem;
+			backupMenu = exportSubItem;
+			proButton = organizeBarItem;
+			groupingButton = importDataBarItem;
+			configButton = exportBarItem;
+			restoreBackupButton = databaseInfoBarItem;
+			sortButton = updateBarItem;
+
+			RestoreWindowState();
+		}
+
+		/// <summary>
 		/// Registers the reminder scheduler as a service.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -69,9 +107,9 @@ namespace Polenter.DesktopReminder
 			try
 			{
 				StartupRegistry startupRegistry = new StartupRegistry(StringTable.GetString(3280));
-				startupRegistry.StartWithWindows(false);
+				startupRegistry.StartWithWindows = false;
 				startupRegistry = new StartupRegistry(StringTable.GetString(3284));
-				startupRegistry.StartWithWindows(false);
+				startupRegistry.StartWithWindows = false;
 			}
 			catch
 			{
@@ -148,11 +186,11 @@ namespace Polenter.DesktopReminder
 			if (e.Page != null)
 			{
 				IRibbonTabListener listener = (IRibbonTabListener)e.Page.Controls[0]; // get the user control of the target page
-				listener.TabEnter(new RibbonTabContext(Ribbon, StatusBar));
+				listener.TabEnter(new RibbonTabContext { Ribbon = Ribbon, StatusBar = StatusBar });
 			}
 			// The ribbon items are updated after the new tab has entered, so they follow the state
 			// of the page that is now active.
-			UpdateRibbonItems();
+			UpdateMenuVisibility();
 			// The main ribbon page is always brought back to the front after a tab switch.
 			ribbonControl.SelectedPage = ribbonPage;
 			StartRefreshTimer();
@@ -295,7 +333,7 @@ namespace Polenter.DesktopReminder
 				databaseService.Initialize(path);
 
 				// Added to the recent list only after Initialize succeeds.
-				AddFileToRecentList(path);
+				SaveLastUsedFiles(path);
 
 				result = DatabaseOpenResult.Successful;
 			}
@@ -343,9 +381,9 @@ namespace Polenter.DesktopReminder
 			while (openResult != DatabaseOpenResult.Successful)
 			{
 				DatabaseContext context = new DatabaseContext();
-				context.Status(openResult);
-				context.DatabasePath(path);
-				context.DefaultDatabasePath(defaultPath);
+				context.Status = openResult;
+				context.DatabasePath = path;
+				context.DefaultDatabasePath = defaultPath;
 
 				DatabaseResolver resolver = new DatabaseResolver(context);
 				BackupAction action = resolver.Resolve();
@@ -383,7 +421,7 @@ namespace Polenter.DesktopReminder
 							{
 								// A restored backup is only added to the recent list; the settings
 								// save after the loop is not reached on this path.
-								AddFileToRecentList(path);
+								SaveLastUsedFiles(path);
 								return true;
 							}
 							return false;
@@ -396,7 +434,7 @@ namespace Polenter.DesktopReminder
 
 			// Reached only when a database was opened, and the recent list change made while
 			// opening is then saved.
-			SharedState.GetAppSettings().Save();
+			Settings.Default.Save();
 			return true;
 		}
 
@@ -445,7 +483,7 @@ namespace Polenter.DesktopReminder
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnExportTasksClicked(object sender, ItemClickEventArgs e)
 		{
-			Task[] selectedTasks = SharedState.GetDataProvider().GetTaskList().GetSelectedTasks();
+			Task[] selectedTasks = SharedState.GetDataProvider().TaskSelection.GetSelectedTasks();
 			// The number of selected tasks is put in the question, so the user confirms the export
 			// count before any file dialog opens.
 			string question = string.Format(Resources.Question_ExportXTasks, selectedTasks.Length);
@@ -458,18 +496,18 @@ namespace Polenter.DesktopReminder
 			try
 			{
 				SchedulerHost host = new SchedulerHost();
-				host.SetSchedulerView(SharedState.GetSchedulerView());
-				host.SetStorage(SharedState.GetPrimaryStore());
-				host.SetDataProvider(SharedState.GetDataProvider());
+				host.SchedulerControl = SharedState.GetSchedulerView();
+				host.Document = SharedState.GetPrimaryStore();
+				host.Storage = SharedState.GetDataProvider();
 
 				CalendarExporter exporter = new CalendarExporter(host);
-				exporter.SetFileFilter(string.Format(StringTable.GetString(3296), Resources.Captions_ICalFiles));
-				exporter.SetDefaultExtension(StringTable.GetString(3300));
+				exporter.ExportFilter = string.Format(StringTable.GetString(3296), Resources.Captions_ICalFiles);
+				exporter.DefaultExtension = StringTable.GetString(3300);
 				exporter.Export2();
 
 				// The views are refreshed after the export, and on import the settings are saved
 				// as well, so the screen matches the stored tasks.
-				RefreshViews();
+				databaseService.Refresh();
 			}
 			catch (Exception ex)
 			{
@@ -483,12 +521,12 @@ namespace Polenter.DesktopReminder
 			try
 			{
 				TaskImporter importer = new TaskImporter();
-				importer.SetFileFilter(string.Format(StringTable.GetString(3304), Resources.Captions_ICalFiles, Resources.Captions_AllFiles));
-				importer.SetImporter(new CalendarImporter(calendarService.Storage()));
+				importer.Filter = string.Format(StringTable.GetString(3304), Resources.Captions_ICalFiles, Resources.Captions_AllFiles);
+				importer.TaskSelector = new CalendarImporter(calendarService.Storage());
 				importer.Import();
 
-				RefreshViews();
-				SharedState.GetAppSettings().Save();
+				databaseService.Refresh();
+				Settings.Default.Save();
 			}
 			catch (Exception ex)
 			{
@@ -502,12 +540,12 @@ namespace Polenter.DesktopReminder
 			try
 			{
 				TaskImporter importer = new TaskImporter();
-				importer.SetFileFilter(string.Format(StringTable.GetString(3308), Resources.Captions_DatabaseFiles, Resources.Captions_AllFiles));
-				importer.SetImporter(new TaskLoader(databaseService));
+				importer.Filter = string.Format(StringTable.GetString(3308), Resources.Captions_DatabaseFiles, Resources.Captions_AllFiles);
+				importer.TaskSelector = new TaskLoader(databaseService);
 				importer.Import();
 
-				RefreshViews();
-				SharedState.GetAppSettings().Save();
+				databaseService.Refresh();
+				Settings.Default.Save();
 			}
 			catch (Exception ex)
 			{
@@ -521,12 +559,12 @@ namespace Polenter.DesktopReminder
 			try
 			{
 				TaskImporter importer = new TaskImporter();
-				importer.SetFileFilter(string.Format(StringTable.GetString(3312), Resources.Captions_DatabaseFiles, Resources.Captions_AllFiles));
-				importer.SetImporter(new StorageTaskImporter(databaseService));
+				importer.Filter = string.Format(StringTable.GetString(3312), Resources.Captions_DatabaseFiles, Resources.Captions_AllFiles);
+				importer.TaskSelector = new StorageTaskImporter(databaseService);
 				importer.Import();
 
-				RefreshViews();
-				SharedState.GetAppSettings().Save();
+				databaseService.Refresh();
+				Settings.Default.Save();
 			}
 			catch (Exception ex)
 			{

@@ -54,9 +54,9 @@ namespace Polenter.DesktopReminder
                 this.databaseService.Synchronize(true);
             }
             this.ShowMainPage();
-            // Settings are reloaded after synchronizing so that they reflect the synchronized
+            // The command items are updated after synchronizing so that they reflect the synchronized
             // data.
-            SharedState.GetAppSettings().Refresh();
+            SharedState.GetAppSettings().UpdateItemStates();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -156,7 +156,7 @@ namespace Polenter.DesktopReminder
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool ConfirmSaveNotes()
         {
-            EditNoteXtraForm[] activeEditNoteForms = SharedState.NotepadXtraUserControl.GetOpenEditors();
+            EditNoteXtraForm[] activeEditNoteForms = SharedState.NotepadXtraUserControl.GetOpenForms();
             // Only editors that pass IsNoteEditorValid are listed in the save prompt. When there
             // are none, no dialog appears.
             EditNoteXtraForm[] formArray2 = activeEditNoteForms.Where<EditNoteXtraForm>(IsNoteEditorValid).ToArray<EditNoteXtraForm>();

@@ -195,7 +195,7 @@ namespace Polenter.DesktopReminder
             this.optionsBarItem.CategoryGuid = new System.Guid("2ea4a8a2-7557-4095-a122-b04c1a7280f8");
             this.optionsBarItem.Id = 16;
             this.optionsBarItem.Name = "optionsBarItem";
-            this.optionsBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnOptionsClicked);
+            this.optionsBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowOptionsClick);
             // 
             // minimizeBarItem
             // 
@@ -223,7 +223,7 @@ namespace Polenter.DesktopReminder
             this.downloadBarItem.Id = 7;
             this.downloadBarItem.LargeGlyph = global::Resources2.Glyphs.download_32_32_32;
             this.downloadBarItem.Name = "downloadBarItem";
-            this.downloadBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnDownloadClicked);
+            this.downloadBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckUpdateClick);
             // 
             // favoriteBarItem
             // 
@@ -234,7 +234,7 @@ namespace Polenter.DesktopReminder
             this.favoriteBarItem.Id = 8;
             this.favoriteBarItem.LargeGlyph = global::Resources2.Glyphs.favorite_32_32_32;
             this.favoriteBarItem.Name = "favoriteBarItem";
-            this.favoriteBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnFavoriteClicked);
+            this.favoriteBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ActivateProClick);
             // 
             // clockBarItem
             // 
@@ -250,7 +250,7 @@ namespace Polenter.DesktopReminder
             this.clockBarItem.ItemAppearance.Normal.Options.UseFont = true;
             this.clockBarItem.LargeGlyph = global::Resources2.Glyphs.home_32_32_32;
             this.clockBarItem.Name = "clockBarItem";
-            this.clockBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnClockClicked);
+            this.clockBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.GoToTodayClick);
             // 
             // databaseSubItem
             // 
@@ -310,7 +310,7 @@ namespace Polenter.DesktopReminder
             this.refreshBarItem.Id = 15;
             this.refreshBarItem.LargeGlyph = global::Resources2.Glyphs.refresh_32_32_32;
             this.refreshBarItem.Name = "refreshBarItem";
-            this.refreshBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRefreshClicked);
+            this.refreshBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ReminderServiceClick);
             // 
             // downloadHelpBarItem
             // 
@@ -320,7 +320,7 @@ namespace Polenter.DesktopReminder
             this.downloadHelpBarItem.Id = 17;
             this.downloadHelpBarItem.LargeGlyph = global::Resources2.Glyphs.download_ov_help_32_32_32;
             this.downloadHelpBarItem.Name = "downloadHelpBarItem";
-            this.downloadHelpBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnDownloadHelpClicked);
+            this.downloadHelpBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ToggleSchedulerClick);
             // 
             // infoBarItem
             // 
@@ -330,7 +330,7 @@ namespace Polenter.DesktopReminder
             this.infoBarItem.Id = 18;
             this.infoBarItem.LargeGlyph = global::Resources2.Glyphs.info_32_32_32;
             this.infoBarItem.Name = "infoBarItem";
-            this.infoBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnInfoClicked);
+            this.infoBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowAboutClick);
             // 
             // emailBarItem
             // 
@@ -340,7 +340,7 @@ namespace Polenter.DesktopReminder
             this.emailBarItem.Id = 19;
             this.emailBarItem.LargeGlyph = global::Resources2.Glyphs.email_32_32_32;
             this.emailBarItem.Name = "emailBarItem";
-            this.emailBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnEmailClicked);
+            this.emailBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenHelpClick);
             // 
             // internetBarItem
             // 
@@ -350,7 +350,7 @@ namespace Polenter.DesktopReminder
             this.internetBarItem.Id = 20;
             this.internetBarItem.LargeGlyph = global::Resources2.Glyphs.internet_32_32_32;
             this.internetBarItem.Name = "internetBarItem";
-            this.internetBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnInternetClicked);
+            this.internetBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSiteClick);
             // 
             // soundBarItem
             // 
@@ -373,7 +373,7 @@ namespace Polenter.DesktopReminder
             this.newDatabaseBarItem.LargeGlyph = global::Resources2.Glyphs.database_new_32_32_32;
             this.newDatabaseBarItem.Name = "newDatabaseBarItem";
             this.newDatabaseBarItem.RibbonStyle = ((DevExpress.XtraBars.Ribbon.RibbonItemStyles)((DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText | DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithoutText)));
-            this.newDatabaseBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnNewDatabaseClicked);
+            this.newDatabaseBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ExportFileClick);
             // 
             // openDatabaseBarItem
             // 
@@ -385,7 +385,7 @@ namespace Polenter.DesktopReminder
             this.openDatabaseBarItem.LargeGlyph = global::Resources2.Glyphs.folder_open_32_32_32;
             this.openDatabaseBarItem.Name = "openDatabaseBarItem";
             this.openDatabaseBarItem.RibbonStyle = ((DevExpress.XtraBars.Ribbon.RibbonItemStyles)((DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText | DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithoutText)));
-            this.openDatabaseBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnOpenDatabaseClicked);
+            this.openDatabaseBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BrowseFileClick);
             // 
             // recentDatabasesPopupMenu
             // 
@@ -409,7 +409,7 @@ namespace Polenter.DesktopReminder
             this.findBarItem.Id = 26;
             this.findBarItem.LargeGlyph = global::Resources2.Glyphs.window_find_32_32_32;
             this.findBarItem.Name = "findBarItem";
-            this.findBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnFindClicked);
+            this.findBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ExportTasksClick);
             // 
             // organizeBarItem
             // 
@@ -418,7 +418,7 @@ namespace Polenter.DesktopReminder
             this.organizeBarItem.Id = 27;
             this.organizeBarItem.LargeGlyph = global::Resources2.Glyphs.organization_edit_32_32_32;
             this.organizeBarItem.Name = "organizeBarItem";
-            this.organizeBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnOrganizeClicked);
+            this.organizeBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowCategoriesClick);
             // 
             // contextSubItem
             // 
@@ -462,7 +462,7 @@ namespace Polenter.DesktopReminder
             this.bookmarkBarItem.Id = 35;
             this.bookmarkBarItem.LargeGlyph = global::Resources2.Glyphs.favorite_32_32_32;
             this.bookmarkBarItem.Name = "bookmarkBarItem";
-            this.bookmarkBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnBookmarkClicked);
+            this.bookmarkBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ResumeReminderClick);
             // 
             // ribbonPage
             // 
@@ -643,7 +643,7 @@ namespace Polenter.DesktopReminder
             this.StatusBar = this.ribbonStatusBar;
             // OnResizeEnd fires once after a user move or resize ends, not on every size change
             // during the drag.
-            this.ResizeEnd += new System.EventHandler(this.onResizeEnd);
+            this.ResizeEnd += new System.EventHandler(this.RefreshOnEvent);
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.applicationMenu)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.recentDatabasesPopupMenu)).EndInit();

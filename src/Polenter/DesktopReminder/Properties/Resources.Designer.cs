@@ -317,6 +317,144 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string DesktopReminder2_AssemblyResolveEventOccured {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_AssemblyResolveEventOccured", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_CheckingAlreadyRunningReminder {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_CheckingAlreadyRunningReminder", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_CheckingAlreadyRunningReminderResults {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_CheckingAlreadyRunningReminderResults", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_CheckingForUpdates {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_CheckingForUpdates", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_CultureNameParsingError {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_CultureNameParsingError", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_GetCultureInfo {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_GetCultureInfo", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_GetCultureInfoName {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_GetCultureInfoName", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_GetFirstCommandLineArgsWhichIsFile {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_GetFirstCommandLineArgsWhichIsFile", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_IsBeingInstalledIs {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_IsBeingInstalledIs", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_IsConfigurationUpgraded {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_IsConfigurationUpgraded", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_IsConfigurationUpgradedHasProblem {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_IsConfigurationUpgradedHasProblem", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_MigratingConfiguration {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_MigratingConfiguration", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_NoUpdates {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_NoUpdates", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_ProgramWasNotRunningNow {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_ProgramWasNotRunningNow", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_ProgramWasRunningNow {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_ProgramWasRunningNow", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_RegisteringServices {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_RegisteringServices", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_RegisteringServicesEnd {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_RegisteringServicesEnd", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_ResourceResolveEventOccured {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_ResourceResolveEventOccured", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_TypeResolveEventOccured {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_TypeResolveEventOccured", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_UpgradeConfiguration {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_UpgradeConfiguration", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_WantedAssembly {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_WantedAssembly", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_WasResolvingAssembly {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_WasResolvingAssembly", resourceCulture);
+            }
+        }
+        
+        internal static string DesktopReminder2_WasResolvingAssemblyFrom {
+            get {
+                return ResourceManager.GetString("DesktopReminder2_WasResolvingAssemblyFrom", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap desktop_reminder_logo_2a_96 {
             get {
                 object obj = ResourceManager.GetObject("desktop_reminder_logo_2a_96", resourceCulture);
