@@ -375,10 +375,10 @@ namespace Startup
             TraceLogger.TraceInformation(Log, Resources.DesktopReminder2_CheckingAlreadyRunningReminder);
 
             SingleInstanceComponent.ApplicationID = "DesktopReminder2";
-            // An empty argument is sent to the running copy before polling starts. The copy is
-            // then checked about every 2 seconds for about 6 seconds, which gives at most four
+            // The close-instance key is sent to the running copy before polling starts. The copy
+            // is then checked about every 2 seconds for about 6 seconds, which gives at most four
             // checks, at 0, 2, 4 and 6 seconds.
-            SingleInstanceComponent.NotifyExistingInstance("");
+            SingleInstanceComponent.NotifyExistingInstance(CloseInstanceKeyName);
 
             var retryUntil = DateTime.Now.AddSeconds(6);
 
