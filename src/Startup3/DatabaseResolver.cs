@@ -12,6 +12,10 @@ namespace Startup3 {
     internal class DatabaseResolver {
         readonly Database.DatabaseContext context;
 
+        public DatabaseResolver(Database.DatabaseContext context) {
+            this.context = context;
+        }
+
         public bg.BackupAction Resolve() {
             var finder = new BackupFiles.BackupFinder();
             // Backups are searched on every call, yet only the invalid-file case reads the result.
