@@ -1,59 +1,552 @@
-using System; using System.ComponentModel; using System.Windows.Forms; using System.Drawing; using System.Collections; using System.Collections.Generic;
-using DevExpress.Utils; using DevExpress.XtraEditors.Repository; using DevExpress.XtraGrid.Columns; using DevExpress.XtraGrid.Views.Base; using DevExpress.XtraGrid.Views.Grid; using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-namespace DevExpress.XtraGrid {
- public enum ColumnSortMode { Default, Value, DisplayText, Custom }
- public class ViewRepositoryCollection : CollectionBase { public void AddRange(BaseView[] views) {} }
- public class GridControl : Control, ISupportInitialize { public const int InvalidRowHandle = -2147483648; public object DataSource { get; set; } public BaseView MainView { get; set; } public RepositoryItemCollection RepositoryItems { get; } public ViewRepositoryCollection ViewCollection { get; } public ToolTipController ToolTipController { get; set; } public void BeginUpdate() {} public void EndUpdate() {} public BaseView GetViewAt(Point point) => null; public void ForceInitialize() {} public void BeginInit() {} public void EndInit() {} }
+// Stand-in for the DevExpress WinForms grid (DevExpress.XtraGrid), written for this program only.
+// It offers the members the program's sources use, built on System.Windows.Forms.DataGridView.
+// This file: GridControl, columns, formatting, localization ids, hit-info and group-row info.
+// The view logic (data, sorting, grouping, find filter, selection, layout files) is in GridView.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraGrid
+{
+    /// <summary>How a column's rows are compared when sorting and grouping.</summary>
+    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+
+    /// <summary>The views a grid control owns; the first one added becomes the main view when none is set.</summary>
+    public class ViewRepositoryCollection : CollectionBase
+    {
+        private readonly GridControl owner;
+
+        internal ViewRepositoryCollection(GridControl owner) { this.owner = owner; }
+
+        internal bool Contains(BaseView view) { return InnerList.Contains(view); }
+
+        public void AddRange(BaseView[] views)
+        {
+            if (views == null) return;
+            foreach (BaseView view in views)
+            {
+                if (view == null || InnerList.Contains(view)) continue;
+                InnerList.Add(view);
+                if (owner.MainView == null) owner.MainView = view;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The grid control: a Control that hosts a DataGridView and shows its MainView's rows.
+    /// </summary>
+    public class GridControl : Control, ISupportInitialize
+    {
+        public const int InvalidRowHandle = int.MinValue;
+
+        private readonly GridDataGridView grid;
+        private readonly ViewRepositoryCollection viewCollection;
+        private readonly RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
+        private BaseView mainView;
+        private object dataSource;
+
+        public GridControl()
+        {
+            viewCollection = new ViewRepositoryCollection(this);
+            grid = new GridDataGridView();
+            grid.Dock = DockStyle.Fill;
+            Controls.Add(grid);
+            Size = new Size(400, 200);
+        }
+
+        internal GridDataGridView Grid { get { return grid; } }
+
+        public object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                if (ReferenceEquals(dataSource, value)) return;
+                dataSource = value;
+                ColumnView view = mainView as ColumnView;
+                if (view != null) view.OnDataSourceChanged();
+            }
+        }
+
+        public BaseView MainView
+        {
+            get { return mainView; }
+            set
+            {
+                if (ReferenceEquals(mainView, value)) return;
+                BaseView old = mainView;
+                mainView = value;
+                if (old != null) old.DetachFrom(this);
+                if (value != null)
+                {
+                    if (!viewCollection.Contains(value)) viewCollection.AddRange(new[] { value });
+                    value.AttachTo(this);
+                }
+            }
+        }
+
+        public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }
+
+        public ViewRepositoryCollection ViewCollection { get { return viewCollection; } }
+
+        /// <summary>Kept for the program's tooltip handler; the controller itself shows the tips.</summary>
+        public ToolTipController ToolTipController { get; set; }
+
+        public void BeginUpdate() { if (mainView != null) mainView.BeginUpdate(); }
+
+        public void EndUpdate() { if (mainView != null) mainView.EndUpdate(); }
+
+        /// <summary>Returns the main view when the point (client coordinates) lies on the control.</summary>
+        public BaseView GetViewAt(Point point)
+        {
+            return ClientRectangle.Contains(point) ? mainView : null;
+        }
+
+        /// <summary>Builds the main view's columns and rows now.</summary>
+        public void ForceInitialize()
+        {
+            ColumnView view = mainView as ColumnView;
+            if (view != null) view.EnsureView();
+        }
+
+        void ISupportInitialize.BeginInit() { if (mainView != null) mainView.BeginUpdate(); }
+
+        void ISupportInitialize.EndInit() { if (mainView != null) mainView.EndUpdate(); }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            ForceInitialize();
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) ForceInitialize();
+        }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            grid.Focus();
+        }
+    }
+
+    /// <summary>The DataGridView the grid control hosts; key and paint hooks call back into the view.</summary>
+    internal class GridDataGridView : DataGridView
+    {
+        internal ColumnView View;
+
+        public GridDataGridView()
+        {
+            DoubleBuffered = true;
+            ReadOnly = true;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            AllowUserToOrderColumns = true;
+            AllowUserToResizeRows = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            MultiSelect = false;
+            ShowCellToolTips = false;
+            RowHeadersWidth = 24;
+            BackgroundColor = SystemColors.Window;
+            BorderStyle = BorderStyle.None;
+            EditMode = DataGridViewEditMode.EditProgrammatically;
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (View != null && View.HandleGridKey(keyData)) return true;
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (View != null && View.HandleGridKey(keyData)) return true;
+            return base.ProcessDialogKey(keyData);
+        }
+    }
 }
-namespace DevExpress.XtraGrid.Columns {
- public class OptionsColumn { public bool FixedWidth { get; set; } public bool AllowEdit { get; set; } public bool ReadOnly { get; set; } }
- public class GridColumn : Component { public string FieldName { get; set; } public string FieldNameSortGroup { get; set; } public string Name { get; set; } public string Caption { get; set; } public bool Visible { get; set; } public int VisibleIndex { get; set; } public int Width { get; set; } public int MaxWidth { get; set; } public int MinWidth { get; set; } public OptionsColumn OptionsColumn { get; } public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; } public AppearanceObject AppearanceCell { get; } public AppearanceObject AppearanceHeader { get; } public RepositoryItem ColumnEdit { get; set; } public FormatInfo DisplayFormat { get; } public void Group() {} }
- public class GridColumnCollection : CollectionBase { public void AddRange(GridColumn[] columns) {} public GridColumn this[string fieldName] => null; public GridColumn this[int index] => null; }
- public class GridColumnSortInfo { public GridColumnSortInfo(GridColumn column, DevExpress.Data.ColumnSortOrder sortOrder) {} }
- public class GridColumnSortInfoCollection : CollectionBase { public void AddRange(GridColumnSortInfo[] infos) {} }
+
+namespace DevExpress.XtraGrid.Columns
+{
+    /// <summary>Per-column behaviour flags. FixedWidth stops resizing; the grid is read-only anyway.</summary>
+    public class OptionsColumn
+    {
+        private bool fixedWidth;
+        internal GridColumn Owner;
+
+        public bool FixedWidth { get { return fixedWidth; } set { fixedWidth = value; if (Owner != null) Owner.Changed(true); } }
+        public bool AllowEdit { get; set; }
+        public bool ReadOnly { get; set; }
+    }
+
+    /// <summary>
+    /// A grid column bound by FieldName to a property of the row objects. A FieldName that is not a
+    /// property of the row gives empty cells. A column is visible unless Visible is set to false or
+    /// VisibleIndex to -1.
+    /// </summary>
+    public class GridColumn : Component
+    {
+        private string fieldName = string.Empty;
+        private string fieldNameSortGroup = string.Empty;
+        private string caption;
+        private int width = 75;
+        private int maxWidth;
+        private int minWidth = 20;
+        private DevExpress.XtraGrid.ColumnSortMode sortMode;
+        private RepositoryItem columnEdit;
+        private readonly OptionsColumn optionsColumn = new OptionsColumn();
+        private readonly AppearanceObject appearanceCell = new AppearanceObject();
+        private readonly FormatInfo displayFormat = new FormatInfo();
+
+        // Used while the column is not in a view yet.
+        internal bool PendingVisible = true;
+        internal int PendingVisibleIndex = -1;
+        internal int PendingGroupIndex = -1;
+        internal DevExpress.Data.ColumnSortOrder PendingSortOrder = DevExpress.Data.ColumnSortOrder.None;
+
+        internal ColumnView View;
+
+        public GridColumn()
+        {
+            optionsColumn.Owner = this;
+            displayFormat.Changed = () => Changed(false);
+        }
+
+        internal void Changed(bool layout)
+        {
+            if (View != null) View.OnColumnChanged(layout);
+        }
+
+        public string FieldName { get { return fieldName; } set { fieldName = value ?? string.Empty; Changed(false); } }
+
+        /// <summary>The field used to sort and group by this column (FieldName when empty).</summary>
+        public string FieldNameSortGroup { get { return fieldNameSortGroup; } set { fieldNameSortGroup = value ?? string.Empty; Changed(false); } }
+
+        public string Name { get; set; }
+
+        /// <summary>The header text; when never set, it is made from FieldName.</summary>
+        public string Caption
+        {
+            get { return string.IsNullOrEmpty(caption) ? MakeCaption(fieldName) : caption; }
+            set { caption = value; Changed(true); }
+        }
+
+        public bool Visible
+        {
+            get { return View != null ? View.IsColumnVisible(this) : PendingVisible; }
+            set
+            {
+                if (View != null) View.SetColumnVisible(this, value);
+                else { PendingVisible = value; if (!value) PendingVisibleIndex = -1; }
+            }
+        }
+
+        /// <summary>Position among the visible columns, -1 when hidden. Setting it shows and moves the column.</summary>
+        public int VisibleIndex
+        {
+            get { return View != null ? View.GetColumnVisibleIndex(this) : (PendingVisible ? PendingVisibleIndex : -1); }
+            set
+            {
+                if (View != null) View.SetColumnVisibleIndex(this, value);
+                else { PendingVisibleIndex = value; PendingVisible = value >= 0; }
+            }
+        }
+
+        public int Width { get { return width; } set { width = Math.Max(1, value); Changed(true); } }
+
+        internal void SetWidthFromGrid(int value) { width = Math.Max(1, value); }
+
+        public int MaxWidth { get { return maxWidth; } set { maxWidth = value; Changed(true); } }
+
+        public int MinWidth { get { return minWidth; } set { minWidth = value; Changed(true); } }
+
+        public OptionsColumn OptionsColumn { get { return optionsColumn; } }
+
+        public DevExpress.XtraGrid.ColumnSortMode SortMode { get { return sortMode; } set { sortMode = value; Changed(false); } }
+
+        public AppearanceObject AppearanceCell { get { return appearanceCell; } }
+
+        /// <summary>The editor the cells are shown with. An image combo shows its item's image or description.</summary>
+        public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; Changed(false); } }
+
+        public FormatInfo DisplayFormat { get { return displayFormat; } }
+
+        /// <summary>Sort direction; None removes the column from the sorting.</summary>
+        public DevExpress.Data.ColumnSortOrder SortOrder
+        {
+            get { return View != null ? View.GetColumnSortOrder(this) : PendingSortOrder; }
+            set { if (View != null) View.SetColumnSortOrder(this, value); else PendingSortOrder = value; }
+        }
+
+        /// <summary>Position among the grouped columns, -1 when not grouped.</summary>
+        public int GroupIndex
+        {
+            get { return View != null ? View.GetColumnGroupIndex(this) : PendingGroupIndex; }
+            set { if (View != null) View.SetColumnGroupIndex(this, value); else PendingGroupIndex = value; }
+        }
+
+        /// <summary>Groups the view by this column after the columns already grouped.</summary>
+        public void Group()
+        {
+            if (View != null) View.SetColumnGroupIndex(this, int.MaxValue);
+            else PendingGroupIndex = int.MaxValue;
+        }
+
+        /// <summary>Removes this column from the grouping.</summary>
+        public void UnGroup() { GroupIndex = -1; }
+
+        private static string MakeCaption(string field)
+        {
+            if (string.IsNullOrEmpty(field)) return string.Empty;
+            var sb = new System.Text.StringBuilder();
+            for (int i = 0; i < field.Length; i++)
+            {
+                char c = field[i];
+                if (c == '_' || c == '.') { sb.Append(' '); continue; }
+                if (i > 0 && char.IsUpper(c) && char.IsLower(field[i - 1])) sb.Append(' ');
+                sb.Append(c);
+            }
+            return sb.ToString().Trim();
+        }
+
+        public override string ToString() { return Caption; }
+    }
+
+    /// <summary>The columns of a view, looked up by index or by FieldName.</summary>
+    public class GridColumnCollection : CollectionBase
+    {
+        private readonly ColumnView view;
+
+        internal GridColumnCollection(ColumnView view) { this.view = view; }
+
+        public void AddRange(GridColumn[] columns)
+        {
+            if (columns == null) return;
+            foreach (GridColumn column in columns)
+            {
+                if (column == null || InnerList.Contains(column)) continue;
+                InnerList.Add(column);
+                view.OnColumnAdded(column);
+            }
+        }
+
+        /// <summary>The column bound to the field (or with that Name); null when there is none.</summary>
+        public GridColumn this[string fieldName]
+        {
+            get
+            {
+                foreach (GridColumn c in InnerList) if (string.Equals(c.FieldName, fieldName, StringComparison.Ordinal)) return c;
+                foreach (GridColumn c in InnerList) if (string.Equals(c.Name, fieldName, StringComparison.Ordinal)) return c;
+                return null;
+            }
+        }
+
+        public GridColumn this[int index] { get { return (GridColumn)InnerList[index]; } }
+
+        internal List<GridColumn> ToList()
+        {
+            var list = new List<GridColumn>(InnerList.Count);
+            foreach (GridColumn c in InnerList) list.Add(c);
+            return list;
+        }
+
+        internal int IndexOf(GridColumn column) { return InnerList.IndexOf(column); }
+    }
+
+    /// <summary>A column and its sort direction, as the designer lists them for the initial sorting.</summary>
+    public class GridColumnSortInfo
+    {
+        public GridColumnSortInfo(GridColumn column, DevExpress.Data.ColumnSortOrder sortOrder)
+        {
+            Column = column;
+            SortOrder = sortOrder;
+        }
+
+        internal GridColumn Column { get; private set; }
+        internal DevExpress.Data.ColumnSortOrder SortOrder { get; private set; }
+    }
+
+    /// <summary>The view's sorting; AddRange sorts by the listed columns in that order.</summary>
+    public class GridColumnSortInfoCollection : CollectionBase
+    {
+        private readonly ColumnView view;
+
+        internal GridColumnSortInfoCollection(ColumnView view) { this.view = view; }
+
+        public void AddRange(GridColumnSortInfo[] infos)
+        {
+            if (infos == null) return;
+            view.BeginUpdate();
+            try
+            {
+                foreach (GridColumnSortInfo info in infos)
+                {
+                    if (info == null || info.Column == null) continue;
+                    InnerList.Add(info);
+                    info.Column.SortOrder = info.SortOrder;
+                }
+            }
+            finally { view.EndUpdate(); }
+        }
+    }
 }
-namespace DevExpress.Utils { public class FormatInfo { public FormatType FormatType { get; set; } public string FormatString { get; set; } } }
-namespace DevExpress.XtraGrid.Views.Base {
- public class BaseView : Component { public GridControl GridControl { get; set; } public string Name { get; set; } public void BeginUpdate() {} public void EndUpdate() {} public void SaveLayoutToXml(string xmlFile) {} public void RestoreLayoutFromXml(string xmlFile) {} public void SaveLayoutToStream(System.IO.Stream stream) {} public void RestoreLayoutFromStream(System.IO.Stream stream) {} public event EventHandler DoubleClick; public event KeyPressEventHandler KeyPress; public event MouseEventHandler MouseUp; public bool Focus() => true; }
- public class ColumnView : BaseView { public DevExpress.Data.BaseGridController DataController { get; } public GridColumnCollection Columns { get; } public GridColumnSortInfoCollection SortInfo { get; } public int FocusedRowHandle { get; set; } public GridColumn FocusedColumn { get; set; } public object GetRow(int rowHandle) => null; public object GetFocusedRow() => null; public int[] GetSelectedRows() => null; public void SelectRow(int rowHandle) {} public void ClearSelection() {} public void BeginSelection() {} public void EndSelection() {} public int SelectedRowsCount { get; } public int RowCount { get; } public int DataRowCount { get; } public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText; public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged; public void ShowFilterEditor(GridColumn defaultColumn) {} public void ClearColumnsFilter() {} public void ApplyFindFilter(string filter) {} public string FindFilterText { get; set; } }
- public class CustomColumnDisplayTextEventArgs : EventArgs { public GridColumn Column { get; } public object Value { get; } public string DisplayText { get; set; } public int ListSourceRowIndex { get; } }
- public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
- public class RowObjectCustomDrawEventArgs : EventArgs { public int RowHandle { get; } public object Info { get; } }
- public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
+
+namespace DevExpress.Utils
+{
+    /// <summary>
+    /// How a column formats its values: FormatString is used as a .NET format string, either
+    /// composite ("{0:d}") or plain ("d").
+    /// </summary>
+    public class FormatInfo
+    {
+        private FormatType formatType;
+        private string formatString;
+        internal Action Changed;
+
+        public FormatType FormatType { get { return formatType; } set { formatType = value; if (Changed != null) Changed(); } }
+        public string FormatString { get { return formatString; } set { formatString = value; if (Changed != null) Changed(); } }
+
+        internal string Format(object value)
+        {
+            if (value == null || value == DBNull.Value) return string.Empty;
+            string fmt = formatString;
+            if (!string.IsNullOrEmpty(fmt))
+            {
+                try
+                {
+                    if (fmt.Contains("{0")) return string.Format(fmt, value);
+                    IFormattable f = value as IFormattable;
+                    if (f != null) return f.ToString(fmt, null);
+                }
+                catch (FormatException) { }
+            }
+            return Convert.ToString(value);
+        }
+    }
 }
-namespace DevExpress.Data { public class BaseGridController { public int FindRowByRowValue(object value) => 0; } }
-namespace DevExpress.XtraGrid.Views.Grid {
- public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
- public enum RowVisibleState { Hidden, Visible, Partially }
- public enum GridMenuType { Column, Group, Row, User, Summary, Footer }
- public class GridOptionsView { public bool RowAutoHeight { get; set; } public bool ShowGroupPanel { get; set; } public bool ColumnAutoWidth { get; set; } public bool ShowGroupExpandCollapseButtons { get; set; } public bool ShowGroupedColumns { get; set; } }
- public class GridOptionsBehavior { public bool AutoExpandAllGroups { get; set; } public bool Editable { get; set; } public bool KeepGroupExpandedOnSorting { get; set; } public bool ReadOnly { get; set; } }
- public class GridOptionsCustomization { public bool AllowRowSizing { get; set; } public bool AllowFilter { get; set; } public bool AllowGroup { get; set; } public bool AllowQuickHideColumns { get; set; } }
- public class GridOptionsFind { public bool AllowFindPanel { get; set; } public string FindFilterColumns { get; set; } }
- public class GridOptionsLayout { public bool StoreDataSettings { get; set; } }
- public class GridOptionsMenu { public bool EnableGroupPanelMenu { get; set; } }
- public class GridOptionsPrint { public bool ExpandAllGroups { get; set; } }
- public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
- public class GridOptionsSelection { public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } public GridMultiSelectMode MultiSelectMode { get; set; } public bool UseIndicatorForSelection { get; set; } }
- public class GridViewMenu : DevExpress.Utils.Menu.DXPopupMenu { }
- public class PopupMenuShowingEventArgs : EventArgs { public bool Allow { get; set; } public GridViewMenu Menu { get; set; } public GridMenuType MenuType { get; } public Point Point { get; } public GridHitInfo HitInfo { get; } }
- public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
- public class RowCellStyleEventArgs : EventArgs { public AppearanceObject Appearance { get; } public object CellValue { get; } public GridColumn Column { get; } public int RowHandle { get; } }
- public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
- public class GridView : ColumnView {
-  public GridView() {} public GridView(GridControl ownerGrid) {}
-  public GridOptionsView OptionsView { get; } public GridOptionsBehavior OptionsBehavior { get; } public GridOptionsCustomization OptionsCustomization { get; } public GridOptionsFind OptionsFind { get; } public GridOptionsLayout OptionsLayout { get; } public GridOptionsMenu OptionsMenu { get; } public GridOptionsPrint OptionsPrint { get; } public GridOptionsSelection OptionsSelection { get; }
-  public int RowHeight { get; set; } public int BestFitMaxRowCount { get; set; } public DrawFocusRectStyle FocusRectStyle { get; set; } public int TopRowIndex { get; set; } public int GroupCount { get; }
-  public GridHitInfo CalcHitInfo(Point pt) => null; public void ClearGrouping() {} public void CollapseAllGroups() {} public void ExpandAllGroups() {} public Form CustomizationForm { get; } public void ShowCustomization() {} public void HideCustomization() {}
-  public event EventHandler ShowCustomizationForm; public event EventHandler HideCustomizationForm; public event EventHandler EndGrouping; public event PopupMenuShowingEventHandler PopupMenuShowing; public event RowCellStyleEventHandler RowCellStyle; public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
-  public object GetGroupRowValue(int rowHandle, GridColumn column) => null; public RowVisibleState IsRowVisible(int rowHandle) => 0; public void MakeRowVisible(int rowHandle, bool invalidate) {}
- }
+
+namespace DevExpress.Data
+{
+    /// <summary>Data access of a view: finds the handle of a row object.</summary>
+    public class BaseGridController
+    {
+        private readonly ColumnView view;
+
+        internal BaseGridController(ColumnView view) { this.view = view; }
+
+        /// <summary>The row handle of the row equal to value; GridControl.InvalidRowHandle when it is not shown.</summary>
+        public int FindRowByRowValue(object value) { return view.FindRowHandle(value); }
+    }
 }
-namespace DevExpress.XtraGrid.Views.Grid.ViewInfo {
- public enum GridHitTest { None, RowCell, Row, Column, GroupPanel, RowIndicator }
- public class GridHitInfo { public bool InDataRow { get; } public GridHitTest HitTest { get; } public int RowHandle { get; } public GridColumn Column { get; } public bool InRow { get; } public bool InRowCell { get; } }
- public class GridGroupRowInfo { public string GroupText { get; set; } public GridColumn Column { get; } }
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    /// <summary>Lets a handler replace the text a cell shows (also used for sorting by display text and the find filter).</summary>
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        internal CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int listSourceRowIndex)
+        {
+            Column = column;
+            Value = value;
+            DisplayText = displayText;
+            ListSourceRowIndex = listSourceRowIndex;
+        }
+
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+        public string DisplayText { get; set; }
+        /// <summary>Index of the row in the bound list (not in the view's order).</summary>
+        public int ListSourceRowIndex { get; private set; }
+    }
+
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    /// <summary>Raised for each group row when the rows are built; Info is a GridGroupRowInfo whose GroupText may be changed.</summary>
+    public class RowObjectCustomDrawEventArgs : EventArgs
+    {
+        internal RowObjectCustomDrawEventArgs(int rowHandle, object info)
+        {
+            RowHandle = rowHandle;
+            Info = info;
+        }
+
+        public int RowHandle { get; private set; }
+        public object Info { get; private set; }
+    }
+
+    public delegate void RowObjectCustomDrawEventHandler(object sender, RowObjectCustomDrawEventArgs e);
 }
-namespace DevExpress.XtraGrid.Localization { public enum GridStringId { } }
-namespace DevExpress.XtraGrid.Views.BandedGrid { }
-namespace DevExpress.XtraGrid.Editors { public class SearchEditLookUpPopup : UserControl { } }
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public enum GridHitTest { None, RowCell, Row, Column, GroupPanel, RowIndicator }
+
+    /// <summary>What lies under a point of the grid control.</summary>
+    public class GridHitInfo
+    {
+        internal GridHitInfo(GridHitTest hitTest, int rowHandle, GridColumn column)
+        {
+            HitTest = hitTest;
+            RowHandle = rowHandle;
+            Column = column;
+        }
+
+        public GridHitTest HitTest { get; private set; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public bool InRow { get { return HitTest == GridHitTest.RowCell || HitTest == GridHitTest.Row || HitTest == GridHitTest.RowIndicator; } }
+        public bool InDataRow { get { return InRow && RowHandle >= 0; } }
+    }
+
+    /// <summary>A group row as CustomDrawGroupRow sees it; setting GroupText changes the row's text.</summary>
+    public class GridGroupRowInfo
+    {
+        internal GridGroupRowInfo(GridColumn column, string groupText)
+        {
+            Column = column;
+            GroupText = groupText;
+        }
+
+        public string GroupText { get; set; }
+        public GridColumn Column { get; private set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Localization
+{
+    /// <summary>
+    /// Ids carried in the Tag of the column header menu items this stand-in builds. Their numbers
+    /// are this stand-in's own.
+    /// </summary>
+    public enum GridStringId
+    {
+        MenuColumnSortAscending = 1,
+        MenuColumnSortDescending = 2,
+        MenuColumnClearSorting = 3,
+        MenuColumnGroup = 4,
+        MenuColumnUnGroup = 5,
+        MenuColumnClearGrouping = 6,
+        MenuColumnRemoveColumn = 7,
+        MenuColumnColumnCustomization = 8,
+        MenuColumnFilterEditor = 9,
+        MenuGroupPanelFullExpand = 10,
+        MenuGroupPanelFullCollapse = 11,
+    }
+}
+
+namespace DevExpress.XtraGrid.Editors
+{
+    /// <summary>Popup panel of a search look-up editor; the editor stand-in may host its list in it.</summary>
+    public class SearchEditLookUpPopup : UserControl { }
+}
