@@ -163,6 +163,62 @@ namespace DevExpress.XtraGrid
             EditMode = DataGridViewEditMode.EditProgrammatically;
         }
 
+        private static readonly System.Reflection.MethodInfo vScrollHandler =
+            typeof(DataGridView).GetMethod("OnVScrollBarScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(object), typeof(ScrollEventArgs) }, null);
+
+        /// <summary>Index of the grid row shown at the top (read by hit testing, which works on Mono too).</summary>
+        internal int TopRowDisplayIndex
+        {
+            get
+            {
+                if (Rows.Count == 0) return -1;
+                try
+                {
+                    int x = RowHeadersVisible ? Math.Max(1, RowHeadersWidth / 2) : 2;
+                    int y = (ColumnHeadersVisible ? ColumnHeadersHeight : 0) + 1;
+                    HitTestInfo hit = HitTest(x, y);
+                    if (hit.RowIndex >= 0) return hit.RowIndex;
+                    return Math.Max(0, FirstDisplayedScrollingRowIndex);
+                }
+                catch (Exception) { return 0; }
+            }
+        }
+
+        /// <summary>Height available for rows below the column headers.</summary>
+        internal int RowAreaHeight
+        {
+            get
+            {
+                int h = ClientSize.Height - (ColumnHeadersVisible ? ColumnHeadersHeight : 0);
+                if (HorizontalScrollBar != null && HorizontalScrollBar.Visible) h -= HorizontalScrollBar.Height;
+                return Math.Max(0, h);
+            }
+        }
+
+        /// <summary>Scrolls so that the grid row is at the top (as far as the scroll range allows).</summary>
+        internal void ScrollToRowIndex(int index)
+        {
+            if (index < 0 || index >= Rows.Count) return;
+            if (vScrollHandler == null)
+            {
+                try { FirstDisplayedScrollingRowIndex = index; } catch (Exception) { }
+                return;
+            }
+            // Mono's FirstDisplayedScrollingRowIndex setter does not scroll: drive its scroll bar handler instead.
+            try
+            {
+                ScrollBar bar = VerticalScrollBar;
+                int offset = 0;
+                for (int i = 0; i < index; i++) if (Rows[i].Visible) offset += Rows[i].Height;
+                int max = Math.Max(0, bar.Maximum - bar.LargeChange + 1);
+                offset = Math.Max(0, Math.Min(offset, max));
+                if (offset == VerticalScrollingOffset && TopRowDisplayIndex == index) return;
+                bar.Value = Math.Min(Math.Max(offset, bar.Minimum), bar.Maximum);
+                vScrollHandler.Invoke(this, new object[] { bar, new ScrollEventArgs(ScrollEventType.ThumbPosition, offset) });
+            }
+            catch (Exception) { }
+        }
+
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (View != null && View.HandleGridKey(keyData)) return true;

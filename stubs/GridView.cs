@@ -1230,7 +1230,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             GridDataGridView g = Grid;
             if (g == null || g.Rows.Count == 0) return null;
-            int top = g.FirstDisplayedScrollingRowIndex;
+            int top = g.TopRowDisplayIndex;
             if (top < 0 || top >= g.Rows.Count) return null;
             ViewRow vr = g.Rows[top].Tag as ViewRow;
             if (vr == null) return null;
@@ -1272,7 +1272,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             SyncGridSelectionCore();
             int top = DisplayIndexOfKey(topKey);
-            if (top >= 0) SetFirstDisplayed(top);
+            SetFirstDisplayed(Math.Max(0, top));
         }
 
         private static int FirstVisibleColumnIndex(DataGridView g)
@@ -1314,7 +1314,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             GridDataGridView g = Grid;
             if (g == null || displayIndex < 0 || displayIndex >= g.Rows.Count) return;
-            try { g.FirstDisplayedScrollingRowIndex = displayIndex; } catch (Exception) { }
+            g.ScrollToRowIndex(displayIndex);
         }
 
         internal ViewRow ViewRowAt(int gridRowIndex)

@@ -227,7 +227,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 EnsureView();
                 if (Grid == null || Grid.Rows.Count == 0) return topRowIndex;
-                int top = Grid.FirstDisplayedScrollingRowIndex;
+                int top = Grid.TopRowDisplayIndex;
                 for (int i = Math.Max(top, 0); i < Display.Count; i++)
                     if (Display[i].Data != null) return Display[i].Data.Handle;
                 return topRowIndex;
@@ -289,12 +289,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             int index = DisplayIndexOfHandle(rowHandle);
             if (index < 0 || Grid == null || index >= Grid.Rows.Count) return RowVisibleState.Hidden;
-            int first = Grid.FirstDisplayedScrollingRowIndex;
+            int first = Grid.TopRowDisplayIndex;
             if (first < 0 || index < first) return RowVisibleState.Hidden;
-            int full = Grid.DisplayedRowCount(false);
-            int part = Grid.DisplayedRowCount(true);
-            if (index < first + full) return RowVisibleState.Visible;
-            if (index < first + part) return RowVisibleState.Partially;
+            int y = 0;
+            for (int i = first; i < index; i++) if (Grid.Rows[i].Visible) y += Grid.Rows[i].Height;
+            int area = Grid.RowAreaHeight;
+            if (y + Grid.Rows[index].Height <= area) return RowVisibleState.Visible;
+            if (y < area) return RowVisibleState.Partially;
             return RowVisibleState.Hidden;
         }
 
@@ -314,9 +315,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             int index = DisplayIndexOfHandle(rowHandle);
             if (index < 0 || Grid == null) return;
             if (IsRowVisible(rowHandle) == RowVisibleState.Visible) return;
-            int first = Grid.FirstDisplayedScrollingRowIndex;
+            int first = Grid.TopRowDisplayIndex;
             if (index < first) SetFirstDisplayed(index);
-            else SetFirstDisplayed(Math.Max(0, index - Math.Max(1, Grid.DisplayedRowCount(false)) + 1));
+            else
+            {
+                // Put the row at the bottom: the new top is the first row from which it still fits.
+                int area = Grid.RowAreaHeight;
+                int top = index;
+                int used = Grid.Rows[index].Height;
+                while (top > 0 && used + Grid.Rows[top - 1].Height <= area) { top--; used += Grid.Rows[top].Height; }
+                SetFirstDisplayed(top);
+            }
             if (invalidate) Grid.Invalidate();
         }
 
