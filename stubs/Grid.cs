@@ -70,7 +70,7 @@ namespace DevExpress.XtraGrid
             get { return dataSource; }
             set
             {
-                if (ReferenceEquals(dataSource, value)) return;
+                // Setting the same source again re-reads it.
                 dataSource = value;
                 ColumnView view = mainView as ColumnView;
                 if (view != null) view.OnDataSourceChanged();
@@ -118,9 +118,22 @@ namespace DevExpress.XtraGrid
             if (view != null) view.EnsureView();
         }
 
-        void ISupportInitialize.BeginInit() { if (mainView != null) mainView.BeginUpdate(); }
+        private BaseView initView;
 
-        void ISupportInitialize.EndInit() { if (mainView != null) mainView.EndUpdate(); }
+        void ISupportInitialize.BeginInit()
+        {
+            if (initView != null || mainView == null) return;
+            initView = mainView;
+            initView.BeginUpdate();
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+            BaseView view = initView;
+            initView = null;
+            if (view != null) view.EndUpdate();
+            ForceInitialize();
+        }
 
         protected override void OnHandleCreated(EventArgs e)
         {

@@ -309,6 +309,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void OnDataSourceChanged()
         {
+            focusSet = false;
             HookSource();
             MarkDirty(false);
         }
@@ -990,11 +991,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 focusSet = true;
                 DataRowInfo r = GetDataRow(value);
                 GroupRowInfo g = r == null ? GetGroupRow(value) : null;
+                bool displayChanged = false;
                 if (r != null)
                 {
                     focusedObject = r.Row;
                     focusedGroupPath = null;
-                    if (ExpandParents(r.Group)) BuildDisplay();
+                    if (ExpandParents(r.Group)) { BuildDisplay(); displayChanged = true; }
                     if (!MultiSelectEnabled && !(selected.Count == 1 && selected.Contains(r.Row)))
                     {
                         selected.Clear();
@@ -1006,14 +1008,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     focusedObject = null;
                     focusedGroupPath = g.Path;
-                    if (ExpandParents(g.Parent)) BuildDisplay();
+                    if (ExpandParents(g.Parent)) { BuildDisplay(); displayChanged = true; }
                 }
                 else
                 {
                     focusedObject = null;
                     focusedGroupPath = null;
                 }
-                FillGrid();
+                if (displayChanged || Grid == null || Grid.Rows.Count != Display.Count) FillGrid();
+                else SyncGridSelection();
             }
         }
 
@@ -1293,6 +1296,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (focus >= 0 && firstCol >= 0 && (Grid.CurrentCell == null || Grid.CurrentCell.RowIndex != focus))
                 {
                     try { Grid.CurrentCell = Grid.Rows[focus].Cells[firstCol]; } catch (Exception) { }
+                }
+                else if (focus < 0 && Grid.CurrentCell != null)
+                {
+                    try { Grid.CurrentCell = null; } catch (Exception) { }
                 }
                 SyncGridSelectionCore();
             }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -517,7 +518,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
             var e = new PopupMenuShowingEventArgs(type, menu, p);
             PopupMenuShowingEventHandler h = PopupMenuShowing;
-            if (h != null) h(this, e);
+            try
+            {
+                if (h != null) h(this, e);
+            }
+            catch (Exception ex)
+            {
+                // A failing handler would otherwise end the program from a mouse click.
+                Trace.WriteLine("PopupMenuShowing handler failed: " + ex);
+                return;
+            }
             if (!e.Allow || actions.Count == 0 || Grid == null) return;
 
             var strip = new ContextMenuStrip();
