@@ -341,6 +341,21 @@ namespace DevExpress.XtraGrid.Views.Base
             columnsDirty = true;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                IBindingList bl = hookedSource as IBindingList;
+                if (bl != null) bl.ListChanged -= OnListChanged;
+                INotifyCollectionChanged nc = hookedSource as INotifyCollectionChanged;
+                if (nc != null) nc.CollectionChanged -= OnCollectionChanged;
+                hookedSource = null;
+                foreach (INotifyPropertyChanged npc in hookedItems) npc.PropertyChanged -= OnItemPropertyChanged;
+                hookedItems.Clear();
+            }
+            base.Dispose(disposing);
+        }
+
         private object DataSourceObject { get { return GridControl != null ? GridControl.DataSource : null; } }
 
         private void HookSource()
