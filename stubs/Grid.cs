@@ -60,10 +60,26 @@ namespace DevExpress.XtraGrid
             grid = new GridDataGridView();
             grid.Dock = DockStyle.Fill;
             Controls.Add(grid);
+            groupPanel = new Label
+            {
+                Dock = DockStyle.Top,
+                Height = 24,
+                Visible = false,
+                TextAlign = ContentAlignment.MiddleLeft,
+                Padding = new Padding(6, 0, 0, 0),
+                BackColor = SystemColors.ControlDark,
+                ForeColor = SystemColors.ControlLightLight,
+            };
+            Controls.Add(groupPanel);
             Size = new Size(400, 200);
         }
 
+        private readonly Label groupPanel;
+
         internal GridDataGridView Grid { get { return grid; } }
+
+        /// <summary>The strip above the rows that names the grouped columns (OptionsView.ShowGroupPanel).</summary>
+        internal Label GroupPanel { get { return groupPanel; } }
 
         public object DataSource
         {

@@ -1158,6 +1158,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void ApplyGridOptions(GridDataGridView g) { }
 
+        internal virtual void UpdateGroupPanel() { }
+
         internal virtual int RowHeightValue { get { return -1; } }
 
         internal virtual bool RowAutoHeightValue { get { return false; } }
@@ -1212,6 +1214,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 object topKey = TopKey();
                 ApplyGridOptions(g);
+                UpdateGroupPanel();
                 if (columnsDirty) SyncColumns();
                 g.Rows.Clear();
                 int colCount = g.Columns.Count;
@@ -1520,11 +1523,18 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void OnGridMouseUp(object sender, MouseEventArgs e)
         {
-            RaiseMouseUp(e);
+            Point p = ToControlPoint(e.Location);
+            RaiseMouseUp(new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta));
             if (e.Button == MouseButtons.Right) OnContextMenuRequested(e.Location);
         }
 
+        /// <summary>Right click on the rows; p is in DataGridView coordinates.</summary>
         internal virtual void OnContextMenuRequested(Point p) { }
+
+        /// <summary>DataGridView coordinates to grid control coordinates (the group panel may sit above the rows).</summary>
+        internal Point ToControlPoint(Point p) { return Grid == null ? p : new Point(p.X + Grid.Left, p.Y + Grid.Top); }
+
+        internal Point ToGridPoint(Point p) { return Grid == null ? p : new Point(p.X - Grid.Left, p.Y - Grid.Top); }
 
         private void OnGridDoubleClick(object sender, EventArgs e)
         {

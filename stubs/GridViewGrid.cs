@@ -45,8 +45,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>Rows grow to fit wrapped cell text.</summary>
         public bool RowAutoHeight { get { return rowAutoHeight; } set { if (rowAutoHeight == value) return; rowAutoHeight = value; Changed(); } }
-        /// <summary>Kept; this stand-in shows no group panel (use the column header menu to group).</summary>
-        public bool ShowGroupPanel { get; set; }
+        private bool showGroupPanel = true;
+
+        /// <summary>Shows a strip above the rows naming the grouped columns (its right-click menu clears or expands groups).</summary>
+        public bool ShowGroupPanel { get { return showGroupPanel; } set { if (showGroupPanel == value) return; showGroupPanel = value; Changed(); } }
         /// <summary>Columns share the control's width.</summary>
         public bool ColumnAutoWidth { get { return columnAutoWidth; } set { if (columnAutoWidth == value) return; columnAutoWidth = value; Changed(); } }
         /// <summary>Kept; group rows always show their expand/collapse glyph.</summary>
@@ -251,6 +253,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             EnsureView();
             if (Grid == null) return new GridHitInfo(GridHitTest.None, GridControl.InvalidRowHandle, null);
+            if (GridControl != null && GridControl.GroupPanel.Visible && GridControl.GroupPanel.Bounds.Contains(pt))
+                return new GridHitInfo(GridHitTest.GroupPanel, GridControl.InvalidRowHandle, null);
+            pt = ToGridPoint(pt);
             DataGridView.HitTestInfo hit = Grid.HitTest(pt.X, pt.Y);
             if (hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0)
                 return new GridHitInfo(GridHitTest.Column, GridControl.InvalidRowHandle, Grid.Columns[hit.ColumnIndex].Tag as GridColumn);
@@ -452,6 +457,42 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        private bool groupPanelHooked;
+
+        internal override void UpdateGroupPanel()
+        {
+            GridControl gc = GridControl;
+            if (gc == null) return;
+            Label panel = gc.GroupPanel;
+            if (!groupPanelHooked)
+            {
+                groupPanelHooked = true;
+                panel.MouseUp += OnGroupPanelMouseUp;
+            }
+            panel.Visible = optionsView.ShowGroupPanel;
+            panel.Text = GroupCount > 0
+                ? "Grouped by: " + string.Join(" \u203A ", GroupColumns.Select(c => c.Caption).ToArray())
+                : "Right-click a column header to group by that column";
+        }
+
+        internal override void DetachFrom(GridControl control)
+        {
+            if (groupPanelHooked) { control.GroupPanel.MouseUp -= OnGroupPanelMouseUp; control.GroupPanel.Visible = false; groupPanelHooked = false; }
+            base.DetachFrom(control);
+        }
+
+        private void OnGroupPanelMouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right || GridControl == null) return;
+            var strip = new ContextMenuStrip();
+            strip.Items.Add(new ToolStripMenuItem("Full Expand", null, (s, a) => ExpandAllGroups()) { Enabled = GroupCount > 0 });
+            strip.Items.Add(new ToolStripMenuItem("Full Collapse", null, (s, a) => CollapseAllGroups()) { Enabled = GroupCount > 0 });
+            strip.Items.Add(new ToolStripMenuItem("Clear Grouping", null, (s, a) => ClearGrouping()) { Enabled = GroupCount > 0 });
+            GridControl owner = GridControl;
+            strip.Closed += (s, a) => owner.BeginInvoke((MethodInvoker)strip.Dispose);
+            strip.Show(GridControl.GroupPanel, e.Location);
+        }
+
         private void ApplyRowHeights()
         {
             GridDataGridView g = Grid;
@@ -495,8 +536,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region Popup menus
 
-        internal override void OnContextMenuRequested(Point p)
+        internal override void OnContextMenuRequested(Point gridPoint)
         {
+            Point p = ToControlPoint(gridPoint);
             GridHitInfo hit = CalcHitInfo(p);
             GridMenuType type;
             GridViewMenu menu = null;
@@ -528,7 +570,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 Trace.WriteLine("PopupMenuShowing handler failed: " + ex);
                 return;
             }
-            if (!e.Allow || actions.Count == 0 || Grid == null) return;
+            if (!e.Allow || actions.Count == 0 || GridControl == null) return;
 
             var strip = new ContextMenuStrip();
             foreach (var pair in actions)
@@ -541,8 +583,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 strip.Items.Add(mi);
             }
             if (strip.Items.Count == 0) { strip.Dispose(); return; }
-            strip.Closed += (s, a) => Grid.BeginInvoke((MethodInvoker)strip.Dispose);
-            strip.Show(Grid, p);
+            GridControl owner = GridControl;
+            strip.Closed += (s, a) => owner.BeginInvoke((MethodInvoker)strip.Dispose);
+            strip.Show(GridControl, p);
         }
 
         private GridViewMenu BuildColumnMenu(GridColumn column, List<KeyValuePair<DXMenuItem, Action>> actions)
