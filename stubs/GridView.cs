@@ -466,7 +466,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     }
                     all.Add(info);
                     INotifyPropertyChanged npc = row as INotifyPropertyChanged;
-                    if (npc != null && !(hookedSource is IBindingList)) { npc.PropertyChanged += OnItemPropertyChanged; hookedItems.Add(npc); }
+                    if (npc != null) { npc.PropertyChanged += OnItemPropertyChanged; hookedItems.Add(npc); }
                 }
             }
 
@@ -646,8 +646,10 @@ namespace DevExpress.XtraGrid.Views.Base
             RepositoryItemImageComboBox combo = column.ColumnEdit as RepositoryItemImageComboBox;
             if (combo != null)
             {
+                // The item's description; an item shown only by its image has no text.
                 ImageComboBoxItem item = FindComboItem(combo, value);
-                if (item != null) return item.Description ?? string.Empty;
+                if (item != null && !string.IsNullOrEmpty(item.Description)) return item.Description;
+                if (item != null && GetImage(combo.SmallImages, item.ImageIndex) != null) return string.Empty;
             }
             if (!string.IsNullOrEmpty(column.DisplayFormat.FormatString)) return column.DisplayFormat.Format(value);
             if (value is DateTime)
