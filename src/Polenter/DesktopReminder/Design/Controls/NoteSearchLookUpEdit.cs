@@ -104,9 +104,9 @@ using ae;
             return;
          }
             
-         // Re-evaluated only on load and on edit-value change, so a change in eoe() alone leaves
-         // the button state stale until UpdateNoteButtonState is called again.
-         button.Enabled = this.EditValue != null && SharedState.GetPrimaryStore().eoe() != null;
+         // Re-evaluated only on load and on edit-value change, so a change in GetNotes() alone
+         // leaves the button state stale until UpdateNoteButtonState is called again.
+         button.Enabled = this.EditValue != null && SharedState.GetPrimaryStore().GetNotes() != null;
       }
 
       internal event EventHandler OpenNoteButtonClick;

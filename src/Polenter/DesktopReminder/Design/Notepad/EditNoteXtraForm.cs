@@ -124,6 +124,18 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         DevExpress.XtraBars.BarButtonItem btnDeleteTask;
         
         bool isReadOnly;
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public EditNoteXtraForm(Note note, Task relatedTask)
+        {
+            this.note = note;
+            this.savedTask = relatedTask;
+            this.search = new SearchState();
+            this.InitializeComponent();
+            this.RestoreWindowBounds();
+            // Paired with the Decrement in OnClosed: while an editor is open the gateway is busy.
+            SharedState.DefaultGateway.Increment();
+        }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal System.Boolean GetIsReadOnly()
@@ -262,7 +274,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             // The bounds are stored after closing so the next editor for this note can reopen at
             // the same place.
             this.StoreWindowBounds();
-            SharedState.DefaultGateway.Flush();
+            SharedState.DefaultGateway.Decrement();
             base.OnClosed(e);
         }
 
@@ -433,8 +445,8 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             this.titleTextEdit.Properties.MaxLength = 200;
             // Keeps the selected match highlighted while focus stays in the find box.
             this.contentMemoEdit.Properties.HideSelection = false;
-            // The task file column is hidden in this editor's list.
-            this.taskListControl.GetGridView().Columns[nameof(Task.TaskFile)].Visible = false;
+            // The note column is hidden in this editor's list.
+            this.taskListControl.GetGridView().Columns[nameof(Task.NoteTitle)].Visible = false;
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -530,6 +542,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             for (int index = 0; index < selectedTasks.Length; index++) {
                 selectedTasks[index].Delete();
             }
+            this.tasksChanged = true;
 
             this.BindTasks(this.note.Session);
 
@@ -904,7 +917,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             // Only a UnitOfWork session is committed. Otherwise nothing is written and Committed
             // is not raised, yet SaveNote still reports success.
             if (unitOfWork != null) {
-                SharedState.GetPrimaryStore().Commit(unitOfWork);
+                SharedState.GetPrimaryStore().SaveUnitOfWork(unitOfWork);
                 this.OnCommitted();
             }
         }

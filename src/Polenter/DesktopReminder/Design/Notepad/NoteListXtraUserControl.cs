@@ -46,6 +46,10 @@ namespace Polenter.DesktopReminder.Design.Notepad {
 
         #region Methods
 
+        public NoteListXtraUserControl() {
+            InitializeComponent();
+        }
+
         protected override void OnLoad(EventArgs e) {
             base.OnLoad(e);
             // The designer skips setup, so design time never reads settings or hooks grid events.
@@ -168,7 +172,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
 
         private void _NotesView_MouseUp(Object sender, MouseEventArgs e) {
             // make sure that the grid got the focus. clicking the grid does seem to switch the application/note-window
-            SharedState.GetAppSettings().SetFocus();
+            FocusGrid();
         }
 
         private void _NotesView_KeyPress(Object sender, KeyPressEventArgs e) {
@@ -238,7 +242,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                 var rows = source.Select(c => new NoteRow(c)).ToArray();
                 // Any status other than Licensed keeps only the first five notes in the
                 // collection's order, so the rest can never be selected, found or focused.
-                if (LicenseBase.Instance().GetStatus() != LicenseStatus.Licensed) {
+                if (LicenseBase.Instance().GetStatus() != dl.LicenseStatus.Licensed) {
                     rows = rows.Take(5).ToArray();
                 }
                 _NotesBindingSource.DataSource = rows;

@@ -40,7 +40,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             this.parentContext = context;
             this.parentContext.Ribbon.MergeRibbon(this.ribbonControl);
             this.parentContext.StatusBar.MergeStatusBar(this.ribbonStatusBar);
-            ae.SharedState.GetBackupStore().epk(this.noteListXtraUserControl.GetGridControl());
+            ae.SharedState.GetBackupStore().SetContext(this.noteListXtraUserControl.GetGridControl());
             this.RefreshNoteTextbox();
             this.RefreshEnabledStatusOfControls();
             this.noteListXtraUserControl.FocusGrid();
@@ -108,9 +108,9 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             this.noteListXtraUserControl.CurrentNoteDoubleClick += new EventHandler(this.NoteGrid_DoubleClick);
             this.noteListXtraUserControl.SelectionChanged += new EventHandler(this.NoteGrid_FocusedRowChanged);
             this.noteListXtraUserControl.PopupMenuShowing += new DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventHandler(this.noteListXtraUserControl1_PopupMenuShowing);
-            ae.SharedState.GetPrimaryStore().ffa += new EventHandler(this.HandleNotesChanged);
-            ae.SharedState.GetPrimaryStore().fez += new EventHandler(this.CurrentNotesChanged);
-            ae.SharedState.GetMainRibbon().fdf += new EventHandler(this.NotepadXtraUserControl_CurrentTaskChanged);
+            ae.SharedState.GetPrimaryStore().QueuedChanged += new EventHandler(this.HandleNotesChanged);
+            ae.SharedState.GetPrimaryStore().BusyChanged += new EventHandler(this.CurrentNotesChanged);
+            ae.SharedState.GetMainRibbon().CaptionChanged += new EventHandler(this.NotepadXtraUserControl_CurrentTaskChanged);
         }
 
         private void noteListXtraUserControl1_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e) {
@@ -126,7 +126,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         }
 
         private void NotepadXtraUserControl_CurrentTaskChanged(object sender, EventArgs e) {
-            this.ribbonControl.ApplicationCaption = ae.SharedState.GetMainRibbon().bzs();
+            this.ribbonControl.ApplicationCaption = ae.SharedState.GetMainRibbon().GetApplicationCaption();
         }
 
         private void NoteGrid_FocusedRowChanged(object sender, EventArgs e) {
@@ -161,7 +161,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                 message.AppendLine(note.Title);
             }
             if (XtraMessageBox.Show(message.ToString(), Resources.Captions_DeleteNotes, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
-                using (var uow = new UnitOfWork(ae.SharedState.GetPrimaryStore().eog())) {
+                using (var uow = new UnitOfWork(ae.SharedState.GetPrimaryStore().GetDataLayer())) {
                     try {
                         var tasks = uow.Query<Task>();
                         foreach (var selectedNote in selectedNotes) {
@@ -177,7 +177,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                             }
                             dbNote.Delete();
                         }
-                        ae.SharedState.GetPrimaryStore().epe(uow);
+                        ae.SharedState.GetPrimaryStore().SaveUnitOfWork(uow);
                     } catch (Exception ex) {
                         MessageDialogs.ShowException(ex);
                         // On failure the grid is not refreshed. The using block still disposes the
@@ -212,7 +212,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             // Add is enabled only under the same condition that makes ShowNoteWindow return early.
             // This keeps the button and the window in step.
             this.barButtonItemFilter.Enabled = !(string.IsNullOrEmpty(filterText));
-            this.barButtonItemAdd.Enabled = (object)ae.SharedState.GetPrimaryStore().eoe() != null;
+            this.barButtonItemAdd.Enabled = (object)ae.SharedState.GetPrimaryStore().GetNotes() != null;
             this.barButtonItemCopy.Enabled = (this.noteListXtraUserControl.GetFocusedNote() != null);
             this.barButtonItemDelete.Enabled = (this.noteListXtraUserControl.GetSelectedNotes().Length > 0);
         }
@@ -236,7 +236,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                 // The unit of work is not disposed here when the note is found, because the editor
                 // form keeps working on it. HandleEditNoteFormClosed disposes it through the
                 // note's Session.
-                var uow = new UnitOfWork(ae.SharedState.GetPrimaryStore().eog());
+                var uow = new UnitOfWork(ae.SharedState.GetPrimaryStore().GetDataLayer());
                 var note = uow.GetObjectByKey<Note>(selectedNote.Id);
                 if (note == null) {
                     uow.Dispose();
@@ -264,7 +264,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         internal void ShowNoteWindow(Note note, bool unlocked, Task relatedTask = null) {
             if (note == null) throw new ArgumentNullException("note");
 
-            if ((object)ae.SharedState.GetPrimaryStore().eoe() == null)
+            if ((object)ae.SharedState.GetPrimaryStore().GetNotes() == null)
                 return;
 
             EditorEntry formContext = null;
@@ -306,7 +306,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             // finds its entry here.
             var f = this.notesForms.First(c => ReferenceEquals(c.GetEditorForm(), form));
             this.notesForms.Remove(f);
-            ((PersistentBase)f.GetEditorForm().Note).Session.Dispose();
+            ((XPBaseObject)f.GetEditorForm().Note).Session.Dispose();
         }
 
         private void AddNoteBarButtonItemClicked(object sender, ItemClickEventArgs e) {
@@ -318,7 +318,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                 // The unit of work created here belongs to the new note's editor form. It is
                 // disposed here only when the limit blocks the new note; otherwise it is disposed
                 // when the form closes.
-                var uow = new UnitOfWork(ae.SharedState.GetPrimaryStore().eog());
+                var uow = new UnitOfWork(ae.SharedState.GetPrimaryStore().GetDataLayer());
                 var notes = new NoteXpCollection(uow);
                 if (IsWithinNoteLimit(notes.Count) == false) {
                     if (RequestProActivation() == false) {
@@ -334,21 +334,21 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         }
 
         private void RefreshNoteGrid() {
-            ae.SharedState.GetPrimaryStore().epa(true);
+            ae.SharedState.GetPrimaryStore().Synchronize(true);
         }
 
         private void RefreshNoteTextbox() {
             var store = ae.SharedState.GetPrimaryStore();
-            // When eol is true the list is cleared. When eon is true the list is left as it
-            // stands. Otherwise the notes from eoe are loaded.
-            if (store.eol()) {
+            // While a database is being opened the list is cleared. While a reload runs the list
+            // is left as it stands. Otherwise the store's notes are loaded.
+            if (store.IsBusy()) {
                 this.noteListXtraUserControl.LoadNotes(null);
                 return;
             }
-            if (store.eon())
+            if (store.IsQueued())
                 return;
             try {
-                this.noteListXtraUserControl.LoadNotes(store.eoe());
+                this.noteListXtraUserControl.LoadNotes(store.GetNotes());
             } catch (Exception ex) {
                 MessageDialogs.ShowException(ex);
             }
