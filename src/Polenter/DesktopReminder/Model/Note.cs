@@ -5,7 +5,7 @@ namespace Polenter.DesktopReminder.Model
     using DevExpress.Xpo;
     public class Note : XPCustomObject
     {
-        internal const int MaxLength = 200;
+        internal const int MaxLength = 100;
 
         public Note(Session session)
             : base(session)

@@ -83,6 +83,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_Cancel {
+            get {
+                return ResourceManager.GetString("Captions_Cancel", resourceCulture);
+            }
+        }
+        
         internal static string Captions_CopyError {
             get {
                 return ResourceManager.GetString("Captions_CopyError", resourceCulture);
@@ -191,15 +197,33 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_NewNote {
+            get {
+                return ResourceManager.GetString("Captions_NewNote", resourceCulture);
+            }
+        }
+        
         internal static string Captions_NextTask {
             get {
                 return ResourceManager.GetString("Captions_NextTask", resourceCulture);
             }
         }
         
+        internal static string Captions_No {
+            get {
+                return ResourceManager.GetString("Captions_No", resourceCulture);
+            }
+        }
+        
         internal static string Captions_Notes {
             get {
                 return ResourceManager.GetString("Captions_Notes", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Ok {
+            get {
+                return ResourceManager.GetString("Captions_Ok", resourceCulture);
             }
         }
         
@@ -227,6 +251,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_SaveChanges {
+            get {
+                return ResourceManager.GetString("Captions_SaveChanges", resourceCulture);
+            }
+        }
+        
         internal static string Captions_SaveDatabase {
             get {
                 return ResourceManager.GetString("Captions_SaveDatabase", resourceCulture);
@@ -236,6 +266,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_SelectTasks {
             get {
                 return ResourceManager.GetString("Captions_SelectTasks", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_SeparatorLine {
+            get {
+                return ResourceManager.GetString("Captions_SeparatorLine", resourceCulture);
             }
         }
         
@@ -254,6 +290,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_StartTime {
             get {
                 return ResourceManager.GetString("Captions_StartTime", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Title {
+            get {
+                return ResourceManager.GetString("Captions_Title", resourceCulture);
             }
         }
         
@@ -278,6 +320,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_UrgentTasks {
             get {
                 return ResourceManager.GetString("Captions_UrgentTasks", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Yes {
+            get {
+                return ResourceManager.GetString("Captions_Yes", resourceCulture);
             }
         }
         
@@ -768,6 +816,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Question_RestoreDatabaseFromBackup {
             get {
                 return ResourceManager.GetString("Question_RestoreDatabaseFromBackup", resourceCulture);
+            }
+        }
+        
+        internal static string Question_SaveChangesToTheFollowingNotes {
+            get {
+                return ResourceManager.GetString("Question_SaveChangesToTheFollowingNotes", resourceCulture);
             }
         }
         

@@ -441,8 +441,8 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         void InitializeControls()
         {
             this.originalTitle = this.Text;
-            // Limits the title to 200 characters.
-            this.titleTextEdit.Properties.MaxLength = 200;
+            // Limits the title to the 100 characters the note stores.
+            this.titleTextEdit.Properties.MaxLength = Note.MaxLength;
             // Keeps the selected match highlighted while focus stays in the find box.
             this.contentMemoEdit.Properties.HideSelection = false;
             // The note column is hidden in this editor's list.
