@@ -327,8 +327,8 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal bool HasUnsavedChanges()
         {
-            // A committed task edit stays counted as a change. The checksum covers only the title
-            // and content.
+            // A committed task edit stays counted as a change until the note is saved. The
+            // checksum covers only the title and content.
             if (this.tasksChanged == true) {
                 return true;
             }
@@ -487,9 +487,10 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                 using (new DisposableScope()) {
                     this.UpdateNote();
                     this.CommitNote();
-                    // The baseline is reset only after the commit succeeded. On an exception it is
-                    // unchanged, so the note still counts as unsaved.
+                    // The baseline and the task flag are reset only after the commit succeeded. On
+                    // an exception they are unchanged, so the note still counts as unsaved.
                     this.savedChecksum = this.ComputeChecksum();
+                    this.tasksChanged = false;
                     return true;
                 }
             }

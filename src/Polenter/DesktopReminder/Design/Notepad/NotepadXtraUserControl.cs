@@ -186,6 +186,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
                     }
                 }
                 this.RefreshNoteGrid();
+                this.OnNotesDeleted(new NoteEvents.NoteListEventArgs(selectedNotes));
             }
         }
 
