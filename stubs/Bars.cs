@@ -1,74 +1,420 @@
+// Stand-in for the DevExpress bars (XtraBars: bar items, links, popup menus, bar manager) used by this
+// program, written on plain System.Windows.Forms. Items show as ToolStrip/menu items; each link of an item
+// gets its own ToolStripItem whose Tag is the BarItemLink. The ribbon lives in BarsRibbon.cs, docking in
+// BarsDocking.cs and the tab control in BarsTab.cs.
 using System; using System.ComponentModel; using System.Windows.Forms; using System.Drawing; using System.Collections; using System.Collections.Generic;
 using DevExpress.Utils; using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraBars {
  public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
  public enum BarItemLinkAlignment { Default, Left, Right }
  public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
- public class BarShortcut { public BarShortcut(Keys key) {} }
- public class BarManagerCategory { public BarManagerCategory() {} public BarManagerCategory(string name, Guid guid) {} }
- public class BarManagerCategoryCollection : CollectionBase { public void AddRange(BarManagerCategory[] items) {} }
- public class LinkPersistInfo { public LinkPersistInfo(BarItem item) {} public LinkPersistInfo(BarItem item, bool beginGroup) {} }
- public class LinksInfo : CollectionBase { public void AddRange(LinkPersistInfo[] items) {} }
- public class StateAppearances { public AppearanceObject Normal { get; } public AppearanceObject Hovered { get; } public AppearanceObject Pressed { get; } public AppearanceObject Disabled { get; } }
- public class BarItemLink { public BarItem Item { get; } public bool BeginGroup { get; set; } public bool Visible { get; set; } }
- public class BarEditItemLink : BarItemLink { public DevExpress.XtraEditors.BaseEdit ActiveEditor { get; } public RepositoryItem Edit { get; } public object EditValue { get; set; } }
- public class BarItemLinkCollection : CollectionBase { public BarItemLink Add(BarItem item) => null; public BarItemLink Add(BarItem item, bool beginGroup) => null; public BarItemLink Insert(int index, BarItem item) => null; public BarItemLink this[int index] => null; }
- public class BarItems : CollectionBase { public void AddRange(BarItem[] items) {} public int Add(BarItem item) => 0; }
- public class ItemClickEventArgs : EventArgs { public BarItem Item { get; } public BarItemLink Link { get; } }
+
+ public class BarShortcut {
+  public BarShortcut(Keys key) { Key = key; }
+  internal Keys Key { get; }
+  public override string ToString() => Key == Keys.None ? "" : new KeysConverter().ConvertToString(Key);
+ }
+ public class BarManagerCategory { public BarManagerCategory() {} public BarManagerCategory(string name, Guid guid) { Name = name; Guid = guid; } internal string Name { get; set; } internal Guid Guid { get; set; } }
+ public class BarManagerCategoryCollection : CollectionBase { public void AddRange(BarManagerCategory[] items) { if (items == null) return; foreach (var c in items) if (c != null) List.Add(c); } }
+
+ /// <summary>A list of strings (the type of BarListItem.Strings).</summary>
+ public class Strings : System.Collections.Specialized.StringCollection { }
+
+ public class LinkPersistInfo { public LinkPersistInfo(BarItem item) : this(item, false) {} public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; } internal BarItem Item { get; } internal bool BeginGroup { get; } }
+ /// <summary>Designer list of links; adding entries links the items into the owner's ItemLinks at once.</summary>
+ public class LinksInfo : CollectionBase {
+  readonly BarItemLinkCollection target;
+  internal LinksInfo(BarItemLinkCollection target) { this.target = target; }
+  public LinksInfo() {}
+  public void AddRange(LinkPersistInfo[] items) { if (items == null) return; foreach (var i in items) { if (i == null || i.Item == null) continue; List.Add(i); target?.Add(i.Item, i.BeginGroup); } }
+ }
+ public class StateAppearances { public AppearanceObject Normal { get; } = new AppearanceObject(); public AppearanceObject Hovered { get; } = new AppearanceObject(); public AppearanceObject Pressed { get; } = new AppearanceObject(); public AppearanceObject Disabled { get; } = new AppearanceObject(); }
+
+ internal interface ILinkOwner { void LinksChanged(); }
+
+ /// <summary>One place where an item is shown. Every shown link has its own ToolStripItem(s) (Tag = this link).</summary>
+ public class BarItemLink {
+  bool beginGroup, visible = true;
+  internal BarItemLink(BarItem item) { Item = item; }
+  public BarItem Item { get; }
+  internal BarItemLinkCollection Owner { get; set; }
+  public bool BeginGroup { get => beginGroup; set { if (beginGroup == value) return; beginGroup = value; Owner?.Changed(); } }
+  public bool Visible { get => visible; set { if (visible == value) return; visible = value; foreach (var v in Views) Item.ApplyVisible(v, this); } }
+  internal readonly List<ToolStripItem> Views = new List<ToolStripItem>();
+  internal void PerformClick() => Item.OnLinkClicked(this);
+ }
+
+ public class BarEditItemLink : BarItemLink {
+  internal BarEditItemLink(BarEditItem item) : base(item) {}
+  internal DevExpress.XtraEditors.BaseEdit activeEditor;
+  public DevExpress.XtraEditors.BaseEdit ActiveEditor => activeEditor;
+  public RepositoryItem Edit => ((BarEditItem)Item).Edit;
+  public object EditValue { get => ((BarEditItem)Item).EditValue; set => ((BarEditItem)Item).EditValue = value; }
+ }
+
+ public class BarItemLinkCollection : CollectionBase {
+  internal ILinkOwner Owner;
+  internal BarItemLinkCollection(ILinkOwner owner) { Owner = owner; }
+  public BarItemLinkCollection() {}
+  internal void Changed() => Owner?.LinksChanged();
+  public BarItemLink Add(BarItem item) => Add(item, false);
+  public BarItemLink Add(BarItem item, bool beginGroup) => Insert(Count, item, beginGroup);
+  public BarItemLink Insert(int index, BarItem item) => Insert(index, item, false);
+  BarItemLink Insert(int index, BarItem item, bool beginGroup) {
+   if (item == null) return null;
+   var link = item.CreateLink(); link.Owner = this;
+   link.BeginGroup = beginGroup;
+   if (index < 0) index = 0; if (index > Count) index = Count;
+   InnerList.Insert(index, link); Changed(); return link;
+  }
+  public BarItemLink this[int index] => (BarItemLink)InnerList[index];
+  public void Remove(BarItemLink link) { if (link == null || !InnerList.Contains(link)) return; InnerList.Remove(link); link.Owner = null; Changed(); }
+  protected override void OnClearComplete() { Changed(); }
+  protected override void OnRemoveComplete(int index, object value) { Changed(); }
+  internal IEnumerable<BarItemLink> Links { get { foreach (BarItemLink l in InnerList) yield return l; } }
+ }
+ public class BarItems : CollectionBase {
+  public void AddRange(BarItem[] items) { if (items == null) return; foreach (var i in items) Add(i); }
+  public int Add(BarItem item) { if (item == null) return -1; int i = InnerList.IndexOf(item); return i >= 0 ? i : InnerList.Add(item); }
+ }
+ public class ItemClickEventArgs : EventArgs { public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; } public BarItem Item { get; } public BarItemLink Link { get; } }
  public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
- public class ListItemClickEventArgs : EventArgs { public int Index { get; } }
+ public class ListItemClickEventArgs : EventArgs { public ListItemClickEventArgs(int index) { Index = index; } public int Index { get; } }
  public delegate void ListItemClickEventHandler(object sender, ListItemClickEventArgs e);
+
+ /// <summary>Where a view of a link is placed: a ribbon/status/tool strip, or a drop-down menu.</summary>
+ internal enum ViewKind { Strip, Large, Menu }
+
  public class BarItem : Component {
-  public string Caption { get; set; } public int Id { get; set; } public string Name { get; set; } public bool Enabled { get; set; } public BarItemVisibility Visibility { get; set; }
-  public Image Glyph { get; set; } public Image LargeGlyph { get; set; } public string Hint { get; set; } public SuperToolTip SuperTip { get; set; } public BarShortcut ItemShortcut { get; set; }
-  public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; } public Guid CategoryGuid { get; set; } public object Tag { get; set; } public BarItemLinkAlignment Alignment { get; set; } public StateAppearances ItemAppearance { get; }
-  public event ItemClickEventHandler ItemClick; public void PerformClick() {} public void BeginUpdate() {} public void EndUpdate() {}
+  string caption, hint; bool enabled = true; BarItemVisibility visibility = BarItemVisibility.Always; Image glyph, largeGlyph; BarShortcut shortcut; SuperToolTip superTip; int updateLock;
+  internal readonly List<BarItemLink> links = new List<BarItemLink>();
+  public string Caption { get => caption; set { caption = value; Refresh(); } }
+  public int Id { get; set; } public string Name { get; set; }
+  public bool Enabled { get => enabled; set { enabled = value; Refresh(); } }
+  public BarItemVisibility Visibility { get => visibility; set { visibility = value; Refresh(); } }
+  public Image Glyph { get => glyph; set { glyph = value; Refresh(); } }
+  public Image LargeGlyph { get => largeGlyph; set { largeGlyph = value; Refresh(); } }
+  public string Hint { get => hint; set { hint = value; Refresh(); } }
+  public SuperToolTip SuperTip { get => superTip; set { superTip = value; Refresh(); } }
+  public BarShortcut ItemShortcut { get => shortcut; set { shortcut = value; Refresh(); } }
+  public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; }
+  public Guid CategoryGuid { get; set; } public object Tag { get; set; }
+  BarItemLinkAlignment alignment; public BarItemLinkAlignment Alignment { get => alignment; set { alignment = value; Refresh(); } }
+  public StateAppearances ItemAppearance { get; } = new StateAppearances();
+  public event ItemClickEventHandler ItemClick;
+  /// <summary>Raises ItemClick (as a click on the item itself, Link = null) when the item is enabled.</summary>
+  public void PerformClick() { if (Enabled) OnLinkClicked(null); }
+  public void BeginUpdate() { updateLock++; }
+  public void EndUpdate() { if (updateLock > 0 && --updateLock == 0) Refresh(); }
+
+  internal virtual BarItemLink CreateLink() { var l = new BarItemLink(this); links.Add(l); return l; }
+  internal virtual void OnLinkClicked(BarItemLink link) { ItemClick?.Invoke(this, new ItemClickEventArgs(this, link)); }
+  internal bool IsShown => visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
+
+  /// <summary>Updates every live strip item of every link.</summary>
+  internal void Refresh() {
+   if (updateLock > 0) return;
+   foreach (var l in links) foreach (var v in l.Views.ToArray()) { if (v.IsDisposed) { l.Views.Remove(v); continue; } UpdateView(v, l); }
+  }
+  internal IEnumerable<ToolStripItem> AllViews { get { foreach (var l in links) foreach (var v in l.Views) if (!v.IsDisposed) yield return v; } }
+
+  /// <summary>Creates the strip item of a link (registered in link.Views).</summary>
+  internal virtual ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
+   ToolStripItem ti;
+   if (kind == ViewKind.Menu) ti = new ToolStripMenuItem(); else ti = new ToolStripButton();
+   ti.Click += (s, e) => { if (ti.Enabled) link.PerformClick(); };
+   return Register(ti, link, kind);
+  }
+  internal ToolStripItem Register(ToolStripItem ti, BarItemLink link, ViewKind kind) {
+   ti.Tag = link; ti.Name = Name ?? ""; viewKinds[ti] = kind; link.Views.Add(ti); UpdateView(ti, link); return ti;
+  }
+  readonly Dictionary<ToolStripItem, ViewKind> viewKinds = new Dictionary<ToolStripItem, ViewKind>();
+  internal ViewKind KindOf(ToolStripItem ti) => viewKinds.TryGetValue(ti, out var k) ? k : ViewKind.Strip;
+  internal void ForgetView(ToolStripItem ti, BarItemLink link) { link.Views.Remove(ti); viewKinds.Remove(ti); }
+
+  internal virtual void UpdateView(ToolStripItem ti, BarItemLink link) {
+   var kind = KindOf(ti);
+   ti.Text = caption ?? "";
+   ti.Enabled = enabled;
+   ApplyVisible(ti, link);
+   ti.ToolTipText = hint ?? "";
+   ti.AutoToolTip = false;
+   ti.Alignment = alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+   var font = ItemAppearance.Normal.Font; if (font != null) ti.Font = font;
+   bool large = kind == ViewKind.Large && largeGlyph != null && (RibbonStyle == 0 || (RibbonStyle & DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large) != 0);
+   var img = large ? largeGlyph : (glyph ?? (kind == ViewKind.Menu ? null : largeGlyph));
+   ti.Image = img; ti.ImageScaling = ToolStripItemImageScaling.None;
+   if (kind == ViewKind.Menu) { ti.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; }
+   else if (large) { ti.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; ti.TextImageRelation = TextImageRelation.ImageAboveText; }
+   else {
+    bool textless = img != null && RibbonStyle == DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithoutText && kind != ViewKind.Menu;
+    ti.DisplayStyle = img == null ? ToolStripItemDisplayStyle.Text : textless ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
+    ti.TextImageRelation = TextImageRelation.ImageBeforeText;
+    if (textless && string.IsNullOrEmpty(ti.ToolTipText)) ti.ToolTipText = caption ?? "";
+   }
+   if (ti is ToolStripMenuItem mi) mi.ShortcutKeyDisplayString = shortcut != null ? shortcut.ToString() : null;
+   else if (shortcut != null && !string.IsNullOrEmpty(caption)) ti.ToolTipText = (string.IsNullOrEmpty(hint) ? caption : hint) + " (" + shortcut + ")";
+  }
+  internal void ApplyVisible(ToolStripItem ti, BarItemLink link) { ti.Visible = IsShown && (link == null || link.Visible); }
  }
- public class BarButtonItem : BarItem { public bool ActAsDropDown { get; set; } public BarButtonItem() {} public BarButtonItem(BarManager manager, string caption) {} public BarButtonStyle ButtonStyle { get; set; } public bool Down { get; set; } public IComponent DropDownControl { get; set; } }
- public class BarButtonGroup : BarItem { public BarItemLinkCollection ItemLinks { get; } }
- public class BarLinkContainerItem : BarItem { public BarItemLinkCollection ItemLinks { get; } public LinksInfo LinksPersistInfo { get; } public BarItemLink AddItem(BarItem item) => null; public void ClearLinks() {} }
+
+ public class BarButtonItem : BarItem {
+  bool down; BarButtonStyle style; IComponent dropDown;
+  public BarButtonItem() {}
+  public BarButtonItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
+  public bool ActAsDropDown { get; set; }
+  public BarButtonStyle ButtonStyle { get => style; set { style = value; Refresh(); } }
+  /// <summary>Checked state of a Check-style button; shown as the strip item's Checked.</summary>
+  public bool Down { get => down; set { if (down == value) return; down = value; Refresh(); } }
+  /// <summary>A PopupMenu or a PopupControlContainer shown as the button's drop-down.</summary>
+  public IComponent DropDownControl { get => dropDown; set { dropDown = value; foreach (var l in links) l.Owner?.Changed(); } }
+  bool IsCheck => style == BarButtonStyle.Check || style == BarButtonStyle.CheckDropDown;
+  internal override void OnLinkClicked(BarItemLink link) { if (IsCheck) Down = !Down; base.OnLinkClicked(link); }
+
+  internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
+   var popup = dropDown as PopupMenuBase; var container = dropDown as PopupControlContainer;
+   bool hasDrop = (popup != null || container != null) && (style == BarButtonStyle.DropDown || style == BarButtonStyle.CheckDropDown || ActAsDropDown);
+   if (!hasDrop) return base.CreateView(link, kind);
+   if (kind == ViewKind.Menu) {
+    var mi = new ToolStripMenuItem();
+    if (popup != null) { popup.AttachTo(mi); }
+    else { mi.Click += (s, e) => { if (mi.Enabled) link.PerformClick(); }; }
+    if (popup != null && !ActAsDropDown) mi.Click += (s, e) => { if (mi.Enabled && !mi.HasDropDownItems) link.PerformClick(); };
+    return Register(mi, link, kind);
+   }
+   ToolStripDropDownItem di;
+   if (ActAsDropDown) di = new ToolStripDropDownButton();
+   else {
+    var sb = new ToolStripSplitButton(); di = sb;
+    int last = 0;
+    sb.ButtonClick += (s, e) => { last = Environment.TickCount; if (sb.Enabled) link.PerformClick(); };
+    sb.Click += (s, e) => { if (sb.Enabled && !sb.DropDownButtonPressed && Math.Abs(Environment.TickCount - last) > 300) { last = Environment.TickCount; link.PerformClick(); } };
+   }
+   if (popup != null) popup.AttachTo(di); else container.AttachTo(di);
+   return Register(di, link, kind);
+  }
+  internal override void UpdateView(ToolStripItem ti, BarItemLink link) {
+   base.UpdateView(ti, link);
+   if (ti is ToolStripButton b) b.Checked = IsCheck && down;
+   else if (ti is ToolStripMenuItem m) m.Checked = IsCheck && down;
+  }
+ }
+
+ /// <summary>Shows its links inline, one strip item each.</summary>
+ public class BarButtonGroup : BarItem, ILinkOwner {
+  public BarButtonGroup() { ItemLinks = new BarItemLinkCollection(this); }
+  public BarItemLinkCollection ItemLinks { get; }
+  void ILinkOwner.LinksChanged() { foreach (var l in links) l.Owner?.Changed(); }
+ }
+
+ public class BarLinkContainerItem : BarItem, ILinkOwner {
+  public BarLinkContainerItem() { ItemLinks = new BarItemLinkCollection(this); LinksPersistInfo = new LinksInfo(ItemLinks); }
+  public BarItemLinkCollection ItemLinks { get; }
+  public LinksInfo LinksPersistInfo { get; }
+  public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
+  public void ClearLinks() { ItemLinks.Clear(); }
+  void ILinkOwner.LinksChanged() { foreach (var v in AllViews) if (v is ToolStripDropDownItem d) Fill(d); }
+  void Fill(ToolStripDropDownItem d) { if (d.DropDown.Visible) return; BarViews.Fill(d.DropDownItems, ItemLinks, ViewKind.Menu); }
+  internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
+   ToolStripDropDownItem d = kind == ViewKind.Menu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+   BarViews.Fill(d.DropDownItems, ItemLinks, ViewKind.Menu);
+   d.DropDownOpening += (s, e) => BarViews.Fill(d.DropDownItems, ItemLinks, ViewKind.Menu);
+   return Register(d, link, kind);
+  }
+ }
  public class BarSubItem : BarLinkContainerItem { }
- public class BarEditItem : BarItem { public RepositoryItem Edit { get; set; } public object EditValue { get; set; } public event EventHandler EditValueChanged; public event ItemClickEventHandler ShownEditor; public event ItemClickEventHandler HiddenEditor; public int Width { get; set; } }
- public class BarListItem : BarItem { public System.Collections.Specialized.StringCollection Strings { get; } public event ListItemClickEventHandler ListItemClick; }
- public class PopupControl : Component { }
- public class PopupMenuBase : PopupControl { public BarItemLinkCollection ItemLinks { get; } public LinksInfo LinksPersistInfo { get; } public BarManager Manager { get; set; } public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; } public string Name { get; set; } public BarItemLink AddItem(BarItem item) => null; public void ShowPopup(Point point) {} public void HidePopup() {} public event CancelEventHandler BeforePopup; public event EventHandler CloseUp; }
- public class PopupMenu : PopupMenuBase { public PopupMenu() {} public PopupMenu(IContainer container) {} }
- public class PopupControlContainer : Control { public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; } public BarManager Manager { get; set; } public void HidePopup() {} public event EventHandler Popup; public event EventHandler CloseUp; }
- public class Bar { }
- public class BarDockControl : Control { public BarManager Manager { get; set; } }
- public class StandaloneBarDockControl : Control { }
- public class BarDockControls : CollectionBase { public int Add(BarDockControl c) => 0; }
- public class BarManager : Component { public BarManager() {} public BarManager(IContainer container) {} public BarDockControls DockControls { get; } public Control Form { get; set; } public BarItems Items { get; } public int MaxItemId { get; set; } public void SetPopupContextMenu(Control control, PopupMenuBase menu) {} public void BeginInit() {} public void EndInit() {} }
-}
-namespace DevExpress.XtraBars.Ribbon {
- [Flags] public enum RibbonItemStyles { Default = 0, Large = 1, SmallWithText = 2, SmallWithoutText = 4, All = 7 }
- public enum RibbonControlStyle { Default, Office2007, Office2010, MacOffice, Office2013 }
- public class RibbonForm : DevExpress.XtraEditors.XtraForm { public RibbonControl Ribbon { get; set; } public RibbonStatusBar StatusBar { get; set; } }
- public class RibbonQuickAccessToolbar { public DevExpress.XtraBars.BarItemLinkCollection ItemLinks { get; } }
- public class RibbonPageCollection : CollectionBase { public void AddRange(RibbonPage[] pages) {} public void Add(RibbonPage page) {} public RibbonPage this[int i] => null; }
- public class RibbonPageGroupCollection : CollectionBase { public void AddRange(RibbonPageGroup[] groups) {} public void Add(RibbonPageGroup group) {} }
- public class RibbonControl : Control {
-  public object ApplicationButtonDropDownControl { get; set; } public string ApplicationCaption { get; set; } public DevExpress.XtraBars.BarManagerCategoryCollection Categories { get; } public DevExpress.XtraBars.BarItem ExpandCollapseItem { get; }
-  public DevExpress.XtraBars.BarItems Items { get; } public int MaxItemId { get; set; } public void MergeRibbon(RibbonControl ribbon) {} public void UnMergeRibbon() {} public DevExpress.XtraBars.BarItemLinkCollection PageHeaderItemLinks { get; }
-  public RibbonPageCollection Pages { get; } public RepositoryItemCollection RepositoryItems { get; } public RibbonControlStyle RibbonStyle { get; set; } public RibbonPage SelectedPage { get; set; } public event EventHandler SelectedPageChanged; public RibbonStatusBar StatusBar { get; set; } public RibbonQuickAccessToolbar Toolbar { get; }
+
+ /// <summary>An editor (made from Edit, e.g. a TextEdit for a RepositoryItemTextEdit) hosted in the strip.</summary>
+ public class BarEditItem : BarItem {
+  object editValue; bool syncing;
+  public RepositoryItem Edit { get; set; }
+  public object EditValue { get => editValue; set { if (Equals(editValue, value)) return; editValue = value; PushValue(); EditValueChanged?.Invoke(this, EventArgs.Empty); } }
+  public event EventHandler EditValueChanged; public event ItemClickEventHandler ShownEditor; public event ItemClickEventHandler HiddenEditor;
+  public int Width { get; set; }
+  internal override BarItemLink CreateLink() { var l = new BarEditItemLink(this); links.Add(l); return l; }
+  void PushValue() { if (syncing) return; syncing = true; try { foreach (var v in AllViews) if (v is ToolStripControlHost h && h.Control is DevExpress.XtraEditors.BaseEdit be && !Equals(be.EditValue, editValue)) be.EditValue = editValue; } finally { syncing = false; } }
+  internal DevExpress.XtraEditors.BaseEdit CreateEditor() {
+   DevExpress.XtraEditors.BaseEdit ed = null;
+   if (Edit != null) {
+    var n = Edit.GetType(); while (n != null && !n.Name.StartsWith("RepositoryItem")) n = n.BaseType;
+    var t = n == null ? null : typeof(DevExpress.XtraEditors.BaseEdit).Assembly.GetType("DevExpress.XtraEditors." + n.Name.Substring("RepositoryItem".Length));
+    try { if (t != null && typeof(DevExpress.XtraEditors.BaseEdit).IsAssignableFrom(t) && !t.IsAbstract) ed = (DevExpress.XtraEditors.BaseEdit)Activator.CreateInstance(t); } catch { ed = null; }
+   }
+   return ed ?? new DevExpress.XtraEditors.TextEdit();
+  }
+  internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
+   var ed = CreateEditor(); var el = (BarEditItemLink)link;
+   ed.Width = Width > 0 ? Width : 150; ed.Height = 21;
+   try { ed.EditValue = editValue; } catch { }
+   ed.EditValueChanged += (s, e) => { if (syncing) return; syncing = true; try { if (!Equals(editValue, ed.EditValue)) { editValue = ed.EditValue; EditValueChanged?.Invoke(this, EventArgs.Empty); } } finally { syncing = false; } };
+   ed.Enter += (s, e) => { el.activeEditor = ed; ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link)); };
+   ed.Leave += (s, e) => { HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link)); el.activeEditor = null; };
+   var host = new ToolStripControlHost(ed) { AutoSize = false, Width = ed.Width, Height = 22 };
+   return Register(host, link, kind);
+  }
+  internal override void UpdateView(ToolStripItem ti, BarItemLink link) {
+   ti.Enabled = Enabled; ApplyVisible(ti, link); ti.ToolTipText = Hint ?? Caption ?? "";
+   ti.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+  }
+  /// <summary>Moves the focus into the first shown editor (the item's shortcut does this).</summary>
+  internal bool FocusEditor() { foreach (var v in AllViews) if (v is ToolStripControlHost h && h.Control.CanFocus) { h.Control.Focus(); return true; } return false; }
  }
- public class RibbonStatusBar : Control { public DevExpress.XtraBars.BarItemLinkCollection ItemLinks { get; } public RibbonControl Ribbon { get; set; } public void MergeStatusBar(RibbonStatusBar bar) {} public void UnMergeStatusBar() {} }
- public class RibbonPage : Component { public RibbonPage() {} public RibbonPage(string text) {} public RibbonPageGroupCollection Groups { get; } public string Name { get; set; } public string Text { get; set; } public bool Visible { get; set; } }
- public class RibbonPageGroup : Component { public RibbonPageGroup() {} public RibbonPageGroup(string text) {} public DevExpress.XtraBars.BarItemLinkCollection ItemLinks { get; } public string Name { get; set; } public string Text { get; set; } public bool ShowCaptionButton { get; set; } public bool Visible { get; set; } }
- public class ApplicationMenu : DevExpress.XtraBars.PopupMenu { public ApplicationMenu() {} public ApplicationMenu(IContainer container) {} }
-}
-namespace DevExpress.XtraBars.Docking {
- public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
- public class DockPanelOptions { public bool FloatOnDblClick { get; set; } public bool ShowCloseButton { get; set; } }
- public class DockPanel : Control { public DockPanel() {} public Form FloatForm { get; } public bool FloatVertical { get; set; } public Guid ID { get; set; } public DockPanelOptions Options { get; } public Size OriginalSize { get; set; } public DockingStyle Dock { get; set; } public ControlContainer ControlContainer { get; } }
- public class ControlContainer : Control { }
- public class DockPanelCollection : CollectionBase { public void AddRange(DockPanel[] panels) {} }
- public class DockManager : Component { public DockManager() {} public DockManager(IContainer container) {} public ContainerControl Form { get; set; } public DockPanelCollection RootPanels { get; } public System.Collections.Specialized.StringCollection TopZIndexControls { get; } public void ForceInitialize() {} public void SaveLayoutToXml(string xmlFile) {} public void RestoreLayoutFromXml(string xmlFile) {} public void SaveLayoutToStream(System.IO.Stream stream) {} public void RestoreLayoutFromStream(System.IO.Stream stream) {} public void BeginInit() {} public void EndInit() {} }
-}
-namespace DevExpress.XtraTab {
- public class XtraTabPage : Control { }
- public class XtraTabPageCollection : CollectionBase { public void AddRange(XtraTabPage[] pages) {} public XtraTabPage this[int i] => null; }
- public class XtraTabControl : Control { public XtraTabPage SelectedTabPage { get; set; } public int SelectedTabPageIndex { get; set; } public XtraTabPageCollection TabPages { get; } public event TabPageChangedEventHandler SelectedPageChanged; }
- public class TabPageChangedEventArgs : EventArgs { public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) {} public XtraTabPage Page { get; } public XtraTabPage PrevPage { get; } }
- public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
+
+ /// <summary>Shows Strings as items: inline in menus, as a drop-down in strips. Clicking raises ListItemClick with the index.</summary>
+ public class BarListItem : BarItem {
+  public Strings Strings { get; } = new Strings();
+  public event ListItemClickEventHandler ListItemClick;
+  internal void RaiseListItemClick(int index) { ListItemClick?.Invoke(this, new ListItemClickEventArgs(index)); }
+  internal IEnumerable<ToolStripItem> CreateEntries(BarItemLink link) {
+   for (int i = 0; i < Strings.Count; i++) {
+    int index = i; var mi = new ToolStripMenuItem(Strings[i]) { Tag = link, Enabled = Enabled, Font = ItemAppearance.Normal.Font ?? SystemFonts.MenuFont };
+    mi.Click += (s, e) => RaiseListItemClick(index);
+    yield return mi;
+   }
+  }
+  internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
+   ToolStripDropDownItem d = kind == ViewKind.Menu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+   void fill() { d.DropDownItems.Clear(); foreach (var e in CreateEntries(link)) d.DropDownItems.Add(e); }
+   fill(); d.DropDownOpening += (s, e) => fill();
+   return Register(d, link, kind);
+  }
+ }
+
+ /// <summary>Builds strip/menu items from links.</summary>
+ internal static class BarViews {
+  /// <summary>Forgets (and drops) the views in a collection, recursively.</summary>
+  internal static void Clear(ToolStripItemCollection items) {
+   foreach (ToolStripItem ti in items) Forget(ti);
+   var arr = new ToolStripItem[items.Count]; items.CopyTo(arr, 0); items.Clear();
+   foreach (var ti in arr) if (ti is ToolStripControlHost h && h.Control is DevExpress.XtraEditors.BaseEdit) ti.Dispose();
+  }
+  static void Forget(ToolStripItem ti) {
+   if (ti.Tag is BarItemLink l) l.Item.ForgetView(ti, l);
+   if (ti is ToolStripDropDownItem d && !(d.DropDown is SharedDropDown)) foreach (ToolStripItem c in d.DropDownItems) Forget(c);
+  }
+  internal static void Fill(ToolStripItemCollection target, BarItemLinkCollection links, ViewKind kind, bool clear = true) {
+   if (clear) Clear(target);
+   Add(target, links, kind);
+  }
+  internal static void Add(ToolStripItemCollection target, BarItemLinkCollection links, ViewKind kind) {
+   if (links == null) return;
+   foreach (var link in links.Links) AddLink(target, link, kind);
+  }
+  internal static void AddLink(ToolStripItemCollection target, BarItemLink link, ViewKind kind) {
+   var item = link.Item;
+   if (link.BeginGroup && target.Count > 0) target.Add(kind == ViewKind.Menu ? (ToolStripItem)new ToolStripSeparator() : new ToolStripSeparator());
+   if (item is BarButtonGroup g) { foreach (var l in g.ItemLinks.Links) AddLink(target, l, kind == ViewKind.Large ? ViewKind.Strip : kind); return; }
+   if (item is BarListItem li && kind == ViewKind.Menu) { foreach (var e in li.CreateEntries(link)) { e.Visible = li.IsShown && link.Visible; target.Add(e); } return; }
+   target.Add(item.CreateView(link, kind));
+  }
+  /// <summary>All links reachable from a collection (through groups and sub-items).</summary>
+  internal static IEnumerable<BarItemLink> Walk(BarItemLinkCollection links) {
+   if (links == null) yield break;
+   foreach (var l in links.Links) {
+    yield return l;
+    IEnumerable<BarItemLink> sub = l.Item is BarButtonGroup g ? Walk(g.ItemLinks) : l.Item is BarLinkContainerItem c ? Walk(c.ItemLinks) : null;
+    if (sub != null) foreach (var s in sub) yield return s;
+   }
+  }
+  /// <summary>Clicks the first shown, enabled item among links whose ItemShortcut is keys.</summary>
+  internal static bool ProcessShortcut(IEnumerable<BarItemLink> links, Keys keys) {
+   foreach (var l in links) {
+    var it = l.Item; if (it.ItemShortcut == null || it.ItemShortcut.Key != keys || !it.Enabled || !it.IsShown || !l.Visible) continue;
+    if (it is BarEditItem be) { if (be.FocusEditor()) return true; continue; }
+    l.PerformClick(); return true;
+   }
+   return false;
+  }
+ }
+
+ /// <summary>A drop-down that belongs to a popup (not to one strip item), so rebuilding strips leaves it alone.</summary>
+ internal class SharedDropDown : ToolStripDropDown { }
+
+ public class PopupControl : Component { }
+
+ /// <summary>A menu of links shown as a ContextMenuStrip by ShowPopup, or as the drop-down of a button / menu item.</summary>
+ public class PopupMenuBase : PopupControl, ISupportInitialize, ILinkOwner {
+  ContextMenuStrip strip;
+  public PopupMenuBase() { ItemLinks = new BarItemLinkCollection(this); LinksPersistInfo = new LinksInfo(ItemLinks); }
+  public BarItemLinkCollection ItemLinks { get; }
+  public LinksInfo LinksPersistInfo { get; }
+  public BarManager Manager { get; set; }
+  public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; }
+  public string Name { get; set; }
+  public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
+  public event CancelEventHandler BeforePopup; public event EventHandler CloseUp;
+  void ILinkOwner.LinksChanged() { }
+  void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
+  /// <summary>Raises BeforePopup; false when cancelled.</summary>
+  internal bool RaiseBeforePopup() { var e = new CancelEventArgs(); BeforePopup?.Invoke(this, e); return !e.Cancel; }
+  internal void RaiseCloseUp() => CloseUp?.Invoke(this, EventArgs.Empty);
+  /// <summary>The ContextMenuStrip used by ShowPopup (items rebuilt on each show).</summary>
+  internal ContextMenuStrip Strip {
+   get {
+    if (strip == null) { strip = new ContextMenuStrip(); strip.Closed += (s, e) => RaiseCloseUp(); }
+    return strip;
+   }
+  }
+  /// <summary>Shows the menu at a screen point after BeforePopup (which may cancel it).</summary>
+  public void ShowPopup(Point point) {
+   if (!RaiseBeforePopup()) return;
+   BarViews.Fill(Strip.Items, ItemLinks, ViewKind.Menu);
+   if (Strip.Items.Count == 0) return;
+   Strip.Show(point);
+  }
+  public void HidePopup() { if (strip != null && strip.Visible) strip.Close(); }
+  internal bool IsOpen => strip != null && strip.Visible;
+  /// <summary>Makes the menu's links the drop-down items of a button or menu item, refreshed at each opening.</summary>
+  internal void AttachTo(ToolStripDropDownItem d) {
+   BarViews.Fill(d.DropDownItems, ItemLinks, ViewKind.Menu);
+   d.DropDownOpening += (s, e) => { RaiseBeforePopup(); BarViews.Fill(d.DropDownItems, ItemLinks, ViewKind.Menu); };
+   d.DropDownClosed += (s, e) => RaiseCloseUp();
+  }
+ }
+ public class PopupMenu : PopupMenuBase { public PopupMenu() {} public PopupMenu(IContainer container) { container?.Add(this); } }
+
+ /// <summary>A control shown as a drop-down (of a BarButtonItem, via DropDownControl).</summary>
+ public class PopupControlContainer : Control {
+  SharedDropDown dropDown; ToolStripControlHost host;
+  public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; } public BarManager Manager { get; set; }
+  public event EventHandler Popup; public event EventHandler CloseUp;
+  internal ToolStripDropDown DropDown {
+   get {
+    if (dropDown == null) {
+     dropDown = new SharedDropDown(); host = new ToolStripControlHost(this) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
+     dropDown.Padding = Padding.Empty; dropDown.Items.Add(host);
+     dropDown.Opening += (s, e) => { host.Size = Size; Visible = true; Popup?.Invoke(this, EventArgs.Empty); };
+     dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+    }
+    return dropDown;
+   }
+  }
+  internal void AttachTo(ToolStripDropDownItem d) { d.DropDown = DropDown; }
+  /// <summary>Shows the container as a drop-down at a screen point.</summary>
+  internal void ShowPopup(Point screen) { DropDown.Show(screen); }
+  public void HidePopup() { if (dropDown != null && dropDown.Visible) dropDown.Close(); }
+ }
+
+ public class Bar { }
+ public class BarDockControl : Control { public BarManager Manager { get; set; } protected override Size DefaultSize => Size.Empty; }
+ public class StandaloneBarDockControl : Control { }
+ public class BarDockControls : CollectionBase { public int Add(BarDockControl c) => c == null ? -1 : InnerList.Add(c); }
+
+ /// <summary>Holds the items of a form without a ribbon; its popup menus are shown on demand.</summary>
+ public class BarManager : Component, ISupportInitialize {
+  public BarManager() {} public BarManager(IContainer container) { container?.Add(this); }
+  public BarDockControls DockControls { get; } = new BarDockControls();
+  public Control Form { get; set; }
+  public BarItems Items { get; } = new BarItems();
+  public int MaxItemId { get; set; }
+  /// <summary>Shows the menu where the control is right-clicked.</summary>
+  public void SetPopupContextMenu(Control control, PopupMenuBase menu) {
+   if (control == null) return;
+   if (menus.TryGetValue(control, out var old)) { menus[control] = menu; return; }
+   menus[control] = menu;
+   control.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right && menus.TryGetValue(control, out var m) && m != null) m.ShowPopup(control.PointToScreen(e.Location)); };
+  }
+  readonly Dictionary<Control, PopupMenuBase> menus = new Dictionary<Control, PopupMenuBase>();
+  public void BeginInit() {} public void EndInit() {}
+ }
 }
