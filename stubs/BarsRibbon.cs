@@ -161,17 +161,15 @@ namespace DevExpress.XtraBars.Ribbon {
    try {
     var selected = SelectedPage;
     // header: app button, quick access toolbar, page header links (right)
-    foreach (var v in headerViews) { if (v.Tag is BarItemLink l) l.Item.ForgetView(v, l); header.Items.Remove(v); }
+    foreach (var v in headerViews) { if (v.Tag is BarItemLink l) l.Item.ForgetView(v, l); header.Items.Remove(v); if (v is ToolStripDropDownItem dd && !(dd.DropDown is SharedDropDown)) BarViews.Clear(dd.DropDownItems); }
     headerViews.Clear();
-    var tmp = new ToolStrip();
-    BarViews.Add(tmp.Items, Toolbar.ItemLinks, ViewKind.Strip);
-    if (merged != null) BarViews.Add(tmp.Items, merged.Toolbar.ItemLinks, ViewKind.Strip);
-    int qat = tmp.Items.Count;
-    BarViews.Add(tmp.Items, PageHeaderItemLinks, ViewKind.Strip);
-    if (merged != null) BarViews.Add(tmp.Items, merged.PageHeaderItemLinks, ViewKind.Strip);
-    var moved = new ToolStripItem[tmp.Items.Count]; tmp.Items.CopyTo(moved, 0);
-    for (int i = 0; i < moved.Length; i++) { if (i >= qat) moved[i].Alignment = ToolStripItemAlignment.Right; header.Items.Add(moved[i]); headerViews.Add(moved[i]); }
-    tmp.Dispose();
+    int start = header.Items.Count;
+    BarViews.Add(header.Items, Toolbar.ItemLinks, ViewKind.Strip);
+    if (merged != null) BarViews.Add(header.Items, merged.Toolbar.ItemLinks, ViewKind.Strip);
+    int qat = header.Items.Count;
+    BarViews.Add(header.Items, PageHeaderItemLinks, ViewKind.Strip);
+    if (merged != null) BarViews.Add(header.Items, merged.PageHeaderItemLinks, ViewKind.Strip);
+    for (int i = start; i < header.Items.Count; i++) { if (i >= qat) header.Items[i].Alignment = ToolStripItemAlignment.Right; headerViews.Add(header.Items[i]); }
     // pages
     foreach (TabPage tp in tabs.TabPages) foreach (Control c in tp.Controls) if (c is ToolStrip ts) BarViews.Clear(ts.Items);
     var pages = new List<KeyValuePair<RibbonPage, List<RibbonPageGroup>>>();
