@@ -83,7 +83,7 @@ namespace DevExpress.XtraBars {
  public delegate void ListItemClickEventHandler(object sender, ListItemClickEventArgs e);
 
  /// <summary>Where a view of a link is placed: a ribbon/status/tool strip, or a drop-down menu.</summary>
- internal enum ViewKind { Strip, Large, Menu }
+ internal enum ViewKind { Strip, Large, Menu, HeaderRight }
 
  public class BarItem : Component {
   string caption, hint; bool enabled = true; BarItemVisibility visibility = BarItemVisibility.Always; Image glyph, largeGlyph; BarShortcut shortcut; SuperToolTip superTip; int updateLock;
@@ -139,7 +139,7 @@ namespace DevExpress.XtraBars {
    ApplyVisible(ti, link);
    ti.ToolTipText = hint ?? "";
    ti.AutoToolTip = false;
-   ti.Alignment = alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+   ti.Alignment = alignment == BarItemLinkAlignment.Right || kind == ViewKind.HeaderRight ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
    var font = ItemAppearance.Normal.Font; if (font != null) ti.Font = font;
    bool large = kind == ViewKind.Large && largeGlyph != null && (RibbonStyle == 0 || (RibbonStyle & DevExpress.XtraBars.Ribbon.RibbonItemStyles.Large) != 0);
    var img = large ? largeGlyph : (glyph ?? (kind == ViewKind.Menu ? null : largeGlyph));
@@ -156,18 +156,26 @@ namespace DevExpress.XtraBars {
    else if (shortcut != null && !string.IsNullOrEmpty(caption)) ti.ToolTipText = (string.IsNullOrEmpty(hint) ? caption : hint) + " (" + shortcut + ")";
   }
   internal void ApplyVisible(ToolStripItem ti, BarItemLink link) { ti.Visible = IsShown && (link == null || link.Visible); }
+  /// <summary>Re-creates the strip items of every link (when the kind of strip item changes).</summary>
+  internal void Recreate() { foreach (var l in links.ToArray()) l.Owner?.Changed(); }
+  /// <summary>Disposing an item removes its links.</summary>
+  protected override void Dispose(bool disposing) {
+   if (disposing) foreach (var l in links.ToArray()) { l.Owner?.Remove(l); l.Views.Clear(); }
+   if (disposing) links.Clear();
+   base.Dispose(disposing);
+  }
  }
 
  public class BarButtonItem : BarItem {
   bool down; BarButtonStyle style; IComponent dropDown;
   public BarButtonItem() {}
   public BarButtonItem(BarManager manager, string caption) { Caption = caption; manager?.Items.Add(this); }
-  public bool ActAsDropDown { get; set; }
-  public BarButtonStyle ButtonStyle { get => style; set { style = value; Refresh(); } }
+  bool actAsDropDown; public bool ActAsDropDown { get => actAsDropDown; set { if (actAsDropDown == value) return; actAsDropDown = value; Recreate(); } }
+  public BarButtonStyle ButtonStyle { get => style; set { if (style == value) return; style = value; Recreate(); Refresh(); } }
   /// <summary>Checked state of a Check-style button; shown as the strip item's Checked.</summary>
   public bool Down { get => down; set { if (down == value) return; down = value; Refresh(); } }
   /// <summary>A PopupMenu or a PopupControlContainer shown as the button's drop-down.</summary>
-  public IComponent DropDownControl { get => dropDown; set { dropDown = value; foreach (var l in links) l.Owner?.Changed(); } }
+  public IComponent DropDownControl { get => dropDown; set { if (dropDown == value) return; dropDown = value; Recreate(); } }
   bool IsCheck => style == BarButtonStyle.Check || style == BarButtonStyle.CheckDropDown;
   internal override void OnLinkClicked(BarItemLink link) { if (IsCheck) Down = !Down; base.OnLinkClicked(link); }
 
@@ -254,7 +262,7 @@ namespace DevExpress.XtraBars {
   }
   internal override void UpdateView(ToolStripItem ti, BarItemLink link) {
    ti.Enabled = Enabled; ApplyVisible(ti, link); ti.ToolTipText = Hint ?? Caption ?? "";
-   ti.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+   ti.Alignment = Alignment == BarItemLinkAlignment.Right || KindOf(ti) == ViewKind.HeaderRight ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
   }
   /// <summary>Moves the focus into the first shown editor (the item's shortcut does this).</summary>
   internal bool FocusEditor() { foreach (var v in AllViews) if (v is ToolStripControlHost h && h.Control.CanFocus) { h.Control.Focus(); return true; } return false; }
@@ -286,7 +294,32 @@ namespace DevExpress.XtraBars {
   internal static void Clear(ToolStripItemCollection items) {
    foreach (ToolStripItem ti in items) Forget(ti);
    var arr = new ToolStripItem[items.Count]; items.CopyTo(arr, 0); items.Clear();
-   foreach (var ti in arr) if (ti is ToolStripControlHost h && h.Control is DevExpress.XtraEditors.BaseEdit) ti.Dispose();
+   DisposeLater(arr);
+  }
+  static readonly List<ToolStripItem> pending = new List<ToolStripItem>(); static bool hooked;
+  /// <summary>Dropped strip items are disposed when the application is next idle (not inside their own click).</summary>
+  static void DisposeLater(IEnumerable<ToolStripItem> items) {
+   lock (pending) pending.AddRange(items);
+   Hook();
+  }
+  static void Hook() { if (!hooked) { hooked = true; Application.Idle += (s, e) => DisposePending(); Application.ApplicationExit += (s, e) => { DisposePending(); DisposeOwned(); }; } }
+  static readonly List<WeakReference> owned = new List<WeakReference>();
+  /// <summary>Drop-downs made by popups are disposed when the application exits (Mono's finalizers of
+  /// undisposed, painted controls fail once the display is closed).</summary>
+  internal static void DisposeOnExit(Control c) { lock (owned) { owned.RemoveAll(w => !w.IsAlive); owned.Add(new WeakReference(c)); } Hook(); }
+  static void DisposeOwned() {
+   WeakReference[] arr; lock (owned) { arr = owned.ToArray(); owned.Clear(); }
+   foreach (var w in arr) try { if (w.Target is Control c && !c.IsDisposed) c.Dispose(); } catch (Exception) { }
+  }
+  internal static void DisposePending() {
+   ToolStripItem[] arr; lock (pending) { arr = pending.ToArray(); pending.Clear(); }
+   foreach (var ti in arr) {
+    try {
+     if (ti.IsDisposed) continue;
+     if (ti is ToolStripDropDownItem d) { if (d.DropDown is SharedDropDown) d.DropDown = null; else if (d.DropDown.Visible) { lock (pending) pending.Add(ti); continue; } }
+     ti.Dispose();
+    } catch (Exception) { }
+   }
   }
   static void Forget(ToolStripItem ti) {
    if (ti.Tag is BarItemLink l) l.Item.ForgetView(ti, l);
@@ -351,7 +384,7 @@ namespace DevExpress.XtraBars {
   /// <summary>The ContextMenuStrip used by ShowPopup (items rebuilt on each show).</summary>
   internal ContextMenuStrip Strip {
    get {
-    if (strip == null) { strip = new ContextMenuStrip(); strip.Closed += (s, e) => RaiseCloseUp(); }
+    if (strip == null) { strip = new ContextMenuStrip(); strip.Closed += (s, e) => RaiseCloseUp(); BarViews.DisposeOnExit(strip); }
     return strip;
    }
   }
@@ -363,6 +396,7 @@ namespace DevExpress.XtraBars {
    Strip.Show(point);
   }
   public void HidePopup() { if (strip != null && strip.Visible) strip.Close(); }
+  protected override void Dispose(bool disposing) { if (disposing && strip != null) { BarViews.Clear(strip.Items); strip.Dispose(); strip = null; } base.Dispose(disposing); }
   internal bool IsOpen => strip != null && strip.Visible;
   /// <summary>Makes the menu's links the drop-down items of a button or menu item, refreshed at each opening.</summary>
   internal void AttachTo(ToolStripDropDownItem d) {
@@ -381,7 +415,7 @@ namespace DevExpress.XtraBars {
   internal ToolStripDropDown DropDown {
    get {
     if (dropDown == null) {
-     dropDown = new SharedDropDown(); host = new ToolStripControlHost(this) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
+     dropDown = new SharedDropDown(); BarViews.DisposeOnExit(dropDown); host = new ToolStripControlHost(this) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
      dropDown.Padding = Padding.Empty; dropDown.Items.Add(host);
      dropDown.Opening += (s, e) => { host.Size = Size; Visible = true; Popup?.Invoke(this, EventArgs.Empty); };
      dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
@@ -393,6 +427,7 @@ namespace DevExpress.XtraBars {
   /// <summary>Shows the container as a drop-down at a screen point.</summary>
   internal void ShowPopup(Point screen) { DropDown.Show(screen); }
   public void HidePopup() { if (dropDown != null && dropDown.Visible) dropDown.Close(); }
+  protected override void Dispose(bool disposing) { if (disposing && dropDown != null) { var d = dropDown; dropDown = null; if (host != null) { d.Items.Remove(host); } d.Dispose(); } base.Dispose(disposing); }
  }
 
  public class Bar { }

@@ -167,8 +167,8 @@ namespace DevExpress.XtraBars.Ribbon {
     BarViews.Add(header.Items, Toolbar.ItemLinks, ViewKind.Strip);
     if (merged != null) BarViews.Add(header.Items, merged.Toolbar.ItemLinks, ViewKind.Strip);
     int qat = header.Items.Count;
-    BarViews.Add(header.Items, PageHeaderItemLinks, ViewKind.Strip);
-    if (merged != null) BarViews.Add(header.Items, merged.PageHeaderItemLinks, ViewKind.Strip);
+    BarViews.Add(header.Items, PageHeaderItemLinks, ViewKind.HeaderRight);
+    if (merged != null) BarViews.Add(header.Items, merged.PageHeaderItemLinks, ViewKind.HeaderRight);
     for (int i = start; i < header.Items.Count; i++) { if (i >= qat) header.Items[i].Alignment = ToolStripItemAlignment.Right; headerViews.Add(header.Items[i]); }
     // pages
     foreach (TabPage tp in tabs.TabPages) foreach (Control c in tp.Controls) if (c is ToolStrip ts) BarViews.Clear(ts.Items);
