@@ -68,7 +68,7 @@ namespace DevExpress.XtraBars {
    InnerList.Insert(index, link); Changed(); return link;
   }
   public BarItemLink this[int index] => (BarItemLink)InnerList[index];
-  public void Remove(BarItemLink link) { if (link == null || !InnerList.Contains(link)) return; InnerList.Remove(link); link.Owner = null; Changed(); }
+  internal void Remove(BarItemLink link) { if (link == null || !InnerList.Contains(link)) return; InnerList.Remove(link); link.Owner = null; Changed(); }
   protected override void OnClearComplete() { Changed(); }
   protected override void OnRemoveComplete(int index, object value) { Changed(); }
   internal IEnumerable<BarItemLink> Links { get { foreach (BarItemLink l in InnerList) yield return l; } }

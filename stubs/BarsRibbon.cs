@@ -40,7 +40,7 @@ namespace DevExpress.XtraBars.Ribbon {
   public void AddRange(RibbonPage[] pages) { if (pages == null) return; foreach (var p in pages) Add(p); }
   public void Add(RibbonPage page) { if (page == null || InnerList.Contains(page)) return; page.Ribbon = owner; InnerList.Add(page); owner?.LinksChanged(); }
   public RibbonPage this[int i] => (RibbonPage)InnerList[i];
-  public void Remove(RibbonPage page) { if (page == null || !InnerList.Contains(page)) return; InnerList.Remove(page); page.Ribbon = null; owner?.LinksChanged(); }
+  internal void Remove(RibbonPage page) { if (page == null || !InnerList.Contains(page)) return; InnerList.Remove(page); page.Ribbon = null; owner?.LinksChanged(); }
   protected override void OnClearComplete() { owner?.LinksChanged(); }
   internal IEnumerable<RibbonPage> Pages => InnerList.Cast<RibbonPage>();
  }

@@ -8,10 +8,10 @@ namespace DevExpress.XtraTab {
   internal XtraTabPageCollection(XtraTabControl owner) { this.owner = owner; }
   public void AddRange(XtraTabPage[] pages) { if (pages == null) return; foreach (var p in pages) Add(p); }
   public void Add(XtraTabPage page) { if (page != null) owner.BaseTabPages.Add(page); }
-  public void Remove(XtraTabPage page) { if (page != null) owner.BaseTabPages.Remove(page); }
+  internal void Remove(XtraTabPage page) { if (page != null) owner.BaseTabPages.Remove(page); }
   public XtraTabPage this[int i] => (XtraTabPage)owner.BaseTabPages[i];
   public new int Count => owner.BaseTabPages.Count;
-  public int IndexOf(XtraTabPage page) => owner.BaseTabPages.IndexOf(page);
+  internal int IndexOf(XtraTabPage page) => owner.BaseTabPages.IndexOf(page);
   public new IEnumerator GetEnumerator() => owner.BaseTabPages.GetEnumerator();
  }
  public class XtraTabControl : TabControl, ISupportInitialize {
