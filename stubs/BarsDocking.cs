@@ -16,10 +16,12 @@ namespace DevExpress.XtraBars.Docking {
   Control dockParent; int dockIndex = -1; Rectangle floatBounds; Size dockedSize;
   public DockPanel() {
    SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
-   Padding = new Padding(1, CaptionHeight, 1, 1);
    base.Dock = DockStyle.Left;
   }
   protected override Size DefaultSize => new Size(200, 200);
+  int Cap => FloatForm != null ? 0 : CaptionHeight;
+  /// <summary>The area below the caption, where the ControlContainer goes.</summary>
+  public override Rectangle DisplayRectangle { get { var r = ClientRectangle; int c = Cap; return new Rectangle(r.X + 1, r.Y + c, Math.Max(0, r.Width - 2), Math.Max(0, r.Height - c - 1)); } }
   public Form FloatForm { get; private set; }
   public bool FloatVertical { get; set; }
   public Guid ID { get; set; }
@@ -73,7 +75,7 @@ namespace DevExpress.XtraBars.Docking {
    f.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing && FloatForm == f) { e.Cancel = true; Dock = dock == DockingStyle.Float ? DockingStyle.Right : dock; } };
    f.Move += (s, e) => { if (f.WindowState == FormWindowState.Normal) floatBounds = f.Bounds; };
    f.Resize += (s, e) => { if (f.WindowState == FormWindowState.Normal) floatBounds = f.Bounds; };
-   FloatForm = f; floatBounds = f.Bounds; dock = DockingStyle.Float;
+   FloatForm = f; floatBounds = f.Bounds; dock = DockingStyle.Float; PerformLayout();
    if (visibility != DockVisibility.Hidden) { if (owner != null && owner.Visible) f.Show(owner); else if (owner == null) f.Show(); else owner.Shown += ShowFloatWhenOwnerShown; }
   }
   void ShowFloatWhenOwnerShown(object s, EventArgs e) { ((Form)s).Shown -= ShowFloatWhenOwnerShown; if (FloatForm != null && visibility != DockVisibility.Hidden) FloatForm.Show((Form)s); }
@@ -84,7 +86,7 @@ namespace DevExpress.XtraBars.Docking {
    var p = dockParent ?? Manager?.Form;
    if (p != null) { p.Controls.Add(this); if (dockIndex >= 0 && dockIndex < p.Controls.Count) p.Controls.SetChildIndex(this, dockIndex); }
    f.Dispose();
-   Visible = visibility != DockVisibility.Hidden;
+   Visible = visibility != DockVisibility.Hidden; PerformLayout();
   }
   internal Rectangle FloatBounds { get => FloatForm != null ? FloatForm.Bounds : floatBounds; set => floatBounds = value; }
   internal Size DockedSize => !dockedSize.IsEmpty ? dockedSize : Size;
@@ -92,6 +94,7 @@ namespace DevExpress.XtraBars.Docking {
   protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); if (FloatForm != null) FloatForm.Text = Text; Invalidate(); }
   protected override void OnPaint(PaintEventArgs e) {
    base.OnPaint(e);
+   if (Cap == 0) return;
    var cap = new Rectangle(0, 0, Width, CaptionHeight);
    using (var b = new SolidBrush(SystemColors.ActiveCaption)) e.Graphics.FillRectangle(b, cap);
    TextRenderer.DrawText(e.Graphics, Text ?? "", Font, new Rectangle(4, 0, Width - 8, CaptionHeight), SystemColors.ActiveCaptionText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.Left);
@@ -99,11 +102,11 @@ namespace DevExpress.XtraBars.Docking {
   }
   protected override void OnMouseClick(MouseEventArgs e) {
    base.OnMouseClick(e);
-   if (e.Y < CaptionHeight && visibility == DockVisibility.AutoHide && FloatForm == null) { expanded = !expanded; ApplyDock(); }
+   if (e.Y < Cap && visibility == DockVisibility.AutoHide && FloatForm == null) { expanded = !expanded; ApplyDock(); }
   }
   protected override void OnMouseDoubleClick(MouseEventArgs e) {
    base.OnMouseDoubleClick(e);
-   if (e.Y >= CaptionHeight || !Options.FloatOnDblClick || visibility == DockVisibility.AutoHide) return;
+   if ((FloatForm == null && e.Y >= CaptionHeight) || !Options.FloatOnDblClick || visibility == DockVisibility.AutoHide) return;
    if (FloatForm != null) { Redock(); dock = lastDock; ApplyDock(); } else { lastDock = dock; MakeFloat(); }
   }
   DockingStyle lastDock = DockingStyle.Right;
