@@ -84,7 +84,7 @@ namespace DevExpress.XtraPrinting {
  }
 
  public class LinkBase : Component {
-  readonly List<PrintedPage> pages = new List<PrintedPage>(); PrintDocument document; int printIndex; bool created;
+  readonly List<PrintedPage> pages = new List<PrintedPage>(); LinkPrintDocument document; int printIndex; bool created;
   /// <summary>Page size in hundredths of an inch (A4 by default) and margins.</summary>
   public Size PageSize { get; set; } = new Size(827, 1169);
   public Margins Margins { get; set; } = new Margins(50, 50, 50, 50);
@@ -144,7 +144,7 @@ namespace DevExpress.XtraPrinting {
   }
 
   /// <summary>The document that prints the pages (CreateDocument is run first when needed).</summary>
-  public PrintDocument PrintDocument { get { EnsureCreated(); if (document == null) { document = new PrintDocument(); document.BeginPrint += (s, e) => printIndex = 0; document.PrintPage += OnPrintPage; ConfigureDocument(document); } return document; } }
+  public LinkPrintDocument PrintDocument { get { EnsureCreated(); if (document == null) { document = new LinkPrintDocument(this); document.BeginPrint += (s, e) => printIndex = 0; document.PrintPage += OnPrintPage; ConfigureDocument(document); } return document; } }
   void ConfigureDocument(PrintDocument d) {
    try { d.DefaultPageSettings.Landscape = Landscape; d.DefaultPageSettings.Margins = Margins; d.DefaultPageSettings.PaperSize = new PaperSize("Custom", PageSize.Width, PageSize.Height); } catch { }
   }
@@ -310,14 +310,81 @@ namespace DevExpress.XtraPrinting {
   }
  }
 
- /// <summary>Print preview of a link's document; its toolbar prints it.</summary>
- public class PrintPreviewForm : PrintPreviewDialog {
+ /// <summary>The PrintDocument of a link. Print() prints to the selected printer; PrintToBitmaps() runs the same
+ /// BeginPrint/PrintPage/EndPrint events into 100-dpi bitmaps (one pixel = 1/100 inch), which needs no printer.</summary>
+ public class LinkPrintDocument : PrintDocument {
+  readonly LinkBase link;
+  internal LinkPrintDocument(LinkBase link) { this.link = link; DocumentName = "Document"; }
+  public Bitmap[] PrintToBitmaps() {
+   var pages = new List<Bitmap>();
+   var pe = new PrintEventArgs(); OnBeginPrint(pe); if (pe.Cancel) return pages.ToArray();
+   Size ps = link.Landscape ? new Size(link.PageSize.Height, link.PageSize.Width) : link.PageSize;
+   var pageBounds = new Rectangle(Point.Empty, ps);
+   var marginBounds = new Rectangle(link.Margins.Left, link.Margins.Top, ps.Width - link.Margins.Left - link.Margins.Right, ps.Height - link.Margins.Top - link.Margins.Bottom);
+   bool more;
+   do {
+    var bmp = new Bitmap(ps.Width, ps.Height); bmp.SetResolution(100, 100); pages.Add(bmp);
+    using (var g = Graphics.FromImage(bmp)) { g.Clear(Color.White); var e = new PrintPageEventArgs(g, marginBounds, pageBounds, null); OnPrintPage(e); more = e.HasMorePages && !e.Cancel; }
+   } while (more && pages.Count < 10000);
+   OnEndPrint(pe);
+   return pages.ToArray();
+  }
+ }
+
+ /// <summary>Print preview of a link: shows its pages (rendered by the link), pages through them, zooms, and prints the
+ /// link's PrintDocument through the print dialog.</summary>
+ public class PrintPreviewForm : Form {
+  readonly PictureBox picture = new PictureBox { SizeMode = PictureBoxSizeMode.AutoSize, BackColor = Color.White };
+  readonly Panel panel = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = SystemColors.AppWorkspace };
+  readonly ToolStripLabel pageLabel = new ToolStripLabel();
+  int page; float zoom = 0.75f;
   public PrintPreviewForm(PrintableComponentLink link) {
    Link = link;
-   Text = "Print Preview"; Width = 900; Height = 700; StartPosition = FormStartPosition.CenterScreen;
+   Text = "Print Preview"; Width = 900; Height = 760; StartPosition = FormStartPosition.CenterScreen; ShowInTaskbar = false;
+   var bar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+   bar.Items.Add(new ToolStripButton("Print...", null, (s, e) => PrintDocument()));
+   bar.Items.Add(new ToolStripSeparator());
+   bar.Items.Add(new ToolStripButton("<", null, (s, e) => ShowPage(page - 1)) { ToolTipText = "Previous page" });
+   bar.Items.Add(pageLabel);
+   bar.Items.Add(new ToolStripButton(">", null, (s, e) => ShowPage(page + 1)) { ToolTipText = "Next page" });
+   bar.Items.Add(new ToolStripSeparator());
+   var zoomBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 70 };
+   zoomBox.Items.AddRange(new object[] { "50%", "75%", "100%", "150%" }); zoomBox.SelectedIndex = 1;
+   zoomBox.SelectedIndexChanged += (s, e) => { zoom = float.Parse(((string)zoomBox.SelectedItem).TrimEnd('%')) / 100f; ShowPage(page); };
+   bar.Items.Add(zoomBox);
+   bar.Items.Add(new ToolStripButton("Close", null, (s, e) => Close()) { Alignment = ToolStripItemAlignment.Right });
+   panel.Controls.Add(picture); picture.Location = new Point(20, 20);
+   Controls.Add(panel); Controls.Add(bar);
    link?.CreateDocument();
-   if (link != null) Document = link.PrintDocument;
+   ShowPage(0);
   }
   public PrintableComponentLink Link { get; }
+  public int CurrentPage => page;
+  /// <summary>Shows the page with this index (clamped to the document).</summary>
+  public void ShowPage(int index) {
+   int count = Link?.PageCount ?? 0;
+   page = Math.Max(0, Math.Min(index, count - 1));
+   pageLabel.Text = count == 0 ? "No pages" : "Page " + (page + 1) + " of " + count;
+   var old = picture.Image; picture.Image = count == 0 ? null : RenderPageImage(Link, page, zoom); old?.Dispose();
+  }
+  /// <summary>A page of the link as a bitmap at the given zoom (1 = 100 pixels per inch).</summary>
+  public static Bitmap RenderPageImage(LinkBase link, int index, float zoom) {
+   Size ps = link.Landscape ? new Size(link.PageSize.Height, link.PageSize.Width) : link.PageSize;
+   var bmp = new Bitmap(Math.Max(1, (int)(ps.Width * zoom)), Math.Max(1, (int)(ps.Height * zoom))); bmp.SetResolution(100, 100);
+   using (var g = Graphics.FromImage(bmp)) {
+    g.Clear(Color.White); g.ScaleTransform(zoom, zoom);
+    g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+    link.RenderPage(index, g, new Rectangle(link.Margins.Left, link.Margins.Top, ps.Width - link.Margins.Left - link.Margins.Right, ps.Height - link.Margins.Top - link.Margins.Bottom));
+   }
+   return bmp;
+  }
+  void PrintDocument() {
+   if (Link == null) return;
+   try {
+    using (var dlg = new PrintDialog { Document = Link.PrintDocument, UseEXDialog = true })
+     if (dlg.ShowDialog(this) == DialogResult.OK) Link.PrintDocument.Print();
+   } catch (Exception ex) { MessageBox.Show(this, ex.Message, "Print", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
+  }
+  protected override void Dispose(bool disposing) { if (disposing) picture.Image?.Dispose(); base.Dispose(disposing); }
  }
 }

@@ -389,7 +389,7 @@ namespace DevExpress.XtraScheduler {
    BeginUpdate();
    try {
     ActiveViewType = (SchedulerViewType)Enum.Parse(typeof(SchedulerViewType), (string)x.Attribute("ActiveViewType"));
-    void ReadDay(DayView v, XElement e) { if (e == null) return; if (e.Attribute("TimeScale") != null) v.TimeScale = TimeSpan.Parse((string)e.Attribute("TimeScale")); if (e.Attribute("TopRowTime") != null) v.TopRowTime = TimeSpan.Parse((string)e.Attribute("TopRowTime")); if (e.Attribute("DayCount") != null) v.DayCount = (int)e.Attribute("DayCount"); }
+    void ReadDay(DayView v, XElement e) { if (e == null) return; if (e.Attribute("TimeScale") != null) v.TimeScale = (TimeSpan)e.Attribute("TimeScale"); if (e.Attribute("TopRowTime") != null) v.TopRowTime = (TimeSpan)e.Attribute("TopRowTime"); if (e.Attribute("DayCount") != null) v.DayCount = (int)e.Attribute("DayCount"); }
     ReadDay(Views.DayView, x.Element("DayView")); ReadDay(Views.WorkWeekView, x.Element("WorkWeekView"));
     var m = x.Element("MonthView"); if (m != null) { if (m.Attribute("WeekCount") != null) Views.MonthView.WeekCount = (int)m.Attribute("WeekCount"); if (m.Attribute("CompressWeekend") != null) Views.MonthView.CompressWeekend = (bool)m.Attribute("CompressWeekend"); }
    } finally { EndUpdate(); }
@@ -701,7 +701,7 @@ namespace DevExpress.XtraScheduler {
   public MonthCalendar Calendar => calendar;
   public bool BoldAppointmentDates { get => boldAppointmentDates; set { boldAppointmentDates = value; UpdateBoldDates(); } }
   /// <summary>The selected date (the selection's start); setting it selects that single day.</summary>
-  public DateTime DateTime { get => selectionStart; set { SetSelection(value); EditDateModified?.Invoke(this, EventArgs.Empty); } }
+  public DateTime DateTime { get => selectionStart; set { SetSelection(value); SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); } }
   public DateTime? HotDate { get; set; }
   public bool Multiselect { get => multiselect; set { multiselect = value; calendar.MaxSelectionCount = value ? 42 : 1; } }
   public bool ShowTodayButton { get => calendar.ShowToday; set => calendar.ShowToday = value; }
