@@ -255,7 +255,7 @@ namespace DevExpress.XtraPrinting {
     var lines = new List<PrintedLine>();
     if (header) lines.Add(new PrintedLine(g.Title, PrintedLineKind.Title));
     foreach (var day in g.Days) {
-     lines.Add(new PrintedLine(day.ToString("dddd, d MMMM yyyy"), PrintedLineKind.Heading));
+     if (!(header && g.Days.Count == 1 && style is DailyPrintStyle)) lines.Add(new PrintedLine(day.ToString("dddd, d MMMM yyyy"), PrintedLineKind.Heading));
      var apts = sc.Storage == null ? new Appointment[0] : sc.Storage.GetAppointments(day, day.AddDays(1)).ToArray();
      foreach (var a in apts.OrderBy(a => !a.AllDay).ThenBy(a => a.Start)) {
       bool allDay = a.AllDay || a.Duration >= TimeSpan.FromDays(1);

@@ -679,32 +679,28 @@ namespace DevExpress.XtraScheduler {
   }
  }
 
- /// <summary>Month calendar bound to a SchedulerControl: picking dates shows them in the scheduler, and the scheduler's
- /// visible days show as the selection. Dates with appointments are bold when BoldAppointmentDates is set; handlers of
+ /// <summary>Month calendar bound to a SchedulerControl (a self-painted month grid: Mono's MonthCalendar draws no day
+ /// numbers). Picking dates shows them in the scheduler, and the scheduler's visible days show as the selection. As many
+ /// months as fit are shown, from StartDate. Dates with appointments are bold when BoldAppointmentDates is set; handlers of
  /// CustomDrawDayNumberCell can make further dates bold (Style.Font). SelectionEnd is exclusive (start + day count).</summary>
  public class DateNavigator : Control, ISupportInitialize {
-  readonly MonthCalendar calendar = new MonthCalendar();
-  SchedulerControl scheduler; bool boldAppointmentDates = true, multiselect = true; int updateCount; bool syncing;
-  DateTime selectionStart = DateTime.Today, selectionEnd = DateTime.Today.AddDays(1);
+  SchedulerControl scheduler; bool boldAppointmentDates = true, multiselect = true, showToday = true; int updateCount; bool syncing;
+  DateTime selectionStart = DateTime.Today, selectionEnd = DateTime.Today.AddDays(1), startMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+  DateTime? dragAnchor; HashSet<DateTime> boldDates = new HashSet<DateTime>();
+  const int CellW = 26, CellH = 18, MonthHeaderH = 22, WeekdayH = 17, TodayH = 24, Pad = 6;
+  static int MonthW => 7 * CellW + 2 * Pad; static int MonthH => MonthHeaderH + WeekdayH + 6 * CellH + Pad;
   public DateNavigator() {
-   calendar.Dock = DockStyle.Fill; calendar.MaxSelectionCount = 42; calendar.ShowToday = true;
-   Controls.Add(calendar);
+   SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+   BackColor = Color.White;
    Selection = new DevExpress.XtraEditors.Controls.DatesCollection(this);
-   calendar.DateChanged += (s, e) => { if (syncing) return; selectionStart = e.Start.Date; selectionEnd = e.End.Date.AddDays(1); SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); };
-   calendar.MouseDown += (s, e) => { var hi = calendar.HitTest(e.X, e.Y); if (hi.HitArea == MonthCalendar.HitArea.TodayLink) OnTodayButtonClick(this, EventArgs.Empty); OnMouseDown(e); };
-   calendar.MouseUp += (s, e) => { OnMouseUp(e); if (e.Button == MouseButtons.Left) OnClick(e); };
-   calendar.MouseDoubleClick += (s, e) => { OnMouseDoubleClick(e); OnDoubleClick(e); };
-   calendar.MouseMove += (s, e) => OnMouseMove(e);
-   Size = calendar.Size;
+   Size = new Size(MonthW, MonthH + TodayH);
   }
-  /// <summary>The wrapped WinForms calendar.</summary>
-  public MonthCalendar Calendar => calendar;
   public bool BoldAppointmentDates { get => boldAppointmentDates; set { boldAppointmentDates = value; UpdateBoldDates(); } }
-  /// <summary>The selected date (the selection's start); setting it selects that single day.</summary>
-  public DateTime DateTime { get => selectionStart; set { SetSelection(value); SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); } }
+  /// <summary>The selected date (the selection's start); setting it selects that single day and shows it.</summary>
+  public DateTime DateTime { get => selectionStart; set { SetSelection(value); EnsureVisible(value); SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); } }
   public DateTime? HotDate { get; set; }
-  public bool Multiselect { get => multiselect; set { multiselect = value; calendar.MaxSelectionCount = value ? 42 : 1; } }
-  public bool ShowTodayButton { get => calendar.ShowToday; set => calendar.ShowToday = value; }
+  public bool Multiselect { get => multiselect; set { multiselect = value; if (!value) { selectionEnd = selectionStart.AddDays(1); Invalidate(); } } }
+  public bool ShowTodayButton { get => showToday; set { showToday = value; Invalidate(); } }
   public SchedulerControl SchedulerControl {
    get => scheduler;
    set {
@@ -716,58 +712,71 @@ namespace DevExpress.XtraScheduler {
   }
   public DateTime SelectionStart => selectionStart;
   public DateTime SelectionEnd => selectionEnd;
-  /// <summary>First date shown by the calendar.</summary>
-  public DateTime StartDate { get { try { return calendar.GetDisplayRange(false).Start; } catch { return new DateTime(selectionStart.Year, selectionStart.Month, 1); } } }
+  /// <summary>First day of the first month shown.</summary>
+  public DateTime StartDate => startMonth;
+  public int MonthCount => Math.Max(1, Math.Max(1, ClientSize.Width / MonthW) * Math.Max(1, (ClientSize.Height - (showToday ? TodayH : 0)) / MonthH));
   public DevExpress.XtraEditors.Controls.DatesCollection Selection { get; }
   public event EventHandler EditDateModified;
   public event DevExpress.XtraEditors.Calendar.CustomDrawDayNumberCellEventHandler CustomDrawDayNumberCell;
 
+  // ---- geometry ----
+  int Columns => Math.Max(1, ClientSize.Width / MonthW);
+  Rectangle MonthBounds(int i) { int c = Columns; return new Rectangle((i % c) * MonthW, (i / c) * MonthH, MonthW, MonthH); }
+  Rectangle LeftArrow => new Rectangle(Pad, 2, 18, MonthHeaderH - 4);
+  Rectangle RightArrow { get { var m = MonthBounds(Math.Min(MonthCount, Columns) - 1); return new Rectangle(m.Right - Pad - 18, 2, 18, MonthHeaderH - 4); } }
+  Rectangle TodayButton => showToday ? new Rectangle(Pad, ClientSize.Height - TodayH + 2, Math.Min(ClientSize.Width, MonthW) - 2 * Pad, TodayH - 4) : Rectangle.Empty;
+  DayOfWeek FirstDay => scheduler != null ? scheduler.OptionsView.ResolveFirstDay() : System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
+  DateTime GridStart(DateTime month) => month.AddDays(-(((int)month.DayOfWeek - (int)FirstDay + 7) % 7));
+  Rectangle DayBounds(int monthIndex, DateTime day) {
+   var m = MonthBounds(monthIndex); int idx = (day - GridStart(startMonth.AddMonths(monthIndex))).Days;
+   return new Rectangle(m.X + Pad + (idx % 7) * CellW, m.Y + MonthHeaderH + WeekdayH + (idx / 7) * CellH, CellW, CellH);
+  }
+  DateTime? DateAt(Point p) {
+   for (int i = 0; i < MonthCount; i++) {
+    DateTime month = startMonth.AddMonths(i);
+    for (DateTime d = month; d.Month == month.Month; d = d.AddDays(1)) if (DayBounds(i, d).Contains(p)) return d;
+   }
+   return null;
+  }
+  void EnsureVisible(DateTime d) { d = d.Date; DateTime last = startMonth.AddMonths(MonthCount); if (d < startMonth || d >= last) { startMonth = new DateTime(d.Year, d.Month, 1); UpdateBoldDates(); } Invalidate(); }
+
   public DevExpress.XtraEditors.Calendar.CalendarHitInfo GetHitInfo(MouseEventArgs e) {
    var info = new DevExpress.XtraEditors.Calendar.CalendarHitInfo();
-   DateTime hitDate = DateTime.MinValue; var type = DevExpress.XtraEditors.Calendar.CalendarHitInfoType.Unknown;
-   try {
-    Point p = calendar.PointToClient(PointToScreen(new Point(e.X, e.Y)));
-    var hi = calendar.HitTest(p.X, p.Y);
-    switch (hi.HitArea) {
-     case MonthCalendar.HitArea.Date: case MonthCalendar.HitArea.PrevMonthDate: case MonthCalendar.HitArea.NextMonthDate: hitDate = hi.Time.Date; break;
-     case MonthCalendar.HitArea.PrevMonthButton: type = DevExpress.XtraEditors.Calendar.CalendarHitInfoType.LeftArrow; break;
-     case MonthCalendar.HitArea.NextMonthButton: type = DevExpress.XtraEditors.Calendar.CalendarHitInfoType.RightArrow; break;
-    }
-   } catch { }
+   var p = new Point(e.X, e.Y); DateTime hitDate = DateTime.MinValue; var type = DevExpress.XtraEditors.Calendar.CalendarHitInfoType.Unknown;
+   if (LeftArrow.Contains(p)) type = DevExpress.XtraEditors.Calendar.CalendarHitInfoType.LeftArrow;
+   else if (RightArrow.Contains(p)) type = DevExpress.XtraEditors.Calendar.CalendarHitInfoType.RightArrow;
+   else { var d = DateAt(p); if (d.HasValue) hitDate = d.Value; }
    MemberWriter.Set(info, "HitDate", hitDate); MemberWriter.Set(info, "InfoType", type);
    return info;
   }
   /// <summary>Today button: selects today (and shows it in the bound scheduler).</summary>
-  protected virtual void OnTodayButtonClick(object sender, EventArgs e) { SetSelection(DateTime.Today); SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); }
+  protected virtual void OnTodayButtonClick(object sender, EventArgs e) { SetSelection(DateTime.Today); EnsureVisible(DateTime.Today); SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); }
   /// <summary>Sets the exclusive end of the selection; notify=true passes it on to the scheduler and raises EditDateModified.</summary>
   protected void UpdateSelectionEnd(DateTime selectionEnd, bool notify) {
    this.selectionEnd = selectionEnd.Date > selectionStart ? selectionEnd.Date : selectionStart.AddDays(1);
-   ApplySelection();
-   if (notify) { SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); }
+   Invalidate();
+   if (notify && updateCount == 0) { SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); } else if (notify) pendingNotify = true;
   }
+  bool pendingNotify;
   /// <summary>Selects the single given day.</summary>
-  protected void SetSelection(DateTime date) { selectionStart = date.Date; selectionEnd = selectionStart.AddDays(1); ApplySelection(); }
-  /// <summary>Scrolls the calendar so that the given date's month is shown first; the selection is kept.</summary>
-  protected void ChangeStartDate(DateTime date) {
-   syncing = true;
-   try { calendar.SetDate(date.Date); calendar.SelectionRange = new SelectionRange(selectionStart, selectionEnd.AddDays(-1)); } catch { } finally { syncing = false; }
-   UpdateBoldDates();
-  }
+  protected void SetSelection(DateTime date) { selectionStart = date.Date; selectionEnd = selectionStart.AddDays(1); Invalidate(); }
+  /// <summary>Shows the month of the given date first; the selection is kept.</summary>
+  protected void ChangeStartDate(DateTime date) { startMonth = new DateTime(date.Year, date.Month, 1); UpdateBoldDates(); Invalidate(); }
   public void BeginUpdate() { updateCount++; }
-  public void EndUpdate() { if (updateCount > 0) updateCount--; if (updateCount == 0) { ApplySelection(); UpdateBoldDates(); } }
+  public void EndUpdate() {
+   if (updateCount > 0) updateCount--;
+   if (updateCount > 0) return;
+   if (pendingNotify) { pendingNotify = false; SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty); }
+   UpdateBoldDates(); Invalidate();
+  }
   public void BeginInit() { BeginUpdate(); }
   public void EndInit() { EndUpdate(); }
   public override void Refresh() { UpdateBoldDates(); base.Refresh(); }
+  protected override void OnResize(EventArgs e) { base.OnResize(e); UpdateBoldDates(); }
 
   internal void OnSelectionCollectionChanged() {
    if (Selection.Count == 0) return;
-   var dates = Selection.Dates; selectionStart = dates.Min().Date; selectionEnd = dates.Max().Date.AddDays(1); ApplySelection();
-  }
-  void ApplySelection() {
-   if (updateCount > 0) return;
-   syncing = true;
-   try { DateTime end = selectionEnd.AddDays(-1); if (!multiselect) end = selectionStart; if ((end - selectionStart).TotalDays >= calendar.MaxSelectionCount) end = selectionStart.AddDays(calendar.MaxSelectionCount - 1); calendar.SelectionRange = new SelectionRange(selectionStart, end); }
-   catch { } finally { syncing = false; }
+   var dates = Selection.Dates; selectionStart = dates.Min().Date; selectionEnd = dates.Max().Date.AddDays(1); Invalidate();
   }
   void SelectionToScheduler() {
    if (scheduler == null || syncing) return;
@@ -786,23 +795,21 @@ namespace DevExpress.XtraScheduler {
   }
   void OnSchedulerChanged(object sender, EventArgs e) {
    if (scheduler == null) return;
-   if (!syncing) {
-    var iv = scheduler.VisibleInterval;
-    selectionStart = iv.Start; selectionEnd = iv.End;
-    if (scheduler.ActiveViewType == SchedulerViewType.Month || (scheduler.SelectedInterval != null && scheduler.ActiveViewType != SchedulerViewType.Day && (iv.End - iv.Start).TotalDays > calendar.MaxSelectionCount)) { }
-    ApplySelection();
-   }
+   if (!syncing) { var iv = scheduler.VisibleInterval; selectionStart = iv.Start; selectionEnd = multiselect ? iv.End : iv.Start.AddDays(1); EnsureVisible(iv.Start); }
    UpdateBoldDates();
   }
-  void OnStorageChanged(object sender, EventArgs e) => UpdateBoldDates();
+  void OnStorageChanged(object sender, EventArgs e) { UpdateBoldDates(); Invalidate(); }
 
-  /// <summary>Dates drawn bold: appointment days (BoldAppointmentDates) plus days a CustomDrawDayNumberCell handler made bold.</summary>
+  /// <summary>Dates drawn bold among the shown months: appointment days (BoldAppointmentDates) plus days a
+  /// CustomDrawDayNumberCell handler made bold.</summary>
   public DateTime[] GetBoldDates() {
-   DateTime s, e;
-   try { var r = calendar.GetDisplayRange(false); s = r.Start.Date; e = r.End.Date.AddDays(1); } catch { s = new DateTime(selectionStart.Year, selectionStart.Month, 1).AddDays(-7); e = s.AddDays(49); }
+   DateTime s = startMonth, e = startMonth.AddMonths(MonthCount);
    var bold = new HashSet<DateTime>();
    if (boldAppointmentDates && scheduler?.Storage != null)
-    foreach (Appointment a in scheduler.Storage.GetAppointments(s, e)) for (DateTime d = a.Start.Date; d < a.End && d < e || d == a.Start.Date; d = d.AddDays(1)) { if (d >= s && d < e) bold.Add(d); if (a.End <= a.Start) break; }
+    foreach (Appointment a in scheduler.Storage.GetAppointments(s, e)) {
+     DateTime last = a.End > a.Start ? a.End.AddTicks(-1).Date : a.Start.Date;
+     for (DateTime d = a.Start.Date; d <= last; d = d.AddDays(1)) if (d >= s && d < e) bold.Add(d);
+    }
    if (CustomDrawDayNumberCell != null)
     for (DateTime d = s; d < e; d = d.AddDays(1)) {
      var args = new DevExpress.XtraEditors.Calendar.CustomDrawDayNumberCellEventArgs();
@@ -816,8 +823,67 @@ namespace DevExpress.XtraScheduler {
   void UpdateBoldDates() {
    if (updateCount > 0) return;
    if (scheduler?.Storage != null) { scheduler.Storage.AppointmentsChanged -= OnStorageChanged; scheduler.Storage.AppointmentsChanged += OnStorageChanged; }
-   try { var b = GetBoldDates(); if (!b.SequenceEqual(calendar.BoldedDates)) calendar.BoldedDates = b; } catch { }
+   try { boldDates = new HashSet<DateTime>(GetBoldDates()); } catch { }
+   Invalidate();
   }
+
+  protected override void OnPaint(PaintEventArgs e) {
+   base.OnPaint(e);
+   Graphics g = e.Graphics; bool en = Enabled;
+   using (var bold = new Font(Font, FontStyle.Bold)) using (var selBrush = new SolidBrush(en ? Color.FromArgb(51, 153, 255) : Color.LightGray)) {
+    var names = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.AbbreviatedDayNames;
+    for (int i = 0; i < MonthCount; i++) {
+     var mb = MonthBounds(i); DateTime month = startMonth.AddMonths(i);
+     var hb = new Rectangle(mb.X + 2, mb.Y + 1, mb.Width - 4, MonthHeaderH - 2);
+     g.FillRectangle(SystemBrushes.Control, hb);
+     TextRenderer.DrawText(g, month.ToString("MMMM yyyy"), bold, hb, en ? SystemColors.ControlText : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+     for (int k = 0; k < 7; k++) TextRenderer.DrawText(g, names[((int)FirstDay + k) % 7], Font, new Rectangle(mb.X + Pad + k * CellW, mb.Y + MonthHeaderH, CellW, WeekdayH), SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+     g.DrawLine(SystemPens.ControlDark, mb.X + Pad, mb.Y + MonthHeaderH + WeekdayH - 1, mb.X + Pad + 7 * CellW, mb.Y + MonthHeaderH + WeekdayH - 1);
+     for (DateTime d = month; d.Month == month.Month; d = d.AddDays(1)) {
+      var r = DayBounds(i, d);
+      bool sel = d >= selectionStart && d < selectionEnd;
+      if (sel) g.FillRectangle(selBrush, r);
+      if (d == DateTime.Today) g.DrawRectangle(Pens.Firebrick, r.X, r.Y, r.Width - 1, r.Height - 1);
+      TextRenderer.DrawText(g, d.Day.ToString(), boldDates.Contains(d) ? bold : Font, r, !en ? SystemColors.GrayText : sel ? Color.White : (d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday) ? Color.Firebrick : SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+     }
+    }
+    DrawArrow(g, LeftArrow, true); DrawArrow(g, RightArrow, false);
+    if (showToday) { var tb = TodayButton; ButtonRenderer.DrawButton(g, tb, System.Windows.Forms.VisualStyles.PushButtonState.Normal); TextRenderer.DrawText(g, "Today: " + DateTime.Today.ToShortDateString(), Font, tb, SystemColors.ControlText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter); }
+   }
+  }
+  static void DrawArrow(Graphics g, Rectangle r, bool left) {
+   int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2;
+   var pts = left ? new[] { new Point(cx - 3, cy), new Point(cx + 2, cy - 5), new Point(cx + 2, cy + 5) } : new[] { new Point(cx + 3, cy), new Point(cx - 2, cy - 5), new Point(cx - 2, cy + 5) };
+   g.FillPolygon(SystemBrushes.ControlText, pts);
+  }
+  protected override void OnMouseDown(MouseEventArgs e) {
+   base.OnMouseDown(e);
+   if (!Enabled || e.Button != MouseButtons.Left) return;
+   Focus();
+   if (LeftArrow.Contains(e.Location)) { ChangeStartDate(startMonth.AddMonths(-1)); return; }
+   if (RightArrow.Contains(e.Location)) { ChangeStartDate(startMonth.AddMonths(1)); return; }
+   if (TodayButton.Contains(e.Location)) { OnTodayButtonClick(this, EventArgs.Empty); return; }
+   var d = DateAt(e.Location);
+   if (d.HasValue) { dragAnchor = d; if ((ModifierKeys & Keys.Shift) != 0 && multiselect) { var a = selectionStart; selectionStart = d < a ? d.Value : a; selectionEnd = (d < a ? a : d.Value).AddDays(1); } else SetSelection(d.Value); Invalidate(); }
+  }
+  protected override void OnMouseMove(MouseEventArgs e) {
+   base.OnMouseMove(e);
+   if (!dragAnchor.HasValue || e.Button != MouseButtons.Left || !multiselect) return;
+   var d = DateAt(e.Location); if (!d.HasValue) return;
+   DateTime a = dragAnchor.Value; selectionStart = d < a ? d.Value : a; selectionEnd = (d < a ? a : d.Value).AddDays(1); Invalidate();
+  }
+  protected override void OnMouseUp(MouseEventArgs e) {
+   base.OnMouseUp(e);
+   if (!dragAnchor.HasValue) return;
+   dragAnchor = null; SelectionToScheduler(); EditDateModified?.Invoke(this, EventArgs.Empty);
+  }
+  protected override bool IsInputKey(Keys keyData) { var k = keyData & Keys.KeyCode; return k == Keys.Left || k == Keys.Right || k == Keys.Up || k == Keys.Down || base.IsInputKey(keyData); }
+  protected override void OnKeyDown(KeyEventArgs e) {
+   base.OnKeyDown(e);
+   int delta = e.KeyCode == Keys.Left ? -1 : e.KeyCode == Keys.Right ? 1 : e.KeyCode == Keys.Up ? -7 : e.KeyCode == Keys.Down ? 7 : 0;
+   if (delta != 0) { DateTime = selectionStart.AddDays(delta); e.Handled = true; }
+  }
+  protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Invalidate(); }
  }
 }
 
