@@ -128,7 +128,14 @@ namespace DevExpress.XtraScheduler {
   public string Description { get => description; set { description = value ?? ""; Changed(); } }
   public string Subject { get => subject; set { subject = value ?? ""; Changed(); } }
   /// <summary>Moving the start keeps the duration.</summary>
-  public DateTime Start { get => start; set { start = value; Changed(); } }
+  public DateTime Start {
+   get => start;
+   set {
+    // a pattern whose rule starts with it keeps doing so when it is moved
+    if (type == AppointmentType.Pattern && recurrenceInfo != null && (recurrenceInfo.Start == start || recurrenceInfo.Start == DateTime.MinValue)) { recurrenceInfo.BeginUpdate(); recurrenceInfo.Start = value; recurrenceInfo.EndUpdate(); }
+    start = value; Changed();
+   }
+  }
   public DateTime End { get => start + duration; set { duration = value < start ? TimeSpan.Zero : value - start; Changed(); } }
   public TimeSpan Duration { get => duration; set { duration = value < TimeSpan.Zero ? TimeSpan.Zero : value; Changed(); } }
   public int LabelId { get => labelId; set { labelId = value; Changed(); } }
@@ -375,7 +382,7 @@ namespace DevExpress.XtraScheduler {
     if (count >= max) yield break;
     DateTime s;
     try { s = day + tod; } catch (ArgumentOutOfRangeException) { yield break; }
-    if (s >= until && !(ri.Range == RecurrenceRange.EndByDate && s.Date <= ri.End.Date && ri.End.TimeOfDay == TimeSpan.Zero)) yield break;
+    if (s >= until) yield break;
     count++;
     yield return s;
    }
