@@ -245,6 +245,7 @@ namespace DevExpress.XtraScheduler {
 
   public event CustomDrawObjectEventHandler CustomDrawDayHeader;
   public event CustomDrawObjectEventHandler CustomDrawAppointment;
+  /// <summary>Raised for every time cell; ObjectInfo is the cell's TimeInterval.</summary>
   public event CustomDrawObjectEventHandler CustomDrawTimeCell;
   public event AppointmentFormEventHandler EditAppointmentFormShowing;
   public event AppointmentDisplayTextEventHandler InitAppointmentDisplayText;
@@ -492,10 +493,16 @@ namespace DevExpress.XtraScheduler {
    using (var workBrush = new SolidBrush(Color.FromArgb(255, 252, 235))) {
     g.Clear(enabled ? BackColor : SystemColors.Control);
     foreach (var c in cells) {
-     bool sel = selectedInterval != null && c.Interval.Start >= selectedInterval.Start && c.Interval.End <= selectedInterval.End && selectedInterval.Duration > TimeSpan.Zero;
-     if (sel && (Focused || !OptionsView.HideSelection)) g.FillRectangle(selBrush, c.Bounds);
-     else if (IsDayView && c.Interval.Duration < TimeSpan.FromDays(1) && c.Interval.Start.Hour >= 8 && c.Interval.Start.Hour < 17 && c.Interval.Start.DayOfWeek != DayOfWeek.Saturday && c.Interval.Start.DayOfWeek != DayOfWeek.Sunday) g.FillRectangle(workBrush, c.Bounds);
-     g.DrawRectangle(c.Interval.Start.Minute == 0 ? hourPen : gridPen, c.Bounds);
+     void DefaultCell() {
+      bool sel = selectedInterval != null && c.Interval.Start >= selectedInterval.Start && c.Interval.End <= selectedInterval.End && selectedInterval.Duration > TimeSpan.Zero;
+      if (sel && (Focused || !OptionsView.HideSelection)) g.FillRectangle(selBrush, c.Bounds);
+      else if (IsDayView && c.Interval.Duration < TimeSpan.FromDays(1) && c.Interval.Start.Hour >= 8 && c.Interval.Start.Hour < 17 && c.Interval.Start.DayOfWeek != DayOfWeek.Saturday && c.Interval.Start.DayOfWeek != DayOfWeek.Sunday) g.FillRectangle(workBrush, c.Bounds);
+      g.DrawRectangle(c.Interval.Start.Minute == 0 ? hourPen : gridPen, c.Bounds);
+     }
+     if (CustomDrawTimeCell == null) { DefaultCell(); continue; }
+     var ce = new CustomDrawObjectEventArgs(c.Interval, c.Bounds, g, DefaultCell);
+     CustomDrawTimeCell(this, ce);
+     if (!ce.Handled) DefaultCell();
     }
     if (!rulerBounds.IsEmpty) {
      g.FillRectangle(SystemBrushes.Control, rulerBounds);
