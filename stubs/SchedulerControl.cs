@@ -90,7 +90,7 @@ namespace DevExpress.XtraScheduler {
   public bool Enabled { get => enabled; set { enabled = value; if (!value && Control != null && Control.ActiveViewType == Type && Type != SchedulerViewType.Week) Control.ActiveViewType = SchedulerViewType.Week; } }
   public AppointmentDisplayOptions AppointmentDisplayOptions { get; } = new AppointmentDisplayOptions();
   public TimeInterval SelectedInterval => Control?.SelectedInterval;
-  /// <summary>Selects only this appointment and shows its date.</summary>
+  /// <summary>Selects the appointment (other selected appointments stay selected; an occurrence replaces its pattern) and shows its date.</summary>
   public void SelectAppointment(Appointment apt) { Control?.SelectSingleAppointment(apt); }
   public TimeInterval[] GetVisibleIntervals() => Control == null ? new TimeInterval[0] : Control.VisibleDays().Select(d => new TimeInterval(d, d.AddDays(1))).ToArray();
  }
@@ -340,8 +340,11 @@ namespace DevExpress.XtraScheduler {
   internal void SelectSingleAppointment(Appointment apt) {
    BeginUpdate();
    try {
-    if (apt != null) { if (!VisibleInterval.IntersectsWith(apt.Start, apt.End)) Navigate(apt.Start.Date); if (!(SelectedAppointments.Count == 1 && SelectedAppointments[0] == apt)) { SelectedAppointments.Clear(); SelectedAppointments.Add(apt); } }
-    else SelectedAppointments.Clear();
+    if (apt == null) return;
+    if (!VisibleInterval.IntersectsWith(apt.Start, apt.End)) Navigate(apt.Start.Date);
+    // the other selected appointments stay selected; an occurrence takes the place of its selected pattern
+    if (apt.RecurrencePattern != null) SelectedAppointments.Remove(apt.RecurrencePattern);
+    if (!SelectedAppointments.Contains(apt)) SelectedAppointments.Insert(0, apt);
    } finally { EndUpdate(); }
   }
   /// <summary>Starts a new appointment in the selected interval and shows the edit form (EditAppointmentFormShowing first).</summary>
