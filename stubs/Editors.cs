@@ -253,7 +253,6 @@ namespace DevExpress.XtraEditors {
    HideSelection = properties.HideSelection;
    properties.Appearance.ApplyTo(this);
   }
-  protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); }
  }
  /// <summary>A text editor with editor buttons next to it.</summary>
  public class ButtonEdit : TextEdit, IEditorButtonsHost {
@@ -276,7 +275,7 @@ namespace DevExpress.XtraEditors {
   public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)base.Properties; } }
   public bool UseOptimizedRendering { get; set; }
  }
- /// <summary>A text editor showing a link: blue underlined text, opened (ButtonClick/OpenLink) on Ctrl+click or double-click.</summary>
+ /// <summary>A text editor styled as a link (blue, underlined); its editor buttons raise ButtonClick like any ButtonEdit.</summary>
  public class HyperLinkEdit : ButtonEdit {
   public HyperLinkEdit() { ForeColor = Color.Blue; Font = new Font(Font, FontStyle.Underline); Cursor = Cursors.Hand; }
   internal override RepositoryItemTextEdit CreateRepositoryItem() { return new RepositoryItemHyperLinkEdit(); }
@@ -429,7 +428,12 @@ namespace DevExpress.XtraEditors {
    core.Init(base.Value);
   }
   RepositoryItem BaseEdit.Properties { get { return properties; } }
-  public object EditValue { get { return core.Value; } set { core.TrySet(value is DateTime ? (object)value : value == null ? null : (object)Convert.ToDateTime(value), false); } }
+  public object EditValue { get { return core.Value; } set { core.TrySet(ToDateTime(value), false); } }
+  static object ToDateTime(object v) {
+   if (v == null || v is DateTime) return v;
+   if (v is string && ((string)v).Length == 0) return null;
+   try { return Convert.ToDateTime(v); } catch (FormatException) { return null; } catch (InvalidCastException) { return null; }
+  }
   public event EventHandler EditValueChanged;
   public event ChangingEventHandler EditValueChanging;
   public event ButtonPressedEventHandler ButtonClick;
@@ -514,6 +518,17 @@ namespace DevExpress.XtraEditors {
    if (!core.Updating && !core.TrySet(base.Value, true)) return;
    base.OnValueChanged(e);
   }
+  /// <summary>Numeric masks such as "n0", "N2", "f1", "d" set the decimal places and the thousands separator.</summary>
+  void ApplyNumericMask(string mask) {
+   if (string.IsNullOrEmpty(mask)) return;
+   var m = System.Text.RegularExpressions.Regex.Match(mask, @"^([nNfFdD])(\d*)$");
+   if (m.Success) {
+    char k = char.ToLowerInvariant(m.Groups[1].Value[0]); string digits = m.Groups[2].Value;
+    DecimalPlaces = k == 'd' ? 0 : digits.Length == 0 ? 2 : Math.Min(10, int.Parse(digits));
+    ThousandsSeparator = k == 'n'; return;
+   }
+   int dot = mask.IndexOf('.'); DecimalPlaces = dot < 0 ? 0 : Math.Min(10, mask.Length - dot - 1);
+  }
   void ApplyProperties() {
    bool unlimited = properties.MinValue == 0m && properties.MaxValue == 0m;
    decimal min = unlimited ? -1000000000m : properties.MinValue, max = unlimited ? 1000000000m : Math.Max(properties.MinValue, properties.MaxValue);
@@ -521,6 +536,7 @@ namespace DevExpress.XtraEditors {
     Minimum = min; Maximum = max;
     if (properties.Increment > 0) Increment = properties.Increment;
     ReadOnly = properties.ReadOnly;
+    ApplyNumericMask(properties.Mask.EditMask);
     if (core.Value != null) { decimal d = Clamp(ToDecimal(core.Value)); if (base.Value != d) base.Value = d; }
    });
    properties.Appearance.ApplyTo(this);
