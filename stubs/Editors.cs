@@ -172,8 +172,11 @@ namespace DevExpress.XtraEditors {
   /// <summary>Width taken by the shown buttons (the LayoutControl leaves this much room right of the editor).</summary>
   internal int Width { get { int n = 0; var c = source(); if (c != null) foreach (EditorButton b in c) if (b.Visible && !isNative(b)) n++; return n * ButtonWidth; } }
   void Clear() { foreach (var b in shown) { if (b.Parent != null) b.Parent.Controls.Remove(b); b.Dispose(); } shown.Clear(); }
+  int lastWidth;
   internal void Rebuild() {
    Clear(); parent = editor.Parent;
+   int w = Width;
+   if (w != lastWidth) { lastWidth = w; var lc = parent as DevExpress.XtraLayout.LayoutControl; if (lc != null) lc.RequestLayout(); }
    var c = source(); if (c == null || parent == null) return;
    foreach (EditorButton eb in c) {
     if (!eb.Visible || isNative(eb)) continue;
@@ -226,7 +229,7 @@ namespace DevExpress.XtraEditors {
    properties = CreateRepositoryItem(); properties.Owner = this;
    core = new EditValueCore((o, n) => EditorHelpers.RaiseChanging(this, EditValueChanging, properties, o, n), () => OnEditValueChanged(), v => base.Text = FormatValue(v));
    properties.Changed += (s, e) => ApplyProperties();
-   core.Init(""); ApplyProperties();
+   ApplyProperties();
   }
   internal virtual RepositoryItemTextEdit CreateRepositoryItem() { return new RepositoryItemTextEdit(); }
   public RepositoryItemTextEdit Properties { get { return properties; } }
@@ -419,13 +422,14 @@ namespace DevExpress.XtraEditors {
  /// <summary>Base of DateEdit and TimeEdit: EditValue is a DateTime (or null).</summary>
  public class DateTimeEditBase : DateTimePicker, BaseEdit, IEditorButtonsHost {
   readonly RepositoryItemButtonEdit properties; internal readonly EditValueCore core; readonly EditorButtonStrip strip; SuperToolTip superTip; bool loaded;
-  internal DateTimeEditBase(RepositoryItemButtonEdit props) {
+  internal DateTimeEditBase(RepositoryItemButtonEdit props, DateTimePickerFormat format, bool upDown) {
+   Format = format; ShowUpDown = upDown;
    properties = props; properties.Owner = this;
    core = new EditValueCore((o, n) => EditorHelpers.RaiseChanging(this, EditValueChanging, properties, o, n), () => OnEditValueChanged(), ShowValue);
    strip = new EditorButtonStrip(this, () => properties.Buttons, EditorHelpers.IsDropDownKind, b => OnClickButton(new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(b)));
    strip.Hook();
    properties.Changed += (s, e) => ApplyProperties();
-   core.Init(base.Value);
+   ShowValue(null);
   }
   RepositoryItem BaseEdit.Properties { get { return properties; } }
   public object EditValue { get { return core.Value; } set { core.TrySet(ToDateTime(value), false); } }
@@ -449,8 +453,16 @@ namespace DevExpress.XtraEditors {
   protected override void OnCreateControl() { base.OnCreateControl(); if (!loaded) { loaded = true; OnLoaded(); } }
   /// <summary>The value as DateTime; DateTime.MinValue when EditValue is null.</summary>
   internal DateTime CurrentDateTime { get { return core.Value is DateTime ? (DateTime)core.Value : DateTime.MinValue; } set { EditValue = value; } }
+  bool showsEmpty; DateTimePickerFormat savedFormat; string savedCustomFormat;
+  /// <summary>Shows the value; a null value shows as empty text (or the NullValuePrompt).</summary>
   void ShowValue(object v) {
-   if (!(v is DateTime)) return;
+   if (!(v is DateTime)) {
+    if (!showsEmpty) { savedFormat = Format; savedCustomFormat = CustomFormat; showsEmpty = true; }
+    var prompt = properties.NullValuePrompt;
+    Format = DateTimePickerFormat.Custom; CustomFormat = string.IsNullOrEmpty(prompt) ? " " : "'" + prompt.Replace("'", "") + "'";
+    return;
+   }
+   if (showsEmpty) { showsEmpty = false; CustomFormat = savedCustomFormat; Format = savedFormat; }
    var d = (DateTime)v; if (d < MinDate) d = MinDate; if (d > MaxDate) d = MaxDate;
    if (base.Value != d) base.Value = d;
   }
@@ -464,14 +476,15 @@ namespace DevExpress.XtraEditors {
   public override string Text { get { return base.Text; } set { try { base.Text = value; } catch (FormatException) { } catch (ArgumentException) { } } }
   internal virtual void ApplyProperties() {
    var fmt = EditorHelpers.DateFormat(properties.Mask.EditMask);
-   if (fmt != null) { Format = DateTimePickerFormat.Custom; CustomFormat = fmt; }
+   if (fmt != null) { if (showsEmpty) { savedFormat = DateTimePickerFormat.Custom; savedCustomFormat = fmt; } else { Format = DateTimePickerFormat.Custom; CustomFormat = fmt; } }
+   if (showsEmpty) core.Show(core.Value);
    properties.Appearance.ApplyTo(this);
   }
   protected override void OnKeyDown(KeyEventArgs e) { if (properties.ReadOnly) { e.Handled = true; e.SuppressKeyPress = true; } base.OnKeyDown(e); }
  }
  /// <summary>A date editor; DateTime and EditValue hold the chosen date.</summary>
  public class DateEdit : DateTimeEditBase {
-  public DateEdit() : base(new RepositoryItemDateEdit()) { Format = DateTimePickerFormat.Short; }
+  public DateEdit() : base(new RepositoryItemDateEdit(), DateTimePickerFormat.Short, false) { }
   public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)((BaseEdit)this).Properties; } }
   public DateTime DateTime { get { return CurrentDateTime; } set { CurrentDateTime = value; } }
   public event EventHandler DateTimeChanged;
@@ -479,7 +492,7 @@ namespace DevExpress.XtraEditors {
  }
  /// <summary>A time editor (up/down picker); Time and EditValue hold the DateTime, only its time part is edited.</summary>
  public class TimeEdit : DateTimeEditBase {
-  public TimeEdit() : base(new RepositoryItemTimeEdit()) { Format = DateTimePickerFormat.Time; ShowUpDown = true; }
+  public TimeEdit() : base(new RepositoryItemTimeEdit(), DateTimePickerFormat.Time, true) { }
   public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)((BaseEdit)this).Properties; } }
   public DateTime Time { get { return CurrentDateTime; } set { CurrentDateTime = value; } }
   internal override DateTime MergeEditedPart(DateTime shown) { var cur = EditValue is DateTime ? (DateTime)EditValue : DateTime.Today; return cur.Date + shown.TimeOfDay; }

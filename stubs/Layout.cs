@@ -175,6 +175,7 @@ namespace DevExpress.XtraLayout {
    inLayout = true; layoutPending = false;
    try {
     painted.Clear();
+    if (AutoScroll && AutoScrollMinSize != root.Size) AutoScrollMinSize = root.Size;
     var area = new Rectangle(AutoScrollPosition.X, AutoScrollPosition.Y, Math.Max(ClientSize.Width, AutoScroll ? root.Size.Width : 0), Math.Max(ClientSize.Height, AutoScroll ? root.Size.Height : 0));
     PlaceItem(root, area, true);
    } finally { inLayout = false; }
@@ -238,13 +239,11 @@ namespace DevExpress.XtraLayout {
    var selected = t.SelectedTabPage;
    if (selected != null && selected.IsHidden) { foreach (LayoutGroup p in t.TabPages) if (!p.IsHidden) { selected = p; break; } }
    int x = r.X + 2;
-   using (var g = CreateGraphics()) {
-    foreach (LayoutGroup p in t.TabPages) {
-     if (p.IsHidden) continue;
-     int w = TextRenderer.MeasureText(g, p.Text ?? "", Font).Width + 16;
-     t.Headers.Add(new KeyValuePair<Rectangle, LayoutGroup>(new Rectangle(x, content.Y - TabHeaderHeight + 1, w, TabHeaderHeight - 1), p));
-     x += w;
-    }
+   foreach (LayoutGroup p in t.TabPages) {
+    if (p.IsHidden) continue;
+    int w = TextRenderer.MeasureText(p.Text ?? "", CaptionFont(p)).Width + 16;
+    t.Headers.Add(new KeyValuePair<Rectangle, LayoutGroup>(new Rectangle(x, content.Y - TabHeaderHeight + 1, w, TabHeaderHeight - 1), p));
+    x += w;
    }
    int dx = content.Width - extent.Width, dy = content.Height - extent.Height;
    foreach (LayoutGroup p in t.TabPages) {
