@@ -209,19 +209,72 @@ namespace DevExpress.XtraLayout {
    if (designed.Width == 0 && designed.Height == 0) { side = 0; top = minTop; }
    return new Rectangle(r.X + side, r.Y + top, Math.Max(0, r.Width - 2 * side), Math.Max(0, r.Height - top - side));
   }
-  void PlaceChildren(IEnumerable<BaseLayoutItem> items, Rectangle content, Size extent, bool shown) {
-   int dx = content.Width - extent.Width, dy = content.Height - extent.Height;
+  enum Stretch { Fixed, Empty, Control }
+  /// <summary>How an item takes extra room along one axis: not at all, as empty space, or as a resizable control.</summary>
+  static Stretch StretchOf(BaseLayoutItem item, bool horizontal) {
+   int size = horizontal ? item.Size.Width : item.Size.Height;
+   var ci = item as LayoutControlItem;
+   if (ci != null && ci.SizeConstraintsType == SizeConstraintsType.Custom) { int max = horizontal ? ci.MaxSize.Width : ci.MaxSize.Height; if (max > 0 && max <= size) return Stretch.Fixed; }
+   if (item is SplitterItem) return (horizontal ? item.Size.Width < item.Size.Height : item.Size.Height < item.Size.Width) ? Stretch.Fixed : Stretch.Empty;
+   if (item is EmptySpaceItem) return Stretch.Empty;
+   if (item is SimpleLabelItem) return horizontal ? Stretch.Empty : Stretch.Fixed;
+   if (ci != null) {
+    var c = ci.Control; if (c == null) return Stretch.Empty;
+    if (horizontal) return c.MaximumSize.Width > 0 || c is ButtonBase ? Stretch.Fixed : Stretch.Control;
+    if (c.MaximumSize.Height > 0) return Stretch.Fixed;
+    var tb = c as TextBoxBase; if (tb != null) return tb.Multiline ? Stretch.Control : Stretch.Fixed;
+    return c is ComboBox || c is DateTimePicker || c is UpDownBase || c is ButtonBase || c is Label ? Stretch.Fixed : Stretch.Control;
+   }
+   var result = Stretch.Fixed;
+   foreach (var child in Children(item)) { if (child.IsHidden) continue; var st = StretchOf(child, horizontal); if (st > result) result = st; }
+   return result;
+  }
+  /// <summary>
+  /// New positions of the designer edges along one axis when the container is <paramref name="delta"/> larger:
+  /// stretches spans covered by resizable items and no fixed item (controls first, then empty space), and
+  /// collapses spans covered only by hidden items.
+  /// </summary>
+  static Func<int, int> MapAxis(List<BaseLayoutItem> items, bool horizontal, int extent, int delta) {
+   var edges = new SortedSet<int> { 0, extent };
+   foreach (var i in items) { int a = horizontal ? i.Location.X : i.Location.Y, b = a + (horizontal ? i.Size.Width : i.Size.Height); edges.Add(a); edges.Add(b); }
+   var e = new List<int>(edges); int n = e.Count - 1; if (n <= 0) return x => x;
+   var len = new double[n]; var tier = new int[n];
+   for (int k = 0; k < n; k++) {
+    len[k] = e[k + 1] - e[k];
+    bool any = false, allHidden = true, fixedItem = false, control = false, empty = false;
+    foreach (var i in items) {
+     int a = horizontal ? i.Location.X : i.Location.Y, b = a + (horizontal ? i.Size.Width : i.Size.Height);
+     if (a > e[k] || b < e[k + 1]) continue;
+     any = true; if (i.IsHidden) continue; allHidden = false;
+     var st = StretchOf(i, horizontal); if (st == Stretch.Fixed) fixedItem = true; else if (st == Stretch.Control) control = true; else empty = true;
+    }
+    if (any && allHidden) { delta += (int)len[k]; len[k] = 0; tier[k] = 0; continue; }
+    tier[k] = !fixedItem && control ? 1 : !fixedItem && empty ? 2 : control || empty ? 3 : 4;
+   }
+   int best = 5; for (int k = 0; k < n; k++) if (tier[k] > 0 && tier[k] < best && len[k] > 0) best = tier[k];
+   var chosen = new List<int>(); double total = 0;
+   for (int k = 0; k < n; k++) if (tier[k] == best && len[k] > 0) { chosen.Add(k); total += len[k]; }
+   if (chosen.Count == 0) { for (int k = n - 1; k >= 0; k--) if (len[k] > 0 || k == 0) { chosen.Add(k); total = Math.Max(1, len[k]); break; } }
+   double rest = delta;
+   foreach (var k in chosen) { double add = total > 0 ? delta * (Math.Max(1, len[k]) / Math.Max(total, chosen.Count)) : delta / (double)chosen.Count; if (k == chosen[chosen.Count - 1]) add = rest; add = Math.Max(-len[k], add); len[k] += add; rest -= add; }
+   var pos = new Dictionary<int, int>(); double p = 0;
+   for (int k = 0; k < n; k++) { pos[e[k]] = (int)Math.Round(p); p += len[k]; }
+   pos[e[n]] = (int)Math.Round(p);
+   return x => { int v; return pos.TryGetValue(x, out v) ? v : x; };
+  }
+  void PlaceChildren(List<BaseLayoutItem> items, Rectangle content, Size extent, bool shown) {
+   var mapX = MapAxis(items, true, extent.Width, content.Width - extent.Width);
+   var mapY = MapAxis(items, false, extent.Height, content.Height - extent.Height);
    foreach (var i in items) {
     var loc = i.Location; var size = i.Size;
-    int w = size.Width, h = size.Height;
-    if (loc.X + size.Width >= extent.Width) w = Math.Max(0, w + dx);
-    if (loc.Y + size.Height >= extent.Height) h = Math.Max(0, h + dy);
+    int x = mapX(loc.X), y = mapY(loc.Y);
+    int w = Math.Max(0, mapX(loc.X + size.Width) - x), h = Math.Max(0, mapY(loc.Y + size.Height) - y);
     var ci = i as LayoutControlItem;
     if (ci != null && ci.SizeConstraintsType == SizeConstraintsType.Custom) {
      if (ci.MaxSize.Width > 0) w = Math.Min(w, Math.Max(ci.MaxSize.Width, size.Width));
      if (ci.MaxSize.Height > 0) h = Math.Min(h, Math.Max(ci.MaxSize.Height, size.Height));
     }
-    PlaceItem(i, new Rectangle(content.X + loc.X, content.Y + loc.Y, w, h), shown);
+    PlaceItem(i, new Rectangle(content.X + x, content.Y + y, w, h), shown);
    }
   }
   void PlaceGroup(LayoutGroup g, Rectangle r, bool shown) {
@@ -245,9 +298,11 @@ namespace DevExpress.XtraLayout {
     t.Headers.Add(new KeyValuePair<Rectangle, LayoutGroup>(new Rectangle(x, content.Y - TabHeaderHeight + 1, w, TabHeaderHeight - 1), p));
     x += w;
    }
-   int dx = content.Width - extent.Width, dy = content.Height - extent.Height;
+   var mapX = MapAxis(pages, true, extent.Width, content.Width - extent.Width);
+   var mapY = MapAxis(pages, false, extent.Height, content.Height - extent.Height);
    foreach (LayoutGroup p in t.TabPages) {
-    var pr = new Rectangle(content.X + p.Location.X, content.Y + p.Location.Y, Math.Max(0, p.Size.Width + dx), Math.Max(0, p.Size.Height + dy));
+    int px = mapX(p.Location.X), py = mapY(p.Location.Y);
+    var pr = new Rectangle(content.X + px, content.Y + py, Math.Max(0, mapX(p.Location.X + p.Size.Width) - px), Math.Max(0, mapY(p.Location.Y + p.Size.Height) - py));
     PlaceItem(p, pr, shown && p == selected);
    }
   }
