@@ -732,10 +732,11 @@ namespace DevExpress.XtraEditors.Controls {
   protected override void OnClear() { foreach (EditorButton b in List) b.Changed -= ItemChanged; }
   protected override void OnClearComplete() { OnChanged(); }
  }
- public class ButtonPressedEventArgs : EventArgs { public ButtonPressedEventArgs(EditorButton button) { Button = button; } public EditorButton Button { get; private set; } }
+ public class ButtonPressedEventArgs : EventArgs { public ButtonPressedEventArgs() { } public ButtonPressedEventArgs(EditorButton button) { Button = button; } public EditorButton Button { get; private set; } }
  public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
  /// <summary>Arguments of EditValueChanging: setting Cancel keeps the old value.</summary>
  public class ChangingEventArgs : CancelEventArgs {
+  public ChangingEventArgs() { }
   public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
   public object NewValue { get; set; } public object OldValue { get; private set; }
  }
@@ -825,6 +826,7 @@ namespace DevExpress.XtraEditors.Controls {
   public void AddRange(CheckedListBoxItem[] items) { AddAll(items); }
  }
  public class ItemCheckingEventArgs : CancelEventArgs {
+  public ItemCheckingEventArgs() { }
   public ItemCheckingEventArgs(int index, CheckState newValue, CheckState oldValue) { Index = index; NewValue = newValue; OldValue = oldValue; }
   public int Index { get; private set; } public CheckState NewValue { get; set; } public CheckState OldValue { get; private set; }
  }

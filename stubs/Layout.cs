@@ -109,6 +109,7 @@ namespace DevExpress.XtraLayout {
   protected override void OnRemoveComplete(int index, object value) { owner.Changed(); }
  }
  public class LayoutTabPageChangedEventArgs : EventArgs {
+  public LayoutTabPageChangedEventArgs() { }
   public LayoutTabPageChangedEventArgs(LayoutGroup prevPage, LayoutGroup page) { PrevPage = prevPage; Page = page; }
   public LayoutGroup Page { get; private set; } public LayoutGroup PrevPage { get; private set; }
  }

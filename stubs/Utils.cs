@@ -84,8 +84,9 @@ namespace DevExpress.Utils {
  public class ToolTipControllerShowEventArgs : EventArgs { public ToolTipIconType IconType { get; set; } public string Title { get; set; } public string ToolTip { get; set; } }
  public delegate void ToolTipControllerBeforeShowEventHandler(object sender, ToolTipControllerShowEventArgs e);
  public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs {
+  public ToolTipControllerGetActiveObjectInfoEventArgs() { }
   internal ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point position) { SelectedControl = control; ControlMousePosition = position; }
-  public Point ControlMousePosition { get; private set; } public ToolTipControlInfo Info { get; set; } public Control SelectedControl { get; private set; }
+  public Point ControlMousePosition { get; internal set; } public ToolTipControlInfo Info { get; set; } public Control SelectedControl { get; internal set; }
  }
  public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
 
