@@ -245,7 +245,7 @@ namespace DevExpress.Skins {
   internal const string DefaultSkinName = "DevExpress Style";
   static readonly SkinManager defaultManager = new SkinManager();
   readonly SkinContainerCollection skins = new SkinContainerCollection();
-  SkinManager() { foreach (var n in new[] { DefaultSkinName, "DevExpress Dark Style", "Office 2013", "Seven Classic", "High Contrast" }) skins.Add(n); }
+  SkinManager() { foreach (var n in new[] { DefaultSkinName, "DevExpress Dark Style", "Default", "High Contrast" }) skins.Add(n); }
   public static SkinManager Default { get { return defaultManager; } }
   public SkinContainerCollection Skins { get { return skins; } }
  }
@@ -253,7 +253,7 @@ namespace DevExpress.Skins {
 namespace DevExpress.UserSkins {
  /// <summary>Adds the names of the bonus skins to <see cref="DevExpress.Skins.SkinManager"/>; registering twice is harmless.</summary>
  public class BonusSkins {
-  public static void Register() { foreach (var n in new[] { "Caramel", "Money Twins", "Pumpkin", "DarkSide", "Darkroom", "Sharp Plus", "Blueprint", "Lilian", "Coffee" }) DevExpress.Skins.SkinManager.Default.Skins.Add(n); }
+  public static void Register() { foreach (var n in new[] { "Caramel", "Money Twins", "Pumpkin", "DarkSide", "Darkroom", "Sharp Plus", "Blueprint" }) DevExpress.Skins.SkinManager.Default.Skins.Add(n); }
  }
 }
 namespace DevExpress.Data { public class SelectionChangedEventArgs : EventArgs {} public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e); public enum ColumnSortOrder { None, Ascending, Descending } }
