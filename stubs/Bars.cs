@@ -251,13 +251,13 @@ namespace DevExpress.XtraBars {
    return ed ?? new DevExpress.XtraEditors.TextEdit();
   }
   internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
-   var ed = CreateEditor(); var el = (BarEditItemLink)link;
-   ed.Width = Width > 0 ? Width : 150; ed.Height = 21;
+   var ed = CreateEditor(); var el = (BarEditItemLink)link; var c = (Control)ed;
+   c.Width = Width > 0 ? Width : 150; c.Height = 21;
    try { ed.EditValue = editValue; } catch { }
    ed.EditValueChanged += (s, e) => { if (syncing) return; syncing = true; try { if (!Equals(editValue, ed.EditValue)) { editValue = ed.EditValue; EditValueChanged?.Invoke(this, EventArgs.Empty); } } finally { syncing = false; } };
-   ed.Enter += (s, e) => { el.activeEditor = ed; ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link)); };
-   ed.Leave += (s, e) => { HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link)); el.activeEditor = null; };
-   var host = new ToolStripControlHost(ed) { AutoSize = false, Width = ed.Width, Height = 22 };
+   c.Enter += (s, e) => { el.activeEditor = ed; ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link)); };
+   c.Leave += (s, e) => { HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link)); el.activeEditor = null; };
+   var host = new ToolStripControlHost(c) { AutoSize = false, Width = c.Width, Height = 22 };
    return Register(host, link, kind);
   }
   internal override void UpdateView(ToolStripItem ti, BarItemLink link) {
