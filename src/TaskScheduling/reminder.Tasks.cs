@@ -679,12 +679,12 @@ namespace TaskScheduling
         }
 
         /// <summary>
-        /// Loads all tasks whose ExportedTasksId equals the value. The collection is copied into an
-        /// array, so later changes to the session are not reflected in it.
+        /// Loads all tasks whose LabelId (category id) equals the value. The collection is copied
+        /// into an array, so later changes to the session are not reflected in it.
         /// </summary>
-        public static Task[] LoadTasksWithValue(int exportedTasksId, Session session)
+        public static Task[] LoadTasksWithValue(int labelId, Session session)
         {
-            var cs = new BinaryOperator("ExportedTasksId", exportedTasksId);
+            var cs = new BinaryOperator("LabelId", labelId);
             var result = new XPCollection<Task>(session, cs);
             return new List<Task>(result).ToArray();
         }

@@ -751,7 +751,7 @@ namespace Tasks.Commands
             }
 
             // The note lookup runs before the task is loaded or changed.
-            SharedState.NotepadXtraUserControl.ExecuteLookup(task.Note, true, task);
+            SharedState.NotepadXtraUserControl.OpenNote(task.Note, true, task);
 
             var now = ContextProviderService.GetCurrentTime(true);
 
@@ -853,7 +853,7 @@ namespace Tasks.Commands
             }
             else if (calendarControl.IsActive)
             {
-                scheduler.NewTask(template);
+                scheduler.CreateAppointmentFromTask(template);
             }
         }
 
@@ -876,7 +876,7 @@ namespace Tasks.Commands
                 return;
             }
 
-            SharedState.NotepadXtraUserControl.ExecuteLookup(task.Note, false, null);
+            SharedState.NotepadXtraUserControl.OpenNote(task.Note, false, null);
         }
 
         private void HandleViewTaskClick(object sender, ItemClickEventArgs e)

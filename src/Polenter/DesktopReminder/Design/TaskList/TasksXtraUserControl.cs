@@ -218,14 +218,14 @@ namespace Polenter.DesktopReminder.Design.TaskList
         /// </summary>
         private void BindCommandHandler()
         {
-            _taskCommandHandler.ejb(_buttonAddTask);
-            _taskCommandHandler.ejd(_menuItemAddTask1);
-            _taskCommandHandler.ejf(_menuItemAddTask2);
-            _taskCommandHandler.ejn(_buttonDeleteTask);
-            _taskCommandHandler.ejh(_buttonEditTask);
-            _taskCommandHandler.ejj(_menuItemEditTask);
-            _taskCommandHandler.ejl(_menuItemEditTask2);
-            _taskCommandHandler.ejp(_buttonMarkAsDone);
+            _taskCommandHandler.AddTaskItem = _buttonAddTask;
+            _taskCommandHandler.ShowTaskItem = _menuItemAddTask1;
+            _taskCommandHandler.EditTaskItem = _menuItemAddTask2;
+            _taskCommandHandler.RefreshItem = _buttonDeleteTask;
+            _taskCommandHandler.OpenTaskItem = _buttonEditTask;
+            _taskCommandHandler.ViewTaskItem = _menuItemEditTask;
+            _taskCommandHandler.NoteItem = _menuItemEditTask2;
+            _taskCommandHandler.DeleteTaskItem = _buttonMarkAsDone;
 
             _taskCommandHandler.TasksSaved += ReaOnTasksSaved;
             _taskCommandHandler.TasksDeleted += ReaOnTasksDeleted;
@@ -236,14 +236,14 @@ namespace Polenter.DesktopReminder.Design.TaskList
 
         private void UnbindCommandHandler()
         {
-            _taskCommandHandler.ejb(null);
-            _taskCommandHandler.ejd(null);
-            _taskCommandHandler.ejf(null);
-            _taskCommandHandler.ejn(null);
-            _taskCommandHandler.ejh(null);
-            _taskCommandHandler.ejj(null);
-            _taskCommandHandler.ejl(null);
-            _taskCommandHandler.ejp(null);
+            _taskCommandHandler.AddTaskItem = null;
+            _taskCommandHandler.ShowTaskItem = null;
+            _taskCommandHandler.EditTaskItem = null;
+            _taskCommandHandler.RefreshItem = null;
+            _taskCommandHandler.OpenTaskItem = null;
+            _taskCommandHandler.ViewTaskItem = null;
+            _taskCommandHandler.NoteItem = null;
+            _taskCommandHandler.DeleteTaskItem = null;
 
             _taskCommandHandler.TasksSaved -= ReaOnTasksSaved;
             _taskCommandHandler.TasksDeleted -= ReaOnTasksDeleted;
@@ -538,12 +538,12 @@ namespace Polenter.DesktopReminder.Design.TaskList
             _dateRangeXtraUserControl.DateDoubleClick += ReaOnDateDoubleClick;
             BindRangeEvents();
 
-            SharedState.GetMainRibbon().fdf += ReaOnMainRibbonChanged;
+            SharedState.GetMainRibbon().CaptionChanged += ReaOnMainRibbonChanged;
         }
 
         private void ReaOnMainRibbonChanged(object sender, EventArgs e)
         {
-            _ribbonControl.ApplicationCaption = SharedState.GetMainRibbon().bzs();
+            _ribbonControl.ApplicationCaption = SharedState.GetMainRibbon().GetApplicationCaption();
         }
 
         #region DoubleClicking
