@@ -23,6 +23,10 @@ namespace Polenter.DesktopReminder.Design.Editing
         [Service]
         private SkinSettings skinSettings;
         private CalendarDateHighlighter dateHighlighter;
+        public CalendarForm()
+        {
+            InitializeComponent();
+        }
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
@@ -31,7 +35,7 @@ namespace Polenter.DesktopReminder.Design.Editing
                 return;
             // Must come before SubscribeEvents and the highlighter, which use the injected
             // timeNotifier and skinSettings.
-            Services.AppServices.Instance.InjectServices(this);
+            AppServices.Instance.InjectServices(this);
             SubscribeEvents();
             dateHighlighter = new CalendarDateHighlighter(calendar, skinSettings);
             HighlightToday();

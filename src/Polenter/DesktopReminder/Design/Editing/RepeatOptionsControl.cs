@@ -136,7 +136,11 @@ namespace Polenter.DesktopReminder.Design.Editing
         private LayoutControlItem layoutItemAnniversaryYear;
         private DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider _errorProvider;
         #endregion
-        
+
+        public RepeatOptionsControl()
+        {
+            InitializeComponent();
+        }
 
         internal Task GetTask()
         {

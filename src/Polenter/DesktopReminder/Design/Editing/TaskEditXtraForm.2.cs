@@ -51,7 +51,7 @@ namespace Polenter.DesktopReminder.Design.Editing {
             if (!ConfirmProLicense()) {
                return;
             }
-            Presenter.DownloadLatestVersion();
+            Presenter.CreateCategory();
          }
 
          /// <summary>

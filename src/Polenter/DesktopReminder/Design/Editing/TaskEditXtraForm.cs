@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using App.Events;
 using DevExpress.Utils;
@@ -14,13 +15,188 @@ namespace Polenter.DesktopReminder.Design.Editing
 {
     public partial class TaskEditXtraForm : RibbonForm
     {
+        private readonly Model.Task task;
+        private Model.Task editedTask;
+        private bool mode;
+        private bool hasText;
+        private CategoryEditBinder categoryBinder;
+        private DateOffsetHandler dateEditBinder;
+        private TimeSelectionHandler timeOfDayBinder;
+        private TimeOffsetHandler timeEditBinder;
+        private UrgencyHandler linkBinder;
+
+        [Service]
+        private Synchronization2.SyncManager categoryProvider;
+        [Service]
+        private DateProviders.IDateSource clockService;
+        [Service]
+        private TimeEvents.ITimeNotifier clockTicker;
+        [Service]
+        private Reminders.Editing.EditorRegistry reminderScheduler;
+
+        public TaskEditXtraForm(Model.Task task)
+        {
+            this.task = task;
+            InitializeComponent();
+            // Paired with the Decrement in OnClosed: while an editor is open the gateway is busy.
+            ae.SharedState.DefaultGateway.Increment();
+        }
+
+        /// <summary>
+        /// True when the task is edited from a note, so its note cannot be changed here.
+        /// </summary>
+        public void SetMode(bool value)
+        {
+            mode = value;
+        }
+
+        /// <summary>
+        /// True when a new task already has text, so the memo keeps it selected on Shown.
+        /// </summary>
+        public void SetHasText(bool value)
+        {
+            hasText = value;
+        }
+
+        private bool IsNoteSelectionLocked()
+        {
+            return mode;
+        }
+
+        private bool ShouldKeepSelection()
+        {
+            return hasText;
+        }
+
         #region Methods
+
+        private void AttachEvents()
+        {
+            clockTicker.NewMinuteHasCome += OnNewMinute;
+            clockTicker.NewDayHasCome += OnNewDay;
+            ae.SharedState.NotepadXtraUserControl.NotesDeleted += OnNotesChanged;
+            notesMemo.PreviewKeyDown += OnPreviewKeyDown;
+            resetDateButton.Click += OnResetDateButtonClick;
+            setTimeOfDayButton.Click += OnSetTimeOfDayButtonClick;
+            resetTimeButton.Click += OnResetTimeButtonClick;
+            resetAlarmButton.Click += OnResetAlarmButtonClick;
+        }
+
+        private void OnNotesChanged(object sender, NoteEvents.NoteListEventArgs e)
+        {
+            // The selection is kept by id, so reloading the list leaves the chosen note selected.
+            LoadNotes();
+        }
+
+        private void OnResetDateButtonClick(object sender, EventArgs e)
+        {
+            startDateEdit.DateTime = clockService.GetCurrentTime(true).Date;
+            ApplyEditorValues();
+            UpdateButtonStates();
+        }
+
+        private void OnSetTimeOfDayButtonClick(object sender, EventArgs e)
+        {
+            // Without a time of day alarmTimeEdit shows the current time (LoadStartTime), which
+            // becomes the start; the alarm starts out at the start.
+            task.IsTimeOfDayDefined = true;
+            ApplyEditorValues();
+            task.AlarmTime = task.StartTime;
+            LoadTimeOfDay();
+            LoadAlarmTime();
+            UpdateButtonStates();
+        }
+
+        private void OnResetTimeButtonClick(object sender, EventArgs e)
+        {
+            task.IsTimeOfDayDefined = false;
+            ApplyEditorValues();
+            task.AlarmTime = task.StartTime;
+            LoadStartTime(false);
+            LoadTimeOfDay();
+            LoadAlarmTime();
+            UpdateButtonStates();
+        }
+
+        private void OnResetAlarmButtonClick(object sender, EventArgs e)
+        {
+            startTimeEdit.Time = clockService.GetCurrentTime(true);
+            ApplyEditorValues();
+            UpdateButtonStates();
+        }
+
+        /// <summary>
+        /// Writes the editors to the task. alarmTimeEdit holds the start's time of day and
+        /// startTimeEdit the alarm's; a task without a time of day starts at midnight.
+        /// </summary>
+        private void ApplyEditorValues()
+        {
+            task.Text = notesMemo.Text;
+            task.LabelId = categoryComboBox.SelectedCategoryId;
+            task.Note = noteSearchLookUp.FindSelectedNote();
+            SaveStartDate();
+            if (task.IsTimeOfDayDefined)
+            {
+                task.StartTime = task.StartTime.Date + alarmTimeEdit.Time.TimeOfDay;
+                task.AlarmTime = task.StartTime.Date + startTimeEdit.Time.TimeOfDay;
+            }
+            else
+            {
+                task.StartTime = task.StartTime.Date;
+            }
+        }
+
+        private void LoadStartTime(bool refresh)
+        {
+            // Without a time of day the editor shows the current time, ready for
+            // setTimeOfDayButton; a refresh leaves a time of day the user set as it is.
+            if (!task.IsTimeOfDayDefined)
+            {
+                alarmTimeEdit.Time = clockService.GetCurrentTime(true);
+            }
+            else if (!refresh)
+            {
+                alarmTimeEdit.Time = task.StartTime;
+            }
+        }
+
+        private void RefreshStartTime()
+        {
+            LoadStartTime(true);
+        }
+
+        private void RefreshAlarmTime()
+        {
+            // Only an alarm without a time of day follows the task; a set alarm is left as it is.
+            if (!task.IsTimeOfDayDefined)
+            {
+                LoadAlarmTime();
+            }
+        }
+
+        private void LoadTimeOfDay()
+        {
+            // The time editors work only once the task has a time of day.
+            timeOfDayBinder.SetEditorEnabled(task.IsTimeOfDayDefined);
+            timeEditBinder.SetEditorEnabled(task.IsTimeOfDayDefined);
+        }
+
+        private void MakeControlsTheSameWidth()
+        {
+            // The buttons beside the editors take the widest one's width, so the editors line up.
+            var buttons = new Control[] { resetDateButton, resetTimeButton, resetAlarmButton, ignoreButton };
+            int width = buttons.Max(b => b.Width);
+            foreach (var button in buttons)
+            {
+                button.Width = width;
+            }
+        }
 
         private void UnsubscribeClockEvents()
         {
             clockTicker.NewMinuteHasCome -= OnNewMinute;
             clockTicker.NewDayHasCome -= OnNewDay;
-            ae.SharedState.NotepadXtraUserControl.NotesChanged -= OnNotesChanged;
+            ae.SharedState.NotepadXtraUserControl.NotesDeleted -= OnNotesChanged;
         }
 
         private void OnNewMinute(object sender, TimeTickEventArgs e)
@@ -326,7 +502,7 @@ namespace Polenter.DesktopReminder.Design.Editing
             // copy.
             editedTask.Session.Dispose();
 
-            ae.SharedState.DefaultGateway.Save();
+            ae.SharedState.DefaultGateway.Decrement();
 
             base.OnClosed(e);
         }

@@ -27,6 +27,13 @@ public class CustomizeRowsXtraForm : DevExpress.XtraEditors.XtraForm
   private EmptySpaceItem rightEmptySpaceItem;
   private DevExpress.XtraEditors.SpinEdit rowHeightSpinEdit;
 
+  public CustomizeRowsXtraForm(GridView view, Control owner)
+  {
+    this.gridView = view;
+    this.InitializeComponent();
+    this.CenterOnParentForm(owner);
+  }
+
   [MethodImpl(MethodImplOptions.NoInlining)]
   private void CenterOnParentForm(Control c)
   {

@@ -23,6 +23,11 @@ namespace Polenter.DesktopReminder.Design.TaskList
 		private GridLayoutPersistence layoutPersistence;
 		private CustomizeRowsXtraForm customizeForm;
 
+		public TaskListControl()
+		{
+			InitializeComponent();
+		}
+
 		internal DevExpress.XtraGrid.GridControl GetTaskGrid()
 		{
 			return gridControl;
