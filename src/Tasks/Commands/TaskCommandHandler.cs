@@ -1033,7 +1033,7 @@ namespace Tasks.Commands
                             return false;
                         }
 
-                        choice = form.GetSelection();
+                        choice = form.GetResult();
                     }
                 }
                 else

@@ -77,9 +77,45 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_AlarmTime {
+            get {
+                return ResourceManager.GetString("Captions_AlarmTime", resourceCulture);
+            }
+        }
+        
         internal static string Captions_AllFiles {
             get {
                 return ResourceManager.GetString("Captions_AllFiles", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Cancel {
+            get {
+                return ResourceManager.GetString("Captions_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Categories {
+            get {
+                return ResourceManager.GetString("Captions_Categories", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Category {
+            get {
+                return ResourceManager.GetString("Captions_Category", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Close {
+            get {
+                return ResourceManager.GetString("Captions_Close", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Color {
+            get {
+                return ResourceManager.GetString("Captions_Color", resourceCulture);
             }
         }
         
@@ -143,6 +179,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_EditCategory {
+            get {
+                return ResourceManager.GetString("Captions_EditCategory", resourceCulture);
+            }
+        }
+        
         internal static string Captions_ExportTasks {
             get {
                 return ResourceManager.GetString("Captions_ExportTasks", resourceCulture);
@@ -191,6 +233,18 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_Name {
+            get {
+                return ResourceManager.GetString("Captions_Name", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_NewCategory {
+            get {
+                return ResourceManager.GetString("Captions_NewCategory", resourceCulture);
+            }
+        }
+        
         internal static string Captions_NextTask {
             get {
                 return ResourceManager.GetString("Captions_NextTask", resourceCulture);
@@ -200,6 +254,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_Notes {
             get {
                 return ResourceManager.GetString("Captions_Notes", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Ok {
+            get {
+                return ResourceManager.GetString("Captions_Ok", resourceCulture);
             }
         }
         
@@ -218,6 +278,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_PreviousTask {
             get {
                 return ResourceManager.GetString("Captions_PreviousTask", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Repeat {
+            get {
+                return ResourceManager.GetString("Captions_Repeat", resourceCulture);
             }
         }
         
@@ -251,9 +317,21 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_StartDate {
+            get {
+                return ResourceManager.GetString("Captions_StartDate", resourceCulture);
+            }
+        }
+        
         internal static string Captions_StartTime {
             get {
                 return ResourceManager.GetString("Captions_StartTime", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Today {
+            get {
+                return ResourceManager.GetString("Captions_Today", resourceCulture);
             }
         }
         
@@ -272,6 +350,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_UpdateInfo {
             get {
                 return ResourceManager.GetString("Captions_UpdateInfo", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Urgency {
+            get {
+                return ResourceManager.GetString("Captions_Urgency", resourceCulture);
             }
         }
         

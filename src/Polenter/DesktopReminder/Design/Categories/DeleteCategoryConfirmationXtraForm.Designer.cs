@@ -4,7 +4,7 @@ using App.Core.State;
 
 namespace Polenter.DesktopReminder.Design.Categories
 {
-    public class DeleteCategoryConfirmationXtraForm : DevExpress.XtraEditors.XtraForm
+    public partial class DeleteCategoryConfirmationXtraForm : DevExpress.XtraEditors.XtraForm
     {
         private readonly Polenter.DesktopReminder.Model.Category category;
         private readonly DevExpress.Xpo.Session session;
