@@ -450,6 +450,11 @@ namespace Polenter.DesktopReminder.Design.TaskList
 
         #region Initialization
 
+        public TasksXtraUserControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Both inserts use index 2, so the category item ends up at 2 and the note item at 3.
         /// Example: Add, Edit, Delete, Done becomes Add, Edit, Category, Note, Delete, Done. The
