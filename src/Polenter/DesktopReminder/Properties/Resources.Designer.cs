@@ -77,6 +77,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_AlarmTime {
+            get {
+                return ResourceManager.GetString("Captions_AlarmTime", resourceCulture);
+            }
+        }
+        
         internal static string Captions_AllFiles {
             get {
                 return ResourceManager.GetString("Captions_AllFiles", resourceCulture);
@@ -86,6 +92,30 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_Cancel {
             get {
                 return ResourceManager.GetString("Captions_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Categories {
+            get {
+                return ResourceManager.GetString("Captions_Categories", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Category {
+            get {
+                return ResourceManager.GetString("Captions_Category", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Close {
+            get {
+                return ResourceManager.GetString("Captions_Close", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Color {
+            get {
+                return ResourceManager.GetString("Captions_Color", resourceCulture);
             }
         }
         
@@ -149,6 +179,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_EditCategory {
+            get {
+                return ResourceManager.GetString("Captions_EditCategory", resourceCulture);
+            }
+        }
+        
         internal static string Captions_ExportTasks {
             get {
                 return ResourceManager.GetString("Captions_ExportTasks", resourceCulture);
@@ -200,6 +236,15 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_NewNote {
             get {
                 return ResourceManager.GetString("Captions_NewNote", resourceCulture);
+        internal static string Captions_Name {
+            get {
+                return ResourceManager.GetString("Captions_Name", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_NewCategory {
+            get {
+                return ResourceManager.GetString("Captions_NewCategory", resourceCulture);
             }
         }
         
@@ -245,6 +290,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_Repeat {
+            get {
+                return ResourceManager.GetString("Captions_Repeat", resourceCulture);
+            }
+        }
+        
         internal static string Captions_RestoreLayout {
             get {
                 return ResourceManager.GetString("Captions_RestoreLayout", resourceCulture);
@@ -287,6 +338,12 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
+        internal static string Captions_StartDate {
+            get {
+                return ResourceManager.GetString("Captions_StartDate", resourceCulture);
+            }
+        }
+        
         internal static string Captions_StartTime {
             get {
                 return ResourceManager.GetString("Captions_StartTime", resourceCulture);
@@ -296,6 +353,9 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_Title {
             get {
                 return ResourceManager.GetString("Captions_Title", resourceCulture);
+        internal static string Captions_Today {
+            get {
+                return ResourceManager.GetString("Captions_Today", resourceCulture);
             }
         }
         
@@ -314,6 +374,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_UpdateInfo {
             get {
                 return ResourceManager.GetString("Captions_UpdateInfo", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_Urgency {
+            get {
+                return ResourceManager.GetString("Captions_Urgency", resourceCulture);
             }
         }
         
