@@ -256,7 +256,7 @@ namespace Polenter.DesktopReminder
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool AreTasksPending()
 		{
-			bool anyTasksPending = tasksControl.HasPendingTasks();
+			bool anyTasksPending = tasksControl.GetAllTasks().Length > 0;
 			return anyTasksPending;
 		}
 

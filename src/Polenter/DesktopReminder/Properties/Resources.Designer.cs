@@ -233,9 +233,6 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
-        internal static string Captions_NewNote {
-            get {
-                return ResourceManager.GetString("Captions_NewNote", resourceCulture);
         internal static string Captions_Name {
             get {
                 return ResourceManager.GetString("Captions_Name", resourceCulture);
@@ -245,6 +242,12 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_NewCategory {
             get {
                 return ResourceManager.GetString("Captions_NewCategory", resourceCulture);
+            }
+        }
+        
+        internal static string Captions_NewNote {
+            get {
+                return ResourceManager.GetString("Captions_NewNote", resourceCulture);
             }
         }
         
@@ -353,6 +356,9 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Captions_Title {
             get {
                 return ResourceManager.GetString("Captions_Title", resourceCulture);
+            }
+        }
+        
         internal static string Captions_Today {
             get {
                 return ResourceManager.GetString("Captions_Today", resourceCulture);
@@ -575,13 +581,6 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap desktop_reminder_logo_2a_96 {
-            get {
-                object obj = ResourceManager.GetObject("desktop_reminder_logo_2a_96", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string DoYouWantToRestoreDefaultLayoutForTaskList {
             get {
                 return ResourceManager.GetString("DoYouWantToRestoreDefaultLayoutForTaskList", resourceCulture);
@@ -675,13 +674,6 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string Install_PreviousVersionOfXIsStillRunning {
             get {
                 return ResourceManager.GetString("Install_PreviousVersionOfXIsStillRunning", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap InvertSelection32x32 {
-            get {
-                object obj = ResourceManager.GetObject("InvertSelection32x32", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -961,23 +953,9 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap PlayHS {
-            get {
-                object obj = ResourceManager.GetObject("PlayHS", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string ProgramRestartRequiredToApplyNewSettings {
             get {
                 return ResourceManager.GetString("ProgramRestartRequiredToApplyNewSettings", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Question_16x16 {
-            get {
-                object obj = ResourceManager.GetObject("Question_16x16", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -1107,13 +1085,6 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap SelectAll32x32 {
-            get {
-                object obj = ResourceManager.GetObject("SelectAll32x32", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string SelectAtLeastOneTask {
             get {
                 return ResourceManager.GetString("SelectAtLeastOneTask", resourceCulture);
@@ -1135,13 +1106,6 @@ namespace Polenter.DesktopReminder.Properties {
         internal static string SoundMode_SingleSound {
             get {
                 return ResourceManager.GetString("SoundMode_SingleSound", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap StopHS {
-            get {
-                object obj = ResourceManager.GetObject("StopHS", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -1253,13 +1217,6 @@ namespace Polenter.DesktopReminder.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap TaskNotification48x48 {
-            get {
-                object obj = ResourceManager.GetObject("TaskNotification48x48", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string TaskStatus_Missed {
             get {
                 return ResourceManager.GetString("TaskStatus_Missed", resourceCulture);
@@ -1343,6 +1300,56 @@ namespace Polenter.DesktopReminder.Properties {
                 return ResourceManager.GetString("YouAreWorkingWithDesktopReminderVX", resourceCulture);
             }
         }
+
+        internal static System.Drawing.Bitmap desktop_reminder_logo_2a_96 {
+            get {
+                object obj = ResourceManager.GetObject("desktop_reminder_logo_2a_96", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap InvertSelection32x32 {
+            get {
+                object obj = ResourceManager.GetObject("InvertSelection32x32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap PlayHS {
+            get {
+                object obj = ResourceManager.GetObject("PlayHS", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Question_16x16 {
+            get {
+                object obj = ResourceManager.GetObject("Question_16x16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SelectAll32x32 {
+            get {
+                object obj = ResourceManager.GetObject("SelectAll32x32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap StopHS {
+            get {
+                object obj = ResourceManager.GetObject("StopHS", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap TaskNotification48x48 {
+            get {
+                object obj = ResourceManager.GetObject("TaskNotification48x48", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
     }
 }
 #pragma warning restore 1591

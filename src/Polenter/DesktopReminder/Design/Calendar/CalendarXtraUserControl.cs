@@ -215,26 +215,26 @@ namespace Polenter.DesktopReminder.Design.Calendar
 
         private void ConnectControls()
         {
-            _taskCommands.SetAddButton(barButtonItemAdd);
-            _taskCommands.SetAddQuickButton(barButtonItemAddQuick);
-            _taskCommands.SetAddExtendedButton(barButtonItemAddExtended);
-            _taskCommands.SetDeleteButton(barButtonItemDelete);
-            _taskCommands.SetEditMenuButton(barButtonItemEditMenu);
-            _taskCommands.SetEditButton(barButtonItemEdit);
-            _taskCommands.SetEditExtendedButton(barButtonItemEditExtended);
-            _taskCommands.SetDoneButton(barButtonItemDone);
+            _taskCommands.AddTaskItem = barButtonItemAdd;
+            _taskCommands.ShowTaskItem = barButtonItemAddQuick;
+            _taskCommands.EditTaskItem = barButtonItemAddExtended;
+            _taskCommands.RefreshItem = barButtonItemDelete;
+            _taskCommands.OpenTaskItem = barButtonItemEditMenu;
+            _taskCommands.ViewTaskItem = barButtonItemEdit;
+            _taskCommands.NoteItem = barButtonItemEditExtended;
+            _taskCommands.DeleteTaskItem = barButtonItemDone;
         }
 
         private void DisconnectControls()
         {
-            _taskCommands.SetAddButton(null);
-            _taskCommands.SetAddQuickButton(null);
-            _taskCommands.SetAddExtendedButton(null);
-            _taskCommands.SetDeleteButton(null);
-            _taskCommands.SetEditMenuButton(null);
-            _taskCommands.SetEditButton(null);
-            _taskCommands.SetEditExtendedButton(null);
-            _taskCommands.SetDoneButton(null);
+            _taskCommands.AddTaskItem = null;
+            _taskCommands.ShowTaskItem = null;
+            _taskCommands.EditTaskItem = null;
+            _taskCommands.RefreshItem = null;
+            _taskCommands.OpenTaskItem = null;
+            _taskCommands.ViewTaskItem = null;
+            _taskCommands.NoteItem = null;
+            _taskCommands.DeleteTaskItem = null;
         }
 
         /// <summary>
