@@ -314,7 +314,8 @@ namespace DevExpress.Xpo {
    var name = (own?.GetCustomAttributes(typeof(AssociationAttribute), true).FirstOrDefault() as AssociationAttribute)?.Name;
    var back = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.PropertyType.IsAssignableFrom(GetType())
      && (name == null || (p.GetCustomAttributes(typeof(AssociationAttribute), true).FirstOrDefault() as AssociationAttribute)?.Name == name))
-     ?? throw new InvalidOperationException($"No association property on {typeof(T).Name} for {GetType().Name}.{propertyName}.");
+     ;
+   if (back == null) return null;   // the class on the other side has no matching reference property
    var result = new XPCollection<T>(session, this, back);
    collections[propertyName] = result;
    return result;
@@ -403,11 +404,17 @@ namespace DevExpress.Xpo {
  }
  public class SortProperty { }
  public class XpoDefault {
-  internal static XmlDataLayer current;   // used by sessions created without a data layer
+  static readonly List<XmlDataLayer> open = new List<XmlDataLayer>();
+  /// <summary>The data layer of sessions created without one: the most recently opened layer not yet disposed.</summary>
+  internal static XmlDataLayer current { get { lock (open) return open.LastOrDefault(); } }
+  internal static void Closed(XmlDataLayer layer) { lock (open) open.Remove(layer); }
   /// <summary>Opens the XML database named by the connection string (see AccessConnectionProvider.GetConnectionString).
   /// DatabaseAndSchema creates a missing file; otherwise a missing, unreadable or corrupt file raises UnableToOpenDatabaseException.</summary>
-  public static IDataLayer GetDataLayer(string connectionString, AutoCreateOption defaultAutoCreateOption) =>
-   current = XmlDataLayer.Open(connectionString, defaultAutoCreateOption == AutoCreateOption.DatabaseAndSchema);
+  public static IDataLayer GetDataLayer(string connectionString, AutoCreateOption defaultAutoCreateOption) {
+   var layer = XmlDataLayer.Open(connectionString, defaultAutoCreateOption == AutoCreateOption.DatabaseAndSchema);
+   lock (open) open.Add(layer);
+   return layer;
+  }
  }
  [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field)] public class KeyAttribute : Attribute { public KeyAttribute() {} public KeyAttribute(bool autoGenerate) { AutoGenerate = autoGenerate; } public bool AutoGenerate { get; set; } }
  [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field)] public class SizeAttribute : Attribute { public const int Unlimited = -1; public SizeAttribute(int size) { Size = size; } public int Size { get; } }

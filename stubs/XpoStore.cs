@@ -38,7 +38,7 @@ namespace DevExpress.Xpo {
    lock (files) { if (!files.TryGetValue(path, out state)) files[path] = state = new FileState(); }
   }
   public long Generation { get { lock (state) return state.Generation; } }
-  public void Dispose() { if (XpoDefault.current == this) XpoDefault.current = null; }   // nothing is held open
+  public void Dispose() => XpoDefault.Closed(this);   // no file handle is held between calls
 
   internal static XmlDataLayer Open(string connectionString, bool create) {
    XmlDataLayer layer;
