@@ -91,7 +91,7 @@ namespace DevExpress.Xpo {
    }
    modified.Remove(o); deleted.Remove(o); version++;
   }
-  internal void Register(IXPCollectionSink c) => collections.Add(new WeakReference(c));
+  internal void Register(IXPCollectionSink c) { if (collections.Count > 100) collections.RemoveAll(w => !w.IsAlive); collections.Add(new WeakReference(c)); }
   internal void Unregister(IXPCollectionSink c) => collections.RemoveAll(w => !w.IsAlive || w.Target == c);
   IEnumerable<IXPCollectionSink> Collections() { collections.RemoveAll(w => !w.IsAlive); return collections.Select(w => w.Target).OfType<IXPCollectionSink>().ToList(); }
 
@@ -218,7 +218,7 @@ namespace DevExpress.Xpo {
     var o = e.Key; o.loadedRecord = e.Value; created.Remove(o); modified.Remove(o);
     map[MapKey(XPClassInfo.Get(o.GetType()), o.key)] = o;
    }
-   foreach (var o in dels) { deleted.Remove(o); if (!XPClassInfo.Get(o.GetType()).SoftDelete) map.Remove(MapKey(XPClassInfo.Get(o.GetType()), o.key)); }
+   foreach (var o in dels) { deleted.Remove(o); modified.Remove(o); if (!XPClassInfo.Get(o.GetType()).SoftDelete) map.Remove(MapKey(XPClassInfo.Get(o.GetType()), o.key)); }
    version++;
   }
   void AssignKey(XPBaseObject o, XpoSnapshot snap, Dictionary<Type, long> next) {

@@ -200,7 +200,8 @@ namespace DevExpress.Xpo {
   }
  }
 
- /// <summary>Invariant string form of stored values.</summary>
+ /// <summary>Invariant string form of stored values. DateTime keeps Utc (suffix Z); local times are stored as wall-clock
+ /// times and read back with Kind Unspecified, like a database column.</summary>
  internal static class XpoValues {
   static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
   public static bool IsSimple(Type t) {
@@ -215,7 +216,7 @@ namespace DevExpress.Xpo {
    switch (v) {
     case null: return null;
     case string s: return s;
-    case DateTime d: return d.ToString("o", Inv);
+    case DateTime d: return (d.Kind == DateTimeKind.Local ? DateTime.SpecifyKind(d, DateTimeKind.Unspecified) : d).ToString("o", Inv);   // local: wall-clock time
     case DateTimeOffset d: return d.ToString("o", Inv);
     case bool b: return b ? "true" : "false";
     case byte[] a: return Convert.ToBase64String(a);
