@@ -54,7 +54,7 @@ namespace DevExpress.Xpo {
   public void Delete(ICollection objects) { foreach (var o in objects.Cast<object>().OfType<XPBaseObject>().ToArray()) DeleteObject(o); }
   public void PurgeDeletedObjects() {
    if (parent != null) { parent.PurgeDeletedObjects(); return; }
-   RequireLayer().Write(s => s.RemoveWhere(r => r.Deleted));
+   if (RequireLayer().Read().Records.Any(r => r.Deleted)) Layer.Write(s => s.RemoveWhere(r => r.Deleted));
    foreach (var e in map.Where(e => e.Value.isDeleted && !deleted.Contains(e.Value)).ToList()) map.Remove(e.Key);
   }
   public NestedUnitOfWork BeginNestedUnitOfWork() => new NestedUnitOfWork(this);

@@ -46,7 +46,8 @@ namespace DevExpress.Xpo {
    catch (Exception e) { throw new UnableToOpenDatabaseException(connectionString, e); }
    lock (layer.state) {
     try {
-     if (!File.Exists(layer.path)) {
+     var fi = new FileInfo(layer.path);
+     if (!fi.Exists || (create && fi.Length == 0)) {   // an empty file holds nothing yet: it becomes a new database
       if (!create) throw new FileNotFoundException($"The database file '{layer.path}' does not exist.", layer.path);
       layer.SaveLocked(new XpoSnapshot());
      }
