@@ -33,7 +33,6 @@ namespace DevExpress.Xpo {
   internal XmlDataLayer Layer => parent != null ? parent.Layer : layer ?? XpoDefault.current;
   internal virtual bool InTransaction => false;
   internal long Stamp => version + (parent?.Stamp ?? 0) + (parent == null ? Layer?.Generation ?? 0 : 0);
-  internal void Touch() => version++;
 
   public T GetObjectByKey<T>(object key) => (T)(object)GetObjectByKey(typeof(T), key);
   public object GetObjectByKey(Type classType, object key) {
@@ -73,13 +72,13 @@ namespace DevExpress.Xpo {
   static string MapKey(XPClassInfo ci, string key) => ci.Root.FullName + "\n" + key;
 
   // ---- object lifecycle, called by XPBaseObject ----
-  internal void RegisterNew(XPBaseObject o) { created.Add(o); version++; }
-  internal void MarkModified(XPBaseObject o) { if (!created.Contains(o)) modified.Add(o); version++; }
+  internal void RegisterNew(XPBaseObject o) { created.Add(o); o.fresh = true; version++; }
+  internal void MarkModified(XPBaseObject o) { if (!o.fresh) modified.Add(o); version++; }
   internal void DeleteObject(XPBaseObject o) {
    if (o.Session != this || o.isDeleted) return;
    o.isDeleted = true; version++;
    foreach (var c in Collections()) c.ObjectDeleted(o);
-   if (created.Remove(o)) return;   // never stored: simply forgotten
+   if (o.fresh) { o.fresh = false; created.RemoveAll(x => ReferenceEquals(x, o)); return; }   // never stored: simply forgotten
    deleted.Add(o);
    if (!InTransaction) CommitToStore(new List<XPBaseObject>());
   }
@@ -177,6 +176,7 @@ namespace DevExpress.Xpo {
    foreach (var n in saves) CopyValues(n, n.parentObject, true);
    foreach (var n in deleted) n.parentObject?.Delete();
    foreach (var n in saves) { n.key = XPClassInfo.Get(n.GetType()).KeyOf(n); if (n.key != null) map[MapKey(XPClassInfo.Get(n.GetType()), n.key)] = n; }
+   foreach (var n in created) n.fresh = false;
    created.Clear(); modified.Clear(); deleted.Clear(); version++;
   }
 
@@ -198,7 +198,7 @@ namespace DevExpress.Xpo {
    if (!seen.Add(o)) return;
    if (!list.Contains(o, RefEq.Instance)) list.Add(o);
    foreach (var m in XPClassInfo.Get(o.GetType()).Members)
-    if (m.IsRef && m.Prop.GetValue(o, null) is XPBaseObject r && r.Session == this && created.Contains(r)) AddWithNewReferences(r, list, seen);
+    if (m.IsRef && m.Prop.GetValue(o, null) is XPBaseObject r && r.Session == this && r.fresh) AddWithNewReferences(r, list, seen);
   }
   internal void CommitToStore(List<XPBaseObject> subset) {
    var saves = RunSaving(subset);
@@ -215,9 +215,10 @@ namespace DevExpress.Xpo {
     }
    });
    foreach (var e in written) {
-    var o = e.Key; o.loadedRecord = e.Value; created.Remove(o); modified.Remove(o);
+    var o = e.Key; o.loadedRecord = e.Value; o.fresh = false; modified.Remove(o);
     map[MapKey(XPClassInfo.Get(o.GetType()), o.key)] = o;
    }
+   created.RemoveAll(x => written.ContainsKey(x));
    foreach (var o in dels) { deleted.Remove(o); modified.Remove(o); if (!XPClassInfo.Get(o.GetType()).SoftDelete) map.Remove(MapKey(XPClassInfo.Get(o.GetType()), o.key)); }
    version++;
   }
@@ -273,7 +274,7 @@ namespace DevExpress.Xpo {
 
  public class XPBaseObject : INotifyPropertyChanged {
   Session session;
-  internal bool loading, isDeleted; internal string key; internal int oid;
+  internal bool loading, isDeleted, fresh; internal string key; internal int oid;   // fresh: new, not yet saved by its session
   internal XpoRecord loadedRecord; internal XPBaseObject parentObject;
   Dictionary<string, object> delayed, collections;
   public XPBaseObject() : this(null) {}
