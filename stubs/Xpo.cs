@@ -312,10 +312,9 @@ namespace DevExpress.Xpo {
    if (collections == null) collections = new Dictionary<string, object>();
    if (collections.TryGetValue(propertyName, out var c)) return (XPCollection<T>)c;
    var own = GetType().GetProperty(propertyName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-   var name = (own?.GetCustomAttributes(typeof(AssociationAttribute), true).FirstOrDefault() as AssociationAttribute)?.Name;
-   var back = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.PropertyType.IsAssignableFrom(GetType())
-     && (name == null || (p.GetCustomAttributes(typeof(AssociationAttribute), true).FirstOrDefault() as AssociationAttribute)?.Name == name))
-     ;
+   var name = (own == null ? null : Attribute.GetCustomAttribute(own, typeof(AssociationAttribute), true) as AssociationAttribute)?.Name;
+   var back = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => typeof(XPBaseObject).IsAssignableFrom(p.PropertyType)
+     && p.PropertyType.IsAssignableFrom(GetType()) && (name == null || (Attribute.GetCustomAttribute(p, typeof(AssociationAttribute), true) as AssociationAttribute)?.Name == name));
    if (back == null) return null;   // the class on the other side has no matching reference property
    var result = new XPCollection<T>(session, this, back);
    collections[propertyName] = result;
@@ -344,17 +343,14 @@ namespace DevExpress.Xpo {
   internal XPCollection(Session session, XPBaseObject owner, PropertyInfo ownerReference) : this(session) { this.owner = owner; this.ownerReference = ownerReference; }
   public Session Session => session;
   public bool SelectDeleted { get => selectDeleted; set { if (selectDeleted == value) return; selectDeleted = value; if (items != null) Reload(); } }
+  /// <summary>Reads the objects again (from the file for a root session); objects added by hand but not saved drop out.</summary>
   public virtual void Reload() { Load(); Changed(ListChangedType.Reset, -1); }
   List<T> Items { get { if (items == null || (owner != null && stamp != session.Stamp)) Load(); return items; } }
   void Load() {
    var found = session.GetObjects(typeof(T), criteria, selectDeleted, owner != null);
    if (owner != null) found.RemoveAll(o => !ReferenceEquals(ownerReference.GetValue(o, null), owner));
-   var list = found.Cast<T>().ToList();
-   if (items != null) {   // objects added by hand and not stored yet stay in the list
-    foreach (var o in items) if (o is XPBaseObject b && b.key == null && !b.isDeleted && b.Session == session && !list.Contains(o, RefEq.Instance)) list.Add(o);
-    Hook(items, false);
-   }
-   items = list; Hook(items, true); stamp = session.Stamp;
+   if (items != null) Hook(items, false);
+   items = found.Cast<T>().ToList(); Hook(items, true); stamp = session.Stamp;
   }
   void Hook(List<T> list, bool on) { foreach (var o in list.OfType<INotifyPropertyChanged>()) { o.PropertyChanged -= ItemChanged; if (on) o.PropertyChanged += ItemChanged; } }
   void ItemChanged(object sender, PropertyChangedEventArgs e) { int i = IndexOf(sender); if (i >= 0) Changed(ListChangedType.ItemChanged, i); }
