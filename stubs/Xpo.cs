@@ -380,7 +380,11 @@ namespace DevExpress.Xpo {
   bool IList.Contains(object v) => IndexOf(v) >= 0; int IList.IndexOf(object v) => IndexOf(v);
   void IList.Insert(int i, object v) => Add(v);
   void IList.Remove(object v) { int i = IndexOf(v); if (i >= 0) ((IList)this).RemoveAt(i); }
-  void IList.RemoveAt(int i) { if (Items[i] is INotifyPropertyChanged n) n.PropertyChanged -= ItemChanged; items.RemoveAt(i); Changed(ListChangedType.ItemDeleted, i); }
+  void IList.RemoveAt(int i) {   // removes from the list only (the object is not deleted); an association link is cleared
+   var o = Items[i]; if (o is INotifyPropertyChanged n) n.PropertyChanged -= ItemChanged; items.RemoveAt(i);
+   if (owner != null) ownerReference.SetValue(o, null, null);
+   stamp = session.Stamp; Changed(ListChangedType.ItemDeleted, i);
+  }
   void ICollection.CopyTo(Array a, int i) => ((ICollection)Items).CopyTo(a, i);
   object ICollection.SyncRoot => this; bool ICollection.IsSynchronized => false;
   bool IBindingList.AllowNew => true; bool IBindingList.AllowEdit => true; bool IBindingList.AllowRemove => true;
