@@ -418,7 +418,7 @@ namespace DevExpress.Xpo {
   }
  }
  [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field)] public class KeyAttribute : Attribute { public KeyAttribute() {} public KeyAttribute(bool autoGenerate) { AutoGenerate = autoGenerate; } public bool AutoGenerate { get; set; } }
- [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field)] public class SizeAttribute : Attribute { public const int Unlimited = -1; public SizeAttribute(int size) { Size = size; } public int Size { get; } }
+ [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field)] public class SizeAttribute : Attribute { public const int Unlimited = -1; public SizeAttribute(int size) {} }
  [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field|AttributeTargets.Class)] public class NonPersistentAttribute : Attribute {}
  [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field|AttributeTargets.Class)] public class PersistentAttribute : Attribute { public PersistentAttribute() {} public PersistentAttribute(string mapTo) { MapTo = mapTo; } public string MapTo { get; } }
  [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field)] public class AssociationAttribute : Attribute { public AssociationAttribute() {} public AssociationAttribute(string name) { Name = name; } public string Name { get; } }
