@@ -3,7 +3,7 @@
 # the line "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dotnet build tests/Reminder.Tests.csproj -nologo -v q
+dotnet build tests/Reminder.Tests.csproj -nologo -v q -clp:ErrorsOnly
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 result=$(mktemp)
 status=0

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Polenter.Services;
+using Synchronization2;
+using Xunit;
+
+// The program keeps its services in one process-wide registry, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Reminder.Tests
+{
+    /// <summary>
+    /// Starts the program's services as Program.RegisterServices does, once per test run, and
+    /// opens databases in a folder of their own.
+    /// </summary>
+    internal static class TestApp
+    {
+        private static bool registered;
+
+        public static void RegisterServices()
+        {
+            if (registered) return;
+            registered = true;
+            typeof(Startup.Program).GetMethod("RegisterServices", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        public static string NewDatabasePath()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "reminder-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, "Reminder.db3");
+        }
+
+        /// <summary>
+        /// Registers the services and opens a new database through the program's SyncManager.
+        /// </summary>
+        public static SyncManager OpenNewDatabase()
+        {
+            RegisterServices();
+            var syncManager = AppServices.Instance.GetService<SyncManager>();
+            syncManager.Initialize(NewDatabasePath());
+            return syncManager;
+        }
+    }
+
+    /// <summary>
+    /// Answers the next modal dialog of type T while the code under test waits in ShowDialog.
+    /// </summary>
+    internal sealed class DialogAnswer<T> : IDisposable where T : Form
+    {
+        private readonly Timer timer = new Timer { Interval = 50 };
+        public bool Answered { get; private set; }
+
+        public DialogAnswer(Action<T> answer)
+        {
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null || Answered) return;
+                Answered = true;
+                timer.Stop();
+                answer(form);
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
