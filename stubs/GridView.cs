@@ -977,6 +977,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
 
+        /// <summary>The text a data row shows in the column (CustomColumnDisplayText applied); empty for other handles.</summary>
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+        {
+            DataRowInfo r = GetDataRow(rowHandle);
+            int idx = builtColumns.IndexOf(column);
+            return r != null && idx >= 0 ? r.Texts[idx] : string.Empty;
+        }
+
         internal int FindRowHandle(object value)
         {
             EnsureView();

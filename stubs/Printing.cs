@@ -1,7 +1,7 @@
 // Stand-in for the DevExpress.XtraPrinting parts DesktopReminder's SchedulerPrinter and print-option controls use,
 // and for the print styles of DevExpress.XtraScheduler.Printing. PrintableComponentLink turns its Component (the
 // calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/
-// Visible and MainView.GetRow(handle)) into pages of text lines with a page header and footer, paints them on a
+// Visible, MainView.GetRow(handle) and the cells' MainView.GetRowCellDisplayText) into pages of text lines with a page header and footer, paints them on a
 // System.Drawing.Printing.PrintDocument, and PrintPreviewForm shows that document in a PrintPreviewDialog from
 // which it can be printed. After CreateDocument, PageCount and GetPageLines(i) give the rendered texts.
 using System; using System.ComponentModel; using System.Windows.Forms; using System.Drawing; using System.Drawing.Printing; using System.Collections; using System.Collections.Generic; using System.Collections.Specialized; using System.Linq; using System.Reflection;
@@ -194,7 +194,7 @@ namespace DevExpress.XtraPrinting {
  }
 
  /// <summary>Prints a SchedulerControl (appointments of its visible interval, laid out by its print style) or a GridControl
- /// (visible columns of its MainView, one row per GetRow(handle)).</summary>
+ /// (visible columns of its MainView, one row per GetRow(handle), cells as the view displays them).</summary>
  public class PrintableComponentLink : LinkBase {
   public PrintableComponentLink() {}
   public PrintableComponentLink(IContainer container) : this() { container?.Add(this); }
@@ -276,23 +276,26 @@ namespace DevExpress.XtraPrinting {
   static object Prop(object o, string name) { try { return o?.GetType().GetProperty(name, Pub)?.GetValue(o); } catch { return null; } }
   void BuildGrid(object grid, List<List<PrintedLine>> sections) {
    object view = Prop(grid, "MainView") ?? grid;
-   var columns = new List<(string Field, string Caption)>();
+   var columns = new List<(string Field, string Caption, object Column)>();
    if (Prop(view, "Columns") is IEnumerable cols)
     foreach (object c in cols) {
      if (c == null) continue;
      if (Prop(c, "Visible") is bool vis && !vis) continue;
      string field = Prop(c, "FieldName") as string ?? "", caption = Prop(c, "Caption") as string;
-     columns.Add((field, string.IsNullOrEmpty(caption) ? field : caption));
+     columns.Add((field, string.IsNullOrEmpty(caption) ? field : caption, c));
     }
    MethodInfo getRow = view.GetType().GetMethod("GetRow", Pub, null, new[] { typeof(int) }, null);
+   // the text each cell shows (the view's display text, CustomColumnDisplayText applied), as the grid prints it
+   MethodInfo displayText = view.GetType().GetMethods(Pub).FirstOrDefault(m => m.Name == "GetRowCellDisplayText" && m.GetParameters().Length == 2 && m.GetParameters()[0].ParameterType == typeof(int) && m.GetParameters()[1].ParameterType != typeof(string));
    var rows = new List<object>();
    if (getRow != null) for (int h = 0; h < 100000; h++) { object r; try { r = getRow.Invoke(view, new object[] { h }); } catch { break; } if (r == null) break; rows.Add(r); }
-   if (columns.Count == 0 && rows.Count > 0) foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(rows[0])) if (pd.IsBrowsable) columns.Add((pd.Name, pd.DisplayName));
+   if (columns.Count == 0 && rows.Count > 0) foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(rows[0])) if (pd.IsBrowsable) columns.Add((pd.Name, pd.DisplayName, null));
    var lines = new List<PrintedLine>();
    string[] head = columns.Select(c => c.Caption).ToArray();
    lines.Add(new PrintedLine(string.Join(" | ", head), PrintedLineKind.ColumnHeader, head));
-   foreach (object r in rows) {
-    string[] cells = columns.Select(c => CellText(r, c.Field)).ToArray();
+   for (int h = 0; h < rows.Count; h++) {
+    object r = rows[h]; int handle = h;
+    string[] cells = columns.Select(c => c.Column != null && displayText != null && displayText.GetParameters()[1].ParameterType.IsInstanceOfType(c.Column) ? ((string)displayText.Invoke(view, new[] { handle, c.Column }) ?? "").Replace("\r", " ").Replace("\n", " ") : CellText(r, c.Field)).ToArray();
     lines.Add(new PrintedLine(string.Join(" | ", cells), PrintedLineKind.Row, cells));
    }
    sections.Add(lines);
