@@ -13,6 +13,8 @@ using Polenter.DesktopReminder;
 using Polenter.DesktopReminder.Design;
 using Polenter.DesktopReminder.Design.Calendar;
 using Polenter.DesktopReminder.Design.Editing;
+using Polenter.DesktopReminder.Design.Notepad;
+using Polenter.DesktopReminder.Design.TaskList;
 using Polenter.DesktopReminder.Model;
 using Polenter.DesktopReminder.Properties;
 using Synchronization2;
@@ -37,6 +39,7 @@ namespace Reminder.Tests
                 GC.SuppressFinalize(form);
                 SharedState.SetMainRibbon(form);
             }
+            SharedState.CalendarXtraUserControl = Control;
             Control.Initialize();
             Control.TabEnter(new RibbonTabContext { Ribbon = new RibbonControl(), StatusBar = new RibbonStatusBar() });
         }
@@ -47,6 +50,12 @@ namespace Reminder.Tests
         public void Click<T>() where T : DevExpress.XtraBars.BarItem
         {
             Control.Controls.OfType<RibbonControl>().Single().Items.OfType<T>().First().PerformClick();
+        }
+
+        /// <summary>Clicks the calendar's own ribbon item of that name.</summary>
+        public void Click(string name)
+        {
+            Control.Controls.OfType<RibbonControl>().Single().Items.Cast<DevExpress.XtraBars.BarItem>().Single(i => i.Name == name).PerformClick();
         }
 
         public AppointmentViewInfo[] Shown(DateTime day, SchedulerViewType view)
@@ -151,6 +160,58 @@ namespace Reminder.Tests
 
                 Assert.Equal(new DateTime(2026, 3, 11, 16, 15, 0), sync.Tasks.Single().StartTime);
                 Assert.Equal(new DateTime(2026, 3, 11, 16, 15, 0), calendar.Scheduler.GetVisibleAppointments().Single().Start);
+            }
+        }
+
+        /// <summary>Answers the next message box (the program asks through XtraMessageBox).</summary>
+        private static void AnswerMessageBox(DialogResult answer)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.Contains("MessageBox"));
+                if (box == null) return;
+                timer.Dispose();
+                box.DialogResult = answer;
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void DoneAndDeleteInTheCalendarMoveAndRemoveTheAppointments()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            // the other tabs, as the main form holds them
+            SharedState.TasksXtraUserControl = SharedState.TasksXtraUserControl ?? new TasksXtraUserControl();
+            SharedState.NotepadXtraUserControl = SharedState.NotepadXtraUserControl ?? new NotepadXtraUserControl();
+            using (var calendar = new CalendarTab())
+            {
+                SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
+                var weekly = SaveTask(sync, t =>
+                {
+                    t.StartTime = new DateTime(2026, 3, 10, 8, 0, 0);
+                    t.IsRepeated = true;
+                    t.RepeatInterval = TimeUnit.Week;
+                });
+                Action<DateTime, string, DialogResult> select = (day, item, answer) =>
+                {
+                    var shown = calendar.Shown(day, SchedulerViewType.Week);
+                    calendar.Scheduler.SelectAt(shown.Last().Bounds.Location + new Size(3, 3));
+                    AnswerMessageBox(answer);
+                    calendar.Click(item);
+                };
+
+                select(new DateTime(2026, 3, 11), "barButtonItemDone", DialogResult.OK);
+                Assert.Equal(new[] { weekly.Appointment }, calendar.Scheduler.Storage.Appointments.Items.ToArray());
+
+                select(new DateTime(2026, 3, 10), "barButtonItemDone", DialogResult.OK);
+                var next = sync.Tasks.Single().StartTime;
+                Assert.True(next > DateTime.Now);
+                Assert.Equal(next, calendar.Shown(next.Date, SchedulerViewType.Week).Single().Appointment.Start);
+
+                select(next.Date, "barButtonItemDelete", DialogResult.Yes);
+                Assert.Empty(calendar.Scheduler.Storage.Appointments.Items.ToArray());
+                Assert.Empty(sync.Tasks);
             }
         }
 

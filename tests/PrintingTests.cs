@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraScheduler;
+using DevExpress.XtraScheduler.UI;
+using Polenter.DesktopReminder.Design;
+using Polenter.DesktopReminder.Design.TaskList;
+using Polenter.DesktopReminder.Model;
+using Polenter.Services;
+using SchedulerPrinting;
+using Synchronization2;
+using Xunit;
+
+namespace Reminder.Tests
+{
+    public class PrintingTests
+    {
+        private static void SaveTasks(SyncManager sync, int count)
+        {
+            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer()))
+            {
+                for (int i = 0; i < count; i++)
+                    new Task(unitOfWork) { Text = "Errand " + i, StartTime = new DateTime(2026, 3, 2, 9, 0, 0).AddDays(i), IsTimeOfDayDefined = true };
+                sync.SaveUnitOfWork(unitOfWork);
+            }
+            sync.Synchronize(true);
+        }
+
+        /// <summary>
+        /// What the Print item (OnPrintClicked) runs, with the preview answered: the preview's pages.
+        /// </summary>
+        private static PrintableComponentLink PrintPreview()
+        {
+            PrintableComponentLink link = null;
+            using (new DialogAnswer<PrintPreviewForm>(f => { link = f.Link; f.Close(); }))
+                AppServices.Instance.GetService<SchedulerPrinter>().PrintDocument();
+            return link;
+        }
+
+        /// <summary>The task list tab as the main form opens it, showing the database's tasks.</summary>
+        private static TasksXtraUserControl EnterTaskList(SyncManager sync, Form host)
+        {
+            var tasks = new TasksXtraUserControl { Dock = DockStyle.Fill };
+            host.Controls.Add(tasks);
+            host.Show();
+            tasks.Initialize(new BarSubItem(), new BarSubItem(), new BarButtonItem());
+            tasks.SetTaskDataSource(sync.Tasks);
+            tasks.TabEnter(new RibbonTabContext { Ribbon = new RibbonControl(), StatusBar = new RibbonStatusBar() });
+            return tasks;
+        }
+
+        [Fact]
+        public void TaskListPrintsEveryTaskTextUnderTheDatabaseName()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTasks(sync, 3);
+            using (var calendar = new CalendarTab())
+            using (var host = new Form())
+            {
+                calendar.Control.TabExit();
+                var tasks = EnterTaskList(sync, host);
+
+                var link = PrintPreview();
+
+                var text = string.Join("\n", Enumerable.Range(0, link.PageCount).Select(link.GetPageText));
+                Assert.All(sync.Tasks, t => Assert.Contains(t.Text, text));
+                Assert.Equal(Path.GetFileName(sync.GetConnectionName()), link.Pages[0].Header[0]);
+                tasks.TabExit();
+            }
+        }
+
+        [Fact]
+        public void LongTaskListPrintsOnNumberedPages()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTasks(sync, 120);
+            using (var calendar = new CalendarTab())
+            using (var host = new Form())
+            {
+                calendar.Control.TabExit();
+                var tasks = EnterTaskList(sync, host);
+
+                var link = PrintPreview();
+
+                Assert.True(link.PageCount > 1);
+                Assert.Contains("Errand 119", link.GetPageText(link.PageCount - 1));
+                Assert.EndsWith(link.PageCount + " of " + link.PageCount, link.GetPageLines(link.PageCount - 1).Last());
+                tasks.TabExit();
+            }
+        }
+
+        [Fact]
+        public void CalendarPrintsTheAppointmentsOfItsViewAndKeepsTheView()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTasks(sync, 3);
+            using (var calendar = new CalendarTab())
+            {
+                calendar.Click<SwitchToMonthViewItem>();
+                calendar.Scheduler.GoToDate(new DateTime(2026, 3, 3));
+
+                var link = PrintPreview();
+
+                var text = string.Join("\n", Enumerable.Range(0, link.PageCount).Select(link.GetPageText));
+                Assert.All(sync.Tasks, t => Assert.Contains(t.Text, text));
+                Assert.Equal(SchedulerViewType.Month, calendar.Scheduler.ActiveViewType);
+            }
+        }
+    }
+}
