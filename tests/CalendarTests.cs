@@ -118,6 +118,31 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void MonthlyTasksFallOnTheirDayOrOnTheirWeekdayOfTheMonth()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            using (var calendar = new CalendarTab())
+            {
+                foreach (var mode in new[] { RepeatMode.Absolute, RepeatMode.Relative })
+                    SaveTask(sync, t =>
+                    {
+                        // Tuesday 10 March: the 10th, or the second Tuesday
+                        t.Text = mode.ToString();
+                        t.StartTime = new DateTime(2026, 3, 10, 9, 0, 0);
+                        t.IsRepeated = true;
+                        t.RepeatInterval = TimeUnit.Month;
+                        t.RepeatMode = mode;
+                    });
+
+                var april = calendar.Shown(new DateTime(2026, 4, 1), SchedulerViewType.Month)
+                                    .Where(a => a.Appointment.Start.Month == 4).ToArray();
+
+                Assert.Equal(new DateTime(2026, 4, 10, 9, 0, 0), april.Single(a => a.DisplayText.Contains("Absolute")).Appointment.Start);
+                Assert.Equal(new DateTime(2026, 4, 14, 9, 0, 0), april.Single(a => a.DisplayText.Contains("Relative")).Appointment.Start);
+            }
+        }
+
+        [Fact]
         public void NewTaskFromTheSelectedCellIsSavedAtThatTime()
         {
             var sync = TestApp.OpenNewDatabase();

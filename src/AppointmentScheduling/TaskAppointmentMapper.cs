@@ -135,8 +135,9 @@ namespace AppointmentScheduling
 
         private static WeekOfMonth ConvertWeekOfMonth(Task task)
         {
-            // Tasks in the default repeat mode have no week-of-month rule.
-            if (task.RepeatMode == default(RepeatMode))
+            // Only relative tasks (the n-th weekday of the month) have a week-of-month rule; tasks
+            // on a fixed day number keep None.
+            if (task.RepeatMode != RepeatMode.Relative)
             {
                 return WeekOfMonth.None;
             }
