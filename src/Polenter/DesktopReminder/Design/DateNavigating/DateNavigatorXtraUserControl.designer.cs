@@ -37,6 +37,11 @@ namespace Polenter.DesktopReminder.Design.DateNavigating
 
         private CustomDateNavigator dateNavigator;
 
+        public DateNavigatorXtraUserControl()
+        {
+            InitializeComponent();
+        }
+
         internal IAppointmentIndex GetSelection()
         {
             return highlighter.GetAppointments();
