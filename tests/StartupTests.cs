@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ae;
+using LogicNP.ShellObjects;
+using Polenter.DesktopReminder;
+using Polenter.DesktopReminder.Properties;
+using Polenter.Services;
+using Synchronization2;
+using Xunit;
+
+namespace Reminder.Tests
+{
+    public class StartupTests
+    {
+        private static T Field<T>(object target, string name)
+        {
+            return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        [Fact]
+        public void TheMainFormOpensTheLastDatabaseWithTheTaskListShown()
+        {
+            TestApp.RegisterServices();
+            var syncManager = AppServices.Instance.GetService<SyncManager>();
+            var path = TestApp.NewDatabasePath();
+            syncManager.Initialize(path);
+            Settings.Default.CurrentDatabaseFilename = path;
+
+            var form = new DesktopReminderMainRibbonForm();
+            form.Show();
+            Application.DoEvents();
+
+            Assert.Same(form, SharedState.GetMainRibbon());
+            Assert.Same(syncManager, Field<SyncManager>(form, "databaseService"));
+            Assert.Equal(path, syncManager.GetConnectionName());
+            var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "tabControl");
+            Assert.Same(Field<DevExpress.XtraTab.XtraTabPage>(form, "tasksTabPage"), tabs.SelectedTabPage);
+            form.Hide();
+        }
+
+        [Fact]
+        public void ASecondStartFindsTheFirstRunningAndEnds()
+        {
+            var isAnotherRunning = typeof(Startup.Program).GetMethod("IsAnotherInstanceRunning", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.False((bool) isAnotherRunning.Invoke(null, null));
+            var notified = false;
+            SingleInstanceComponent.NewInstance += (s, e) => notified = true;
+
+            var exe = typeof(Startup.Program).Assembly.Location;
+            var start = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) };
+            using (var second = Process.Start(start))
+            {
+                var until = DateTime.Now.AddSeconds(60);
+                while (!(second.HasExited && notified) && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.True(second.HasExited);
+            }
+
+            Assert.True(notified);
+        }
+    }
+}
