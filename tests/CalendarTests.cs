@@ -270,6 +270,7 @@ namespace Reminder.Tests
             TestApp.OpenNewDatabase();
             using (var calendar = new CalendarTab())
             {
+                calendar.Control.ResetLayout();
                 calendar.Click<SwitchToMonthViewItem>();
                 calendar.Click<ViewZoomInItem>();
                 calendar.Control.SaveLayout();
