@@ -168,7 +168,9 @@ namespace App.SchedulerMenus
             // selected task is that task.
             Task task = taskCommands.GetFirstSelectedTask();
 
-            taskCommands.ShowEditTaskDialog(task);
+            // As the item's own button does in the calendar: a new task like this one, through
+            // the scheduler's new-appointment flow.
+            schedulerControl.CreateAppointmentFromTask(task);
         }
 
         /// <summary>
