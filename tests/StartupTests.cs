@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -38,6 +39,43 @@ namespace Reminder.Tests
             Assert.Equal(path, syncManager.GetConnectionName());
             var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "tabControl");
             Assert.Same(Field<DevExpress.XtraTab.XtraTabPage>(form, "tasksTabPage"), tabs.SelectedTabPage);
+            form.Hide();
+        }
+
+        private static IEnumerable<ToolStripItem> StripItems(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                var strip = child as ToolStrip;
+                if (strip != null)
+                    foreach (ToolStripItem item in strip.Items)
+                        yield return item;
+                foreach (var item in StripItems(child))
+                    yield return item;
+            }
+        }
+
+        [Fact]
+        public void ATabsRibbonItemsJoinTheMainRibbonWhileItsTabIsShown()
+        {
+            TestApp.RegisterServices();
+            var path = TestApp.NewDatabasePath();
+            AppServices.Instance.GetService<SyncManager>().Initialize(path);
+            Settings.Default.CurrentDatabaseFilename = path;
+            var form = new DesktopReminderMainRibbonForm();
+            form.Show();
+            Application.DoEvents();
+            var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "tabControl");
+            var addNote = Field<DevExpress.XtraBars.BarButtonItem>(SharedState.NotepadXtraUserControl, "barButtonItemAdd");
+            Func<bool> shown = () => System.Linq.Enumerable.Any(StripItems(form.Ribbon), i => i.Tag is DevExpress.XtraBars.BarItemLink && ((DevExpress.XtraBars.BarItemLink) i.Tag).Item == addNote);
+
+            Assert.False(shown());
+            tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(form, "notepadTabPage");
+            Application.DoEvents();
+            Assert.True(shown());
+            tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(form, "tasksTabPage");
+            Application.DoEvents();
+            Assert.False(shown());
             form.Hide();
         }
 
