@@ -39,7 +39,10 @@ namespace Reminder.Tests
                 GC.SuppressFinalize(form);
                 SharedState.SetMainRibbon(form);
             }
+            // the tabs the main form holds next to it
             SharedState.CalendarXtraUserControl = Control;
+            SharedState.TasksXtraUserControl = SharedState.TasksXtraUserControl ?? new TasksXtraUserControl();
+            SharedState.NotepadXtraUserControl = SharedState.NotepadXtraUserControl ?? new NotepadXtraUserControl();
             Control.Initialize();
             Control.TabEnter(new RibbonTabContext { Ribbon = new RibbonControl(), StatusBar = new RibbonStatusBar() });
         }
@@ -206,9 +209,6 @@ namespace Reminder.Tests
         public void DoneAndDeleteInTheCalendarMoveAndRemoveTheAppointments()
         {
             var sync = TestApp.OpenNewDatabase();
-            // the other tabs, as the main form holds them
-            SharedState.TasksXtraUserControl = SharedState.TasksXtraUserControl ?? new TasksXtraUserControl();
-            SharedState.NotepadXtraUserControl = SharedState.NotepadXtraUserControl ?? new NotepadXtraUserControl();
             using (var calendar = new CalendarTab())
             {
                 SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
@@ -261,6 +261,28 @@ namespace Reminder.Tests
                 Assert.Equal(Resources.Command_NewTask, emptyCellMenu.GetMenuItemById(SchedulerMenuItemId.NewAppointment).Caption);
                 Assert.False(emptyCellMenu.GetMenuItemById(SchedulerMenuItemId.NewAllDayEvent).Visible);
                 Assert.False(emptyCellMenu.GetMenuItemById(SchedulerMenuItemId.NewRecurringAppointment).Visible);
+            }
+        }
+
+        [Fact]
+        public void AddLikeFromTheAppointmentMenuSavesASecondSuchTask()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            using (var calendar = new CalendarTab())
+            {
+                var task = SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
+                var onAppointment = calendar.Shown(task.StartTime.Date, SchedulerViewType.Day).Single().Bounds.Location + new Size(3, 3);
+                calendar.Scheduler.SelectAt(onAppointment);
+                var addLike = (SchedulerMenuItem)calendar.Scheduler.CreatePopupMenu(onAppointment).Items[1];
+
+                using (var editor = new DialogAnswer<TaskEditXtraForm>(f => f.DialogResult = DialogResult.OK))
+                {
+                    addLike.PerformClick();
+                    Assert.True(editor.Answered);
+                }
+
+                Assert.Equal(new[] { "Standup", "Standup" }, sync.Tasks.Select(t => t.Text));
+                Assert.Equal(2, calendar.Scheduler.GetVisibleAppointments().Count);
             }
         }
 
