@@ -1,9 +1,10 @@
 // Stand-in for the DevExpress.XtraPrinting parts DesktopReminder's SchedulerPrinter and print-option controls use,
 // and for the print styles of DevExpress.XtraScheduler.Printing. PrintableComponentLink turns its Component (the
 // calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/
-// Visible, MainView.GetRow(handle) and the cells' MainView.GetRowCellDisplayText) into pages of text lines with a page header and footer, paints them on a
-// System.Drawing.Printing.PrintDocument, and PrintPreviewForm shows that document in a PrintPreviewDialog from
-// which it can be printed. After CreateDocument, PageCount and GetPageLines(i) give the rendered texts.
+// Visible, MainView.GetRow(handle) and MainView.GetRowCellDisplayText) into pages of text lines with a page header
+// and footer, paints them on a System.Drawing.Printing.PrintDocument, and PrintPreviewForm shows that document in a
+// PrintPreviewDialog from which it can be printed. After CreateDocument, PageCount and GetPageLines(i) give the
+// rendered texts.
 using System; using System.ComponentModel; using System.Windows.Forms; using System.Drawing; using System.Drawing.Printing; using System.Collections; using System.Collections.Generic; using System.Collections.Specialized; using System.Linq; using System.Reflection;
 using DevExpress.XtraScheduler; using DevExpress.XtraScheduler.Printing; using DevExpress.XtraPrinting.Localization;
 
