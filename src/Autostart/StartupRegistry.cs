@@ -112,11 +112,11 @@ namespace Autostart
         }
 
         /// <summary>
-        /// Gets the location of the entry assembly.
+        /// Gets the location of the program's executable (this assembly).
         /// </summary>
         private string GetEntryPath()
         {
-            return Assembly.GetEntryAssembly().Location;
+            return Assembly.GetExecutingAssembly().Location;
         }
 
         /// <summary>

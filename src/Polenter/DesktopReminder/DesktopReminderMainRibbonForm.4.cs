@@ -125,9 +125,9 @@ namespace Polenter.DesktopReminder
         private void CheckUpdateClick(object sender, ItemClickEventArgs e)
         {
             string query = DesktopReminder.Properties.Settings.Default.UpdateUrl;
-            // The URL is opened only when it has this prefix. Otherwise the click does nothing,
+            // The URL is opened only when it is a web address. Otherwise the click does nothing,
             // not even switching the ribbon page.
-            if (query.StartsWith("http://caption_file"))
+            if (query.StartsWith("http"))
             {
                 AppUtilities.OpenPath(query);
                 this.ShowMainPage();

@@ -18,6 +18,11 @@ namespace Polenter.DesktopReminder.Design.Options
     /// restarts, even after a new value has been saved. -1 means it has not been read yet.
     /// </summary>
     static int sMemorizedFirstDayOfWeek = -1; // memorized at the first time only
+
+    public CalendarOptionsXtraUserControl()
+    {
+      InitializeComponent();
+    }
     
     internal void LoadSettings()
     {

@@ -90,6 +90,12 @@ namespace Polenter.DesktopReminder.Design.Options
         private SimpleButton _restartProgramButton;
         private LayoutControlItem _restartProgramLabel;
 
+        public OptionsForm()
+        {
+            _cursorScope = new DisposableScope();
+            InitializeComponent();
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);

@@ -27,6 +27,10 @@ namespace Polenter.DesktopReminder.Design.Options {
         private LayoutControlItem clearItem;
         private string defaultFilename;
 
+        public SoundFileBrowserControl() {
+            this.InitializeComponent();
+        }
+
         public string DefaultFilename {
             get { return this.defaultFilename; }
             set { this.defaultFilename = value; }

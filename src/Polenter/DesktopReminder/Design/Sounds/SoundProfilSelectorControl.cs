@@ -21,6 +21,11 @@ namespace Polenter.DesktopReminder.Design.Sounds
         [Service]
         private Dt.IDateSource _dateSource;
 
+        public SoundProfilSelectorControl()
+        {
+            InitializeComponent();
+        }
+
         //Allows the Owning form or component to access the Popupbox
         public PopupControlContainer PopupContainer
         {
