@@ -8,6 +8,12 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ae;
+using DevExpress.XtraEditors;
+using DevExpress.XtraLayout;
+using dl;
+using Licensing2;
+using Licensing4;
+using Polenter.DesktopReminder.Design.Licensing;
 using App.Utilities;
 using Polenter.DesktopReminder;
 using Polenter.DesktopReminder.Properties;
@@ -22,36 +28,110 @@ namespace Reminder.Tests
         {
             var current = new Version(AppUtilities.GetAppVersion());
             var newer = new Version(current.Major, current.Minor + 1, 0).ToString();
+            using (new SettingsSnapshot())
+            {
+                var box = CheckForUpdatesAgainst(newer);
 
-            var box = CheckForUpdatesAgainst(newer);
-
-            Assert.Equal(Resources.Captions_UpdateInfo, box.Caption);
-            Assert.Contains(Resources.NewProgramVersionIsAvailable, box.Text);
-            Assert.Contains(newer, box.Text);
-            Assert.Equal(newer, Settings.Default.UpdateVersion);
-            Assert.StartsWith("http://127.0.0.1:", Settings.Default.UpdateUrl);
+                Assert.Equal(Resources.Captions_UpdateInfo, box.Caption);
+                Assert.Contains(Resources.NewProgramVersionIsAvailable, box.Text);
+                Assert.Contains(newer, box.Text);
+                Assert.Equal(newer, Settings.Default.UpdateVersion);
+                Assert.StartsWith("http://127.0.0.1:", Settings.Default.UpdateUrl);
+            }
         }
 
         [Fact]
         public void ManualCheckAgainstTheServiceWithTheSameVersionSaysThisIsTheLatest()
         {
-            var box = CheckForUpdatesAgainst(AppUtilities.GetAppVersion());
+            using (new SettingsSnapshot())
+            {
+                var box = CheckForUpdatesAgainst(AppUtilities.GetAppVersion());
 
-            Assert.Contains(Resources.ThisIsTheLatestProgramVersion, box.Text);
-            Assert.DoesNotContain(Resources.NewProgramVersionIsAvailable, box.Text);
-            Assert.False(AppUtilities.IsUpdateAvailable());
+                Assert.Contains(Resources.ThisIsTheLatestProgramVersion, box.Text);
+                Assert.DoesNotContain(Resources.NewProgramVersionIsAvailable, box.Text);
+                Assert.Equal(AppUtilities.GetAppVersion(), Settings.Default.UpdateVersion);
+            }
         }
 
         [Fact]
         public void ManualCheckWithNoServiceShowsTheErrorAndKeepsTheLastCheckDate()
         {
-            var lastCheck = new DateTime(2001, 2, 3);
-            Settings.Default.UpdateLastCheck = lastCheck;
+            using (new SettingsSnapshot())
+            {
+                var lastCheck = new DateTime(2001, 2, 3);
+                Settings.Default.UpdateLastCheck = lastCheck;
 
-            var box = CheckForUpdatesAgainst(null);
+                var box = CheckForUpdatesAgainst(null);
 
-            Assert.Equal(Resources.Captions_UpdateError, box.Caption);
-            Assert.Equal(lastCheck, Settings.Default.UpdateLastCheck);
+                Assert.Equal(Resources.Captions_UpdateError, box.Caption);
+                Assert.Equal(lastCheck, Settings.Default.UpdateLastCheck);
+            }
+        }
+
+        [Fact]
+        public void KeyFileIsRefusedAndTheStatusStaysFree()
+        {
+            using (new SettingsSnapshot())
+            using (var box = new MessageBoxAnswer(DialogResult.OK))
+            {
+                Settings.Default.IsProActive = false;
+                LicenseBase.Instance().ResetStatus();
+                var keyFile = Path.Combine(Path.GetDirectoryName(TestApp.NewDatabasePath()), "key.license");
+                File.WriteAllText(keyFile, "<License>not a key</License>");
+
+                var activated = LicenseBase.Instance().ActivateFromFile(keyFile);
+
+                Assert.False(activated);
+                Assert.True(box.Answered);
+                Assert.Equal(Resources.Captions_ActivationError, box.Caption);
+                Assert.Equal(LicenseStatus.Free, LicenseBase.Instance().GetStatus());
+                Assert.False(Settings.Default.IsProActive);
+            }
+        }
+
+        [Fact]
+        public void TrialButtonEndsInTheStatusFileLicenseComputesWithoutATrialKey()
+        {
+            TestApp.RegisterServices();
+            using (new SettingsSnapshot())
+            using (var box = new MessageBoxAnswer(DialogResult.OK))
+            {
+                Settings.Default.IsProActive = false;
+                LicenseBase.Instance().ResetStatus();
+                bool freeKeyButton = false, testedKeyButton = true;
+                string testedText = null;
+
+                ShowActivation(form =>
+                {
+                    freeKeyButton = OptionsTests.Field<SimpleButton>(form, "btEnterLicKey").Enabled;
+                    OptionsTests.Click(form, "btEnterLicKey");
+                });
+                var status = LicenseBase.Instance().GetStatus();
+                ShowActivation(form =>
+                {
+                    testedKeyButton = OptionsTests.Field<SimpleButton>(form, "btEnterLicKey").Enabled;
+                    testedText = OptionsTests.Field<SimpleLabelItem>(form, "lbFreeLicUsageDescription1").Text;
+                    form.Close();
+                });
+
+                Assert.True(box.Answered);
+                Assert.Contains(LicenseFormatter.GetLicenseTypeName(LicenseStatus.TrialExpired), box.Text);
+                Assert.Equal(LicenseStatus.TrialExpired, status);
+                Assert.True(freeKeyButton);
+                Assert.False(testedKeyButton);
+                Assert.Equal(string.Format(Resources.License_YouHaveTestedXProOverYDaysLongIfYouLikeItPleaseBuyIt,
+                    Application.ProductName, LicenseBase.Instance().GetExpirationDays()), testedText);
+            }
+        }
+
+        private static void ShowActivation(Action<ActivateProForm> action)
+        {
+            using (var answer = new DialogAnswer<ActivateProForm>(action))
+            using (var form = new ActivateProForm(string.Empty, false))
+            {
+                form.ShowDialog();
+                Assert.True(answer.Answered);
+            }
         }
 
         /// <summary>
