@@ -11,7 +11,6 @@ using ae;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using dl;
-using Licensing2;
 using Licensing4;
 using Polenter.DesktopReminder.Design.Licensing;
 using App.Utilities;
@@ -115,7 +114,7 @@ namespace Reminder.Tests
                 });
 
                 Assert.True(box.Answered);
-                Assert.Contains(LicenseFormatter.GetLicenseTypeName(LicenseStatus.TrialExpired), box.Text);
+                Assert.Equal(Resources.Captions_ActivationSuccess, box.Caption);
                 Assert.Equal(LicenseStatus.TrialExpired, status);
                 Assert.True(freeKeyButton);
                 Assert.False(testedKeyButton);
