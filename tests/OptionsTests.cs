@@ -206,6 +206,38 @@ namespace Reminder.Tests
             }
         }
 
+        [Fact]
+        public void SoundButtonDropsDownTheProfileSelectorAndItsGlyphAndHintFollowTheProfile()
+        {
+            using (new SettingsSnapshot())
+            using (var main = new MainFormUnderTest())
+            {
+                var controller = AppServices.Instance.GetService<SoundProfileController>();
+                main.Join(controller, "ProfileChanged", "RefreshSoundModeButton");
+                Invoke(main.Form, "CreateSoundProfilePopup");
+                var soundButton = Field<DevExpress.XtraBars.BarButtonItem>(main.Form, "soundButton");
+                var popup = (DevExpress.XtraBars.PopupControlContainer) soundButton.DropDownControl;
+                var hints = new System.Collections.Generic.List<string>();
+                try
+                {
+                    foreach (var mode in new[] { ProfileMode.Muted, ProfileMode.Repeated, ProfileMode.Normal })
+                    {
+                        var profile = new SoundProfile();
+                        profile.SetMode(mode);
+                        controller.SetProfile(profile);
+                        hints.Add(soundButton.Hint);
+                    }
+                }
+                finally
+                {
+                    controller.SetProfile(new SoundProfile());
+                }
+
+                Assert.Same(popup, popup.Controls.OfType<SoundProfilSelectorControl>().Single().PopupContainer);
+                Assert.Equal(new[] { Resources.SoundMode_BeQuiet, Resources.SoundMode_RepeatSound, Resources.SoundMode_SingleSound }, hints);
+            }
+        }
+
         /// <summary>
         /// Shows the options form as ShowOptionsClick does; the action runs while it is open and
         /// must close it.
@@ -238,6 +270,11 @@ namespace Reminder.Tests
         internal static T Field<T>(object owner, string name)
         {
             return (T) owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        internal static void Invoke(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, null);
         }
 
         internal static void Click(object owner, string buttonField)

@@ -23,19 +23,21 @@ namespace Reminder.Tests
     public class UpdateTests
     {
         [Fact]
-        public void ManualCheckAgainstTheServiceReportsANewerVersion()
+        public void ManualCheckAgainstTheServiceReportsANewerVersionAndOffersTheDownload()
         {
-            var current = new Version(AppUtilities.GetAppVersion());
-            var newer = new Version(current.Major, current.Minor + 1, 0).ToString();
             using (new SettingsSnapshot())
             {
-                var box = CheckForUpdatesAgainst(newer);
+                var newer = NewerVersion();
 
-                Assert.Equal(Resources.Captions_UpdateInfo, box.Caption);
-                Assert.Contains(Resources.NewProgramVersionIsAvailable, box.Text);
-                Assert.Contains(newer, box.Text);
+                var check = RunCheck(newer, "ToggleSchedulerClick");
+
+                Assert.Equal(Resources.Captions_UpdateInfo, check.Box.Caption);
+                Assert.Contains(Resources.NewProgramVersionIsAvailable, check.Box.Text);
+                Assert.Contains(Resources.Question_StartUpdateNow, check.Box.Text);
                 Assert.Equal(newer, Settings.Default.UpdateVersion);
                 Assert.StartsWith("http://127.0.0.1:", Settings.Default.UpdateUrl);
+                Assert.True(check.DownloadItemShown);
+                Assert.True(check.DownloadTooltip);
             }
         }
 
@@ -44,11 +46,13 @@ namespace Reminder.Tests
         {
             using (new SettingsSnapshot())
             {
-                var box = CheckForUpdatesAgainst(AppUtilities.GetAppVersion());
+                var check = RunCheck(AppUtilities.GetAppVersion(), "ToggleSchedulerClick");
 
-                Assert.Contains(Resources.ThisIsTheLatestProgramVersion, box.Text);
-                Assert.DoesNotContain(Resources.NewProgramVersionIsAvailable, box.Text);
+                Assert.Contains(Resources.ThisIsTheLatestProgramVersion, check.Box.Text);
+                Assert.DoesNotContain(Resources.NewProgramVersionIsAvailable, check.Box.Text);
                 Assert.Equal(AppUtilities.GetAppVersion(), Settings.Default.UpdateVersion);
+                Assert.False(check.DownloadItemShown);
+                Assert.False(check.DownloadTooltip);
             }
         }
 
@@ -60,10 +64,39 @@ namespace Reminder.Tests
                 var lastCheck = new DateTime(2001, 2, 3);
                 Settings.Default.UpdateLastCheck = lastCheck;
 
-                var box = CheckForUpdatesAgainst(null);
+                var check = RunCheck(null, "ToggleSchedulerClick");
 
-                Assert.Equal(Resources.Captions_UpdateError, box.Caption);
+                Assert.Equal(Resources.Captions_UpdateError, check.Box.Caption);
                 Assert.Equal(lastCheck, Settings.Default.UpdateLastCheck);
+            }
+        }
+
+        [Fact]
+        public void WeeklyCheckAtStartRunsOnlyWhenEnabledAndDueAndStoresTheVersionWithoutAMessage()
+        {
+            using (new SettingsSnapshot())
+            {
+                TestApp.RegisterServices();
+                var today = Polenter.Services.AppServices.Instance.GetService<DateProviders.IDateSource>().GetCurrentTime().Date;
+                var newer = NewerVersion();
+                Settings.Default.UpdateVersion = string.Empty;
+                Settings.Default.UpdateLastCheck = today.AddDays(-6);
+                Settings.Default.AutoCheckForUpdates = true;
+
+                var notDue = RunCheck(newer, "CheckForUpdatesIfDue");
+                Settings.Default.UpdateLastCheck = today.AddDays(-8);
+                Settings.Default.AutoCheckForUpdates = false;
+                var disabled = RunCheck(newer, "CheckForUpdatesIfDue");
+                Settings.Default.AutoCheckForUpdates = true;
+                var due = RunCheck(newer, "CheckForUpdatesIfDue");
+
+                Assert.False(notDue.Completed);
+                Assert.False(disabled.Completed);
+                Assert.True(due.Completed);
+                Assert.False(due.Box.Answered);
+                Assert.Equal(newer, Settings.Default.UpdateVersion);
+                Assert.Equal(today, Settings.Default.UpdateLastCheck);
+                Assert.True(due.DownloadTooltip);
             }
         }
 
@@ -133,58 +166,57 @@ namespace Reminder.Tests
             }
         }
 
+        private sealed class CheckResult
+        {
+            public MessageBoxAnswer Box;
+            public bool Completed;
+            public bool DownloadItemShown;
+            public bool DownloadTooltip;
+        }
+
+        private static string NewerVersion()
+        {
+            var current = new Version(AppUtilities.GetAppVersion());
+            return new Version(current.Major, current.Minor + 1, 0).ToString();
+        }
+
         /// <summary>
-        /// Starts the stand-in service with the given newest version (none for null), runs the main
-        /// form's manual update check against it and returns the message it shows.
+        /// Starts the stand-in service with the given newest version (none for null), has the main
+        /// form start an update check through the given handler and waits for its end.
         /// </summary>
-        private static MessageBoxAnswer CheckForUpdatesAgainst(string latestVersion)
+        private static CheckResult RunCheck(string latestVersion, string handler)
         {
             TestApp.RegisterServices();
+            var result = new CheckResult();
             var address = Settings.Default.Polenter_Support_UpdateProviderService;
-            var mainRibbon = SharedState.GetMainRibbon();
-            var tasks = SharedState.TasksXtraUserControl;
-            var calendar = SharedState.CalendarXtraUserControl;
-            var notepad = SharedState.NotepadXtraUserControl;
             var port = FreePort();
             using (var service = latestVersion == null ? null : UpdateServiceProcess.Start(port, latestVersion))
-            using (var form = new DesktopReminderMainRibbonForm())
+            using (var main = new MainFormUnderTest())
             using (var box = new MessageBoxAnswer(DialogResult.No))
             {
+                var form = main.Form;
+                var checker = Polenter.Services.AppServices.Instance.GetService<UpdateChecking.UpdateChecker>();
+                EventHandler completed = (s, e) => result.Completed = true;
+                // WireEvents joins the end of a check to the form's handler.
+                main.Join(checker, "CheckCompleted", "CheckForUpdates");
+                checker.CheckCompleted += completed;
                 try
                 {
                     Settings.Default.Polenter_Support_UpdateProviderService = "http://127.0.0.1:" + port + "/UpdateProviderService.asmx";
-                    Polenter.Services.AppServices.Instance.InjectServices(form);
-                    var checker = AppServicesGet<UpdateChecking.UpdateChecker>();
-                    // WireEvents joins the check's end to the form's handler this way.
-                    var handler = (EventHandler) Delegate.CreateDelegate(typeof(EventHandler), form,
-                        typeof(DesktopReminderMainRibbonForm).GetMethod("CheckForUpdates", BindingFlags.Instance | BindingFlags.NonPublic));
-                    checker.CheckCompleted += handler;
-                    try
-                    {
-                        Invoke(form, "ToggleSchedulerClick", null, null);
-                        WaitFor(() => box.Answered && !checker.GetIsChecking(), 20000);
-                    }
-                    finally
-                    {
-                        checker.CheckCompleted -= handler;
-                    }
+                    Invoke(form, handler, handler == "ToggleSchedulerClick" ? new object[] { null, null } : new object[0]);
+                    WaitFor(() => result.Completed || !checker.GetIsChecking(), 20000);
+                    var download = OptionsTests.Field<DevExpress.XtraBars.BarItem>(form, "importButton");
+                    result.DownloadItemShown = download.Visibility == DevExpress.XtraBars.BarItemVisibility.Always;
+                    result.DownloadTooltip = download.SuperTip != null;
                 }
                 finally
                 {
+                    checker.CheckCompleted -= completed;
                     Settings.Default.Polenter_Support_UpdateProviderService = address;
-                    SharedState.SetMainRibbon(mainRibbon);
-                    SharedState.TasksXtraUserControl = tasks;
-                    SharedState.CalendarXtraUserControl = calendar;
-                    SharedState.NotepadXtraUserControl = notepad;
                 }
-                Assert.True(box.Answered, "no message was shown");
-                return box;
+                result.Box = box;
+                return result;
             }
-        }
-
-        private static T AppServicesGet<T>() where T : class
-        {
-            return Polenter.Services.AppServices.Instance.GetService<T>();
         }
 
         private static void Invoke(object target, string method, params object[] args)
@@ -209,6 +241,47 @@ namespace Reminder.Tests
             var port = ((IPEndPoint) listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+    }
+
+    /// <summary>
+    /// A main form, built and given its services as OnLoad does, without loading a database;
+    /// Dispose puts back the shared state its constructor sets and the event handlers joined.
+    /// </summary>
+    internal sealed class MainFormUnderTest : IDisposable
+    {
+        private readonly DesktopReminderMainRibbonForm mainRibbon = SharedState.GetMainRibbon();
+        private readonly Polenter.DesktopReminder.Design.TaskList.TasksXtraUserControl tasks = SharedState.TasksXtraUserControl;
+        private readonly Polenter.DesktopReminder.Design.Calendar.CalendarXtraUserControl calendar = SharedState.CalendarXtraUserControl;
+        private readonly Polenter.DesktopReminder.Design.Notepad.NotepadXtraUserControl notepad = SharedState.NotepadXtraUserControl;
+        private readonly System.Collections.Generic.List<Action> unjoin = new System.Collections.Generic.List<Action>();
+        public readonly DesktopReminderMainRibbonForm Form;
+
+        public MainFormUnderTest()
+        {
+            TestApp.RegisterServices();
+            Form = new DesktopReminderMainRibbonForm();
+            Polenter.Services.AppServices.Instance.InjectServices(Form);
+        }
+
+        /// <summary>Subscribes the form's private handler to an event, as WireEvents does.</summary>
+        public void Join(object source, string eventName, string handlerName)
+        {
+            var info = source.GetType().GetEvent(eventName);
+            var handler = Delegate.CreateDelegate(info.EventHandlerType, Form,
+                typeof(DesktopReminderMainRibbonForm).GetMethod(handlerName, BindingFlags.Instance | BindingFlags.NonPublic));
+            info.AddEventHandler(source, handler);
+            unjoin.Add(() => info.RemoveEventHandler(source, handler));
+        }
+
+        public void Dispose()
+        {
+            foreach (var remove in unjoin) remove();
+            Form.Dispose();
+            SharedState.SetMainRibbon(mainRibbon);
+            SharedState.TasksXtraUserControl = tasks;
+            SharedState.CalendarXtraUserControl = calendar;
+            SharedState.NotepadXtraUserControl = notepad;
         }
     }
 
