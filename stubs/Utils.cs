@@ -245,7 +245,7 @@ namespace DevExpress.Skins {
   internal const string DefaultSkinName = "DevExpress Style";
   static readonly SkinManager defaultManager = new SkinManager();
   readonly SkinContainerCollection skins = new SkinContainerCollection();
-  SkinManager() { foreach (var n in new[] { DefaultSkinName, "DevExpress Dark Style", "Default", "High Contrast" }) skins.Add(n); }
+  SkinManager() { foreach (var n in new[] { DefaultSkinName, "DevExpress Dark Style", "Default", "High Contrast", "DevExpress Dark Skin", "DXDev DevInForce", "Lime Trial", "LondonTextDarkSideSkin", "Money Twins" }) skins.Add(n); }
   public static SkinManager Default { get { return defaultManager; } }
   public SkinContainerCollection Skins { get { return skins; } }
  }

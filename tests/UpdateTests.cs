@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using dl;
 using Licensing4;
+using Polenter.DesktopReminder.Design.About;
 using Polenter.DesktopReminder.Design.Licensing;
 using App.Utilities;
 using Polenter.DesktopReminder;
@@ -97,6 +98,27 @@ namespace Reminder.Tests
                 Assert.Equal(newer, Settings.Default.UpdateVersion);
                 Assert.Equal(today, Settings.Default.UpdateLastCheck);
                 Assert.True(due.DownloadTooltip);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionAndCopyrightFromAppUtilities()
+        {
+            using (var main = new MainFormUnderTest())
+            {
+                string text = null;
+                using (var answer = new DialogAnswer<AboutForm>(form =>
+                    {
+                        text = string.Join("\n", form.Controls.OfType<Label>().Select(l => l.Text));
+                        form.Close();
+                    }))
+                {
+                    Invoke(main.Form, "ShowAboutClick", null, null);
+                    Assert.True(answer.Answered);
+                }
+
+                Assert.Contains(AppUtilities.GetAppVersion(), text);
+                Assert.Contains(AppUtilities.GetCopyrightText(), text);
             }
         }
 
