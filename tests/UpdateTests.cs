@@ -26,79 +26,91 @@ namespace Reminder.Tests
         [Fact]
         public void ManualCheckAgainstTheServiceReportsANewerVersionAndOffersTheDownload()
         {
-            using (new SettingsSnapshot())
+            ProgramDomain.Run(() =>
             {
-                var newer = NewerVersion();
+                using (new SettingsSnapshot())
+                {
+                    var newer = NewerVersion();
 
-                var check = RunCheck(newer, "ToggleSchedulerClick");
+                    var check = RunCheck(newer, "ToggleSchedulerClick");
 
-                Assert.Equal(Resources.Captions_UpdateInfo, check.Box.Caption);
-                Assert.Contains(Resources.NewProgramVersionIsAvailable, check.Box.Text);
-                Assert.Contains(Resources.Question_StartUpdateNow, check.Box.Text);
-                Assert.Equal(newer, Settings.Default.UpdateVersion);
-                Assert.StartsWith("http://127.0.0.1:", Settings.Default.UpdateUrl);
-                Assert.True(check.DownloadItemShown);
-                Assert.True(check.DownloadTooltip);
-            }
+                    Assert.Equal(Resources.Captions_UpdateInfo, check.Box.Caption);
+                    Assert.Contains(Resources.NewProgramVersionIsAvailable, check.Box.Text);
+                    Assert.Contains(Resources.Question_StartUpdateNow, check.Box.Text);
+                    Assert.Equal(newer, Settings.Default.UpdateVersion);
+                    Assert.StartsWith("http://127.0.0.1:", Settings.Default.UpdateUrl);
+                    Assert.True(check.DownloadItemShown);
+                    Assert.True(check.DownloadTooltip);
+                }
+            });
         }
 
         [Fact]
         public void ManualCheckAgainstTheServiceWithTheSameVersionSaysThisIsTheLatest()
         {
-            using (new SettingsSnapshot())
+            ProgramDomain.Run(() =>
             {
-                var check = RunCheck(AppUtilities.GetAppVersion(), "ToggleSchedulerClick");
+                using (new SettingsSnapshot())
+                {
+                    var check = RunCheck(AppUtilities.GetAppVersion(), "ToggleSchedulerClick");
 
-                Assert.Contains(Resources.ThisIsTheLatestProgramVersion, check.Box.Text);
-                Assert.DoesNotContain(Resources.NewProgramVersionIsAvailable, check.Box.Text);
-                Assert.Equal(AppUtilities.GetAppVersion(), Settings.Default.UpdateVersion);
-                Assert.False(check.DownloadItemShown);
-                Assert.False(check.DownloadTooltip);
-            }
+                    Assert.Contains(Resources.ThisIsTheLatestProgramVersion, check.Box.Text);
+                    Assert.DoesNotContain(Resources.NewProgramVersionIsAvailable, check.Box.Text);
+                    Assert.Equal(AppUtilities.GetAppVersion(), Settings.Default.UpdateVersion);
+                    Assert.False(check.DownloadItemShown);
+                    Assert.False(check.DownloadTooltip);
+                }
+            });
         }
 
         [Fact]
         public void ManualCheckWithNoServiceShowsTheErrorAndKeepsTheLastCheckDate()
         {
-            using (new SettingsSnapshot())
+            ProgramDomain.Run(() =>
             {
-                var lastCheck = new DateTime(2001, 2, 3);
-                Settings.Default.UpdateLastCheck = lastCheck;
+                using (new SettingsSnapshot())
+                {
+                    var lastCheck = new DateTime(2001, 2, 3);
+                    Settings.Default.UpdateLastCheck = lastCheck;
 
-                var check = RunCheck(null, "ToggleSchedulerClick");
+                    var check = RunCheck(null, "ToggleSchedulerClick");
 
-                Assert.Equal(Resources.Captions_UpdateError, check.Box.Caption);
-                Assert.Equal(lastCheck, Settings.Default.UpdateLastCheck);
-            }
+                    Assert.Equal(Resources.Captions_UpdateError, check.Box.Caption);
+                    Assert.Equal(lastCheck, Settings.Default.UpdateLastCheck);
+                }
+            });
         }
 
         [Fact]
         public void WeeklyCheckAtStartRunsOnlyWhenEnabledAndDueAndStoresTheVersionWithoutAMessage()
         {
-            using (new SettingsSnapshot())
+            ProgramDomain.Run(() =>
             {
-                TestApp.RegisterServices();
-                var today = Polenter.Services.AppServices.Instance.GetService<DateProviders.IDateSource>().GetCurrentTime().Date;
-                var newer = NewerVersion();
-                Settings.Default.UpdateVersion = string.Empty;
-                Settings.Default.UpdateLastCheck = today.AddDays(-6);
-                Settings.Default.AutoCheckForUpdates = true;
+                using (new SettingsSnapshot())
+                {
+                    TestApp.RegisterServices();
+                    var today = Polenter.Services.AppServices.Instance.GetService<DateProviders.IDateSource>().GetCurrentTime().Date;
+                    var newer = NewerVersion();
+                    Settings.Default.UpdateVersion = string.Empty;
+                    Settings.Default.UpdateLastCheck = today.AddDays(-6);
+                    Settings.Default.AutoCheckForUpdates = true;
 
-                var notDue = RunCheck(newer, "CheckForUpdatesIfDue");
-                Settings.Default.UpdateLastCheck = today.AddDays(-8);
-                Settings.Default.AutoCheckForUpdates = false;
-                var disabled = RunCheck(newer, "CheckForUpdatesIfDue");
-                Settings.Default.AutoCheckForUpdates = true;
-                var due = RunCheck(newer, "CheckForUpdatesIfDue");
+                    var notDue = RunCheck(newer, "CheckForUpdatesIfDue");
+                    Settings.Default.UpdateLastCheck = today.AddDays(-8);
+                    Settings.Default.AutoCheckForUpdates = false;
+                    var disabled = RunCheck(newer, "CheckForUpdatesIfDue");
+                    Settings.Default.AutoCheckForUpdates = true;
+                    var due = RunCheck(newer, "CheckForUpdatesIfDue");
 
-                Assert.False(notDue.Completed);
-                Assert.False(disabled.Completed);
-                Assert.True(due.Completed);
-                Assert.False(due.Box.Answered);
-                Assert.Equal(newer, Settings.Default.UpdateVersion);
-                Assert.Equal(today, Settings.Default.UpdateLastCheck);
-                Assert.True(due.DownloadTooltip);
-            }
+                    Assert.False(notDue.Completed);
+                    Assert.False(disabled.Completed);
+                    Assert.True(due.Completed);
+                    Assert.False(due.Box.Answered);
+                    Assert.Equal(newer, Settings.Default.UpdateVersion);
+                    Assert.Equal(today, Settings.Default.UpdateLastCheck);
+                    Assert.True(due.DownloadTooltip);
+                }
+            });
         }
 
         [Fact]
@@ -263,6 +275,42 @@ namespace Reminder.Tests
             var port = ((IPEndPoint) listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+    }
+
+    /// <summary>
+    /// Runs a test body in an application domain of its own with no entry assembly, so that
+    /// Application.ProductVersion (AppUtilities.GetAppVersion) is the program's version, as when
+    /// Reminder.exe runs, rather than the test runner's. The domain is made once and kept.
+    /// </summary>
+    internal static class ProgramDomain
+    {
+        private static AppDomain domain;
+
+        [Serializable]
+        private sealed class Guarded
+        {
+            public CrossAppDomainDelegate Body;
+
+            public void Run()
+            {
+                try { Body(); }
+                catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.ToString()); }
+            }
+        }
+
+        public static void Run(CrossAppDomainDelegate body)
+        {
+            if (domain == null)
+            {
+                var folder = Path.GetDirectoryName(typeof(ProgramDomain).Assembly.Location);
+                var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = typeof(ProgramDomain).Assembly.Location + ".config" };
+                domain = AppDomain.CreateDomain("program", null, setup);
+            }
+            domain.SetData("error", null);
+            domain.DoCallBack(new Guarded { Body = body }.Run);
+            var error = (string) domain.GetData("error");
+            if (error != null) throw new Xunit.Sdk.XunitException(error);
         }
     }
 

@@ -112,11 +112,11 @@ namespace Autostart
         }
 
         /// <summary>
-        /// Gets the location of the program's executable (this assembly).
+        /// Gets the location of the entry assembly.
         /// </summary>
         private string GetEntryPath()
         {
-            return Assembly.GetExecutingAssembly().Location;
+            return Assembly.GetEntryAssembly().Location;
         }
 
         /// <summary>
