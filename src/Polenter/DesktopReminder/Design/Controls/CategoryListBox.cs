@@ -12,6 +12,12 @@ namespace Polenter.DesktopReminder.Design.Controls
     {
         private readonly ImageListCache _imageListCache;
 
+        public CategoryListBox()
+        {
+            _imageListCache = new ImageListCache();
+            ImageList = _imageListCache.GetImageList();
+        }
+
         public int SelectedCategoryId
         {
             get
