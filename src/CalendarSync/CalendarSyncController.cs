@@ -67,6 +67,7 @@ namespace CalendarSync
                     _taskCommandHandler.TasksUpdated -= OnTasksUpdated;
                     _taskCommandHandler.CategoriesDeleted -= OnCategoriesDeleted;
                     _taskCommandHandler.CategoriesUpdated -= OnCategoriesUpdated;
+                    _taskCommandHandler.CategoriesAdded -= OnCategoriesUpdated;
                 }
 
                 _taskCommandHandler = value;
@@ -78,6 +79,9 @@ namespace CalendarSync
                     _taskCommandHandler.TasksUpdated += OnTasksUpdated;
                     _taskCommandHandler.CategoriesDeleted += OnCategoriesDeleted;
                     _taskCommandHandler.CategoriesUpdated += OnCategoriesUpdated;
+                    // A deleted category is reported through CategoriesAdded; the labels are
+                    // rebuilt from the repository as for an edit.
+                    _taskCommandHandler.CategoriesAdded += OnCategoriesUpdated;
                 }
             }
         }

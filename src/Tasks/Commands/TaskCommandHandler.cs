@@ -1096,14 +1096,16 @@ namespace Tasks.Commands
             }
 
             // This lookup runs before Refresh, so it reads the repository's category list from
-            // before the deletion.
+            // before the deletion. The event is raised after Refresh, so listeners that rebuild
+            // from the repository no longer see the category.
             var deletedCategory = Repository.GetCategories().FirstOrDefault(c => c.Id == categoryId);
+
+            Repository.Refresh();
+
             if (deletedCategory != null)
             {
                 OnCategoriesAdded(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
             }
-
-            Repository.Refresh();
 
             var movedTasks = Repository.Tasks.Where(t => taskIds.Any(id => t.Id == id)).ToArray();
             OnTasksDeleted(new TasksEventArgs(movedTasks));
@@ -1131,18 +1133,20 @@ namespace Tasks.Commands
                 return;
             }
 
-            // As with the move path, the category list is read before Refresh.
+            // As with the move path, the category list is read before Refresh and the event is
+            // raised after it.
             var deletedCategory = Repository.GetCategories().FirstOrDefault(c => c.Id == categoryId);
-            if (deletedCategory != null)
-            {
-                OnCategoriesAdded(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
-            }
 
             // Tasks are matched before Refresh, while the repository list still holds the deleted
             // ones.
             var removedTasks = Repository.Tasks.Where(t => taskIds.Any(id => t.Id == id)).ToArray();
             OnTasksUpdated(new TasksEventArgs(removedTasks));
             Repository.Refresh();
+
+            if (deletedCategory != null)
+            {
+                OnCategoriesAdded(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
+            }
         }
 
         #endregion
