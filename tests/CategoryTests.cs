@@ -3,9 +3,14 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using CalendarSync;
 using DevExpress.XtraEditors;
+using Polenter.DesktopReminder.Design.Calendar;
 using Polenter.DesktopReminder.Design.Categories;
+using Polenter.DesktopReminder.Design.Controls;
+using Polenter.DesktopReminder.Model;
 using Polenter.Services;
+using Synchronization2;
 using Tasks.Commands;
 using Xunit;
 
@@ -18,63 +23,175 @@ namespace Reminder.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
+        private static TaskCommandHandler Handler()
+        {
+            return AppServices.Instance.GetService<TaskCommandHandler>();
+        }
+
+        private static DialogAnswer<CategoryEditXtraForm> EditAnswer(string name, Color color)
+        {
+            return new DialogAnswer<CategoryEditXtraForm>(f =>
+            {
+                Field<TextEdit>(f, "nameEdit").Text = name;
+                Field<SimpleButton>(f, "colorButton").BackColor = color;
+                Field<SimpleButton>(f, "okButton").PerformClick();
+            });
+        }
+
+        private static Category Create(string name, Color color)
+        {
+            using (EditAnswer(name, color))
+            {
+                return Handler().CreateCategory();
+            }
+        }
+
+        private static int[] CalendarLabelCategoryIds()
+        {
+            var storage = AppServices.Instance.GetService<CalendarSyncController>().Storage();
+            return storage.Appointments.Labels.Cast<CustomAppointmentLabel>().Select(l => l.CategoryId).ToArray();
+        }
+
+        private static string[] SeedTasksWithLabels(SyncManager sync, params int[] labelIds)
+        {
+            return labelIds.Select(id => TaskCommandTests.Seed(sync, t => t.LabelId = id).Id).ToArray();
+        }
+
         [Fact]
-        public void CreateCategoryStoresTheNameAndColourUnderTheNextId()
+        public void CreatingACategoryStoresItsNameAndColourUnderTheNextIdAndGivesTheCalendarALabel()
         {
             var sync = TestApp.OpenNewDatabase();
-            var handler = AppServices.Instance.GetService<TaskCommandHandler>();
             int highest = sync.GetCategories().Max(c => c.Id);
 
-            Polenter.DesktopReminder.Model.Category created;
-            using (new DialogAnswer<CategoryEditXtraForm>(f =>
-            {
-                Field<TextEdit>(f, "nameEdit").Text = "Garden";
-                Field<SimpleButton>(f, "colorButton").BackColor = Color.Green;
-                Field<SimpleButton>(f, "okButton").PerformClick();
-            }))
-            {
-                created = handler.CreateCategory();
-            }
+            var created = Create("Garden", Color.Green);
 
-            Assert.NotNull(created);
-            Assert.Equal(highest + 1, created.Id);
-            Assert.Equal("Garden", created.DisplayName);
-            Assert.Equal(Color.Green.ToArgb(), created.Color);
+            var stored = sync.GetCategories().Single(c => c.Id == created.Id);
+            Assert.Equal(highest + 1, stored.Id);
+            Assert.Equal("Garden", stored.DisplayName);
+            Assert.Equal(Color.Green.ToArgb(), stored.Color);
+            Assert.Contains(stored.Id, CalendarLabelCategoryIds());
         }
-    
+
         [Fact]
-        public void Explore()
+        public void CancellingTheNewCategoryDialogStoresNothing()
         {
             var sync = TestApp.OpenNewDatabase();
-            var handler = AppServices.Instance.GetService<TaskCommandHandler>();
+            int count = sync.GetCategories().Count;
+
+            Category created;
             using (new DialogAnswer<CategoryEditXtraForm>(f =>
             {
-                Field<TextEdit>(f, "nameEdit").Text = "Renamed";
-                Field<SimpleButton>(f, "colorButton").BackColor = Color.Red;
-                Field<SimpleButton>(f, "okButton").PerformClick();
+                Field<TextEdit>(f, "nameEdit").Text = "Never";
+                Field<SimpleButton>(f, "cancelButton").PerformClick();
             }))
             {
-                Assert.True(handler.EditCategory(2));
+                created = Handler().CreateCategory();
             }
-            var c = sync.GetCategories().First(x => x.Id == 2);
-            Assert.Equal("Renamed", c.DisplayName);
-            Assert.Equal(Color.Red.ToArgb(), c.Color);
-            int highest = sync.GetCategories().Max(x => x.Id);
-            using (var a = new MessageBoxAnswer(DialogResult.Yes))
+
+            Assert.Null(created);
+            Assert.Equal(count, sync.GetCategories().Count);
+        }
+
+        [Fact]
+        public void EditingACategoryRenamesAndRecoloursIt()
+        {
+            var sync = TestApp.OpenNewDatabase();
+
+            using (EditAnswer("Renamed", Color.Red))
             {
-                Assert.True(handler.DeleteCategory(highest));
-                Assert.True(a.Answered);
+                Assert.True(Handler().EditCategory(2));
             }
-            Assert.DoesNotContain(sync.GetCategories(), x => x.Id == highest);
-            Polenter.DesktopReminder.Model.Category created;
-            using (new DialogAnswer<CategoryEditXtraForm>(f => Field<SimpleButton>(f, "okButton").PerformClick()))
+
+            var stored = sync.GetCategories().Single(c => c.Id == 2);
+            Assert.Equal("Renamed", stored.DisplayName);
+            Assert.Equal(Color.Red.ToArgb(), stored.Color);
+        }
+
+        [Fact]
+        public void DeletingWithMoveMovesTheTasksToTheChosenCategory()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            var ids = SeedTasksWithLabels(sync, 3, 3, 4);
+
+            using (new DialogAnswer<DeleteCategoryConfirmationXtraForm>(f =>
             {
-                created = handler.CreateCategory();
+                Field<CategoryComboBoxEdit>(f, "categoryComboBoxEdit").SelectedCategoryId = 5;
+                Field<SimpleButton>(f, "changeButton").PerformClick();
+            }))
+            {
+                Assert.True(Handler().DeleteCategory(3));
             }
-            Assert.Equal(highest + 1, created.Id);
+
+            Assert.Equal(new[] { 5, 5, 4 }, ids.Select(id => sync.Tasks.Single(t => t.Id == id).LabelId).ToArray());
+            Assert.DoesNotContain(sync.GetCategories(), c => c.Id == 3);
+            Assert.DoesNotContain(3, CalendarLabelCategoryIds());
+        }
+
+        [Fact]
+        public void DeletingWithDeleteDeletesTheCategorysTasks()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            var ids = SeedTasksWithLabels(sync, 4, 4, 6);
+
+            using (new DialogAnswer<DeleteCategoryConfirmationXtraForm>(f => Field<SimpleButton>(f, "deleteButton").PerformClick()))
+            {
+                Assert.True(Handler().DeleteCategory(4));
+            }
+
+            Assert.Equal(new[] { ids[2] }, sync.Tasks.Select(t => t.Id).ToArray());
+            Assert.DoesNotContain(sync.GetCategories(), c => c.Id == 4);
+        }
+
+        [Fact]
+        public void CancellingTheDeleteConfirmationKeepsCategoryAndTasks()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            var ids = SeedTasksWithLabels(sync, 4);
+
+            using (new DialogAnswer<DeleteCategoryConfirmationXtraForm>(f => Field<SimpleButton>(f, "cancelButton").PerformClick()))
+            {
+                Assert.False(Handler().DeleteCategory(4));
+            }
+
+            Assert.Contains(sync.GetCategories(), c => c.Id == 4);
+            Assert.Equal(4, sync.Tasks.Single(t => t.Id == ids[0]).LabelId);
+        }
+
+        [Fact]
+        public void ACategoryCreatedAfterDeletingTheHighestGetsAFreshId()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            var doomed = Create("Short-lived", Color.Blue);
+            using (var answer = new MessageBoxAnswer(DialogResult.Yes))
+            {
+                Assert.True(Handler().DeleteCategory(doomed.Id));
+                Assert.True(answer.Answered);
+            }
+
+            var created = Create("Next", Color.Gray);
+
+            Assert.DoesNotContain(sync.GetCategories(), c => c.Id == doomed.Id);
+            Assert.Equal(doomed.Id + 1, created.Id);
+        }
+
+        [Fact]
+        public void DeletingAnEmptyCategoryAnsweredNoKeepsIt()
+        {
+            var sync = TestApp.OpenNewDatabase();
+
+            using (var answer = new MessageBoxAnswer(DialogResult.No))
+            {
+                Assert.False(Handler().DeleteCategory(7));
+                Assert.True(answer.Answered);
+            }
+
+            Assert.Contains(sync.GetCategories(), c => c.Id == 7);
         }
     }
 
+    /// <summary>
+    /// Answers the next message box (XtraMessageBox shows a MessageBox) while the code waits in it.
+    /// </summary>
     internal sealed class MessageBoxAnswer : IDisposable
     {
         private readonly Timer timer = new Timer { Interval = 50 };

@@ -4,6 +4,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using Polenter.DesktopReminder.Design.Controls;
 using Polenter.DesktopReminder.Design.Editing;
 using Polenter.DesktopReminder.Model;
 using Polenter.Services;
@@ -22,21 +24,231 @@ namespace Reminder.Tests
         }
 
         /// <summary>
-        /// Stores a task as the program does and reloads the database, so the calendar builds its
-        /// appointment (and recurrence) as it does for tasks read from the file.
+        /// Opens a new database; the notepad is handed to the editor and to mark-done through
+        /// SharedState, as the main form does.
         /// </summary>
-        private static Task Seed(SyncManager sync, Action<Task> setup)
+        private static TaskCommandHandler OpenHandler(out SyncManager sync)
+        {
+            sync = TestApp.OpenNewDatabase();
+            if (ae.SharedState.NotepadXtraUserControl == null)
+            {
+                ae.SharedState.NotepadXtraUserControl = new Polenter.DesktopReminder.Design.Notepad.NotepadXtraUserControl();
+            }
+            return AppServices.Instance.GetService<TaskCommandHandler>();
+        }
+
+        /// <summary>
+        /// Stores a task and reloads the database as the program does, so the calendar builds its
+        /// appointment (with the recurrence) as for tasks read from the file.
+        /// </summary>
+        internal static Task Seed(SyncManager sync, Action<Task> setup)
         {
             string id;
             using (var unitOfWork = new UnitOfWork(sync.GetDataLayer(), new IDisposable[0]))
             {
-                var task = new Task(unitOfWork) { Text = "Seeded" };
+                var task = new Task(unitOfWork) { Text = "Seeded", StartTime = new DateTime(2030, 1, 7, 10, 0, 0), IsTimeOfDayDefined = true };
                 setup(task);
                 sync.SaveUnitOfWork(unitOfWork);
                 id = task.Id;
             }
             sync.Synchronize(true);
             return sync.Tasks.First(t => t.Id == id);
+        }
+
+        private static Task Stored(SyncManager sync, string id)
+        {
+            return sync.Tasks.SingleOrDefault(t => t.Id == id);
+        }
+
+        private static DialogAnswer<TaskEditXtraForm> EditorAnswer(Action<TaskEditXtraForm> edit)
+        {
+            return new DialogAnswer<TaskEditXtraForm>(f =>
+            {
+                edit(f);
+                Field<SimpleButton>(f, "closeButton").PerformClick();
+            });
+        }
+
+        private static void PressButton(HyperLinkEdit editor, int index)
+        {
+            var args = new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(editor.Properties.Buttons[index]);
+            typeof(HyperLinkEdit).GetMethod("OnClickButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { args });
+        }
+
+        [Fact]
+        public void AddingATaskSavesWhatTheEditorHolds()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+
+            Task created;
+            using (EditorAnswer(f => Field<MemoEdit>(f, "notesMemo").Text = "Buy milk"))
+            {
+                created = handler.AddTaskAt(new DateTime(2030, 5, 6), null);
+            }
+
+            var stored = Stored(sync, created.Id);
+            Assert.Equal("Buy milk", stored.Text);
+            Assert.Equal(new DateTime(2030, 5, 6), stored.StartTime);
+            Assert.False(stored.IsTimeOfDayDefined);
+            Assert.NotNull(stored.Appointment);
+        }
+
+        [Fact]
+        public void CancellingTheEditorOfANewTaskStoresNothing()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+
+            Task created;
+            using (var closeAnyway = new MessageBoxAnswer(DialogResult.Yes))
+            using (new DialogAnswer<TaskEditXtraForm>(f =>
+            {
+                Field<MemoEdit>(f, "notesMemo").Text = "Never saved";
+                f.DialogResult = DialogResult.Cancel;
+            }))
+            {
+                created = handler.AddTaskAt(new DateTime(2030, 5, 6), null);
+                Assert.True(closeAnyway.Answered);
+            }
+
+            Assert.Null(created);
+            Assert.Empty(sync.Tasks);
+        }
+
+        [Fact]
+        public void AddingLikeASelectedTaskCopiesItsValues()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var template = Seed(sync, t => { t.LabelId = 4; t.UrgencyCount = 3; });
+
+            Task copy;
+            using (EditorAnswer(f => { }))
+            {
+                copy = handler.AddTaskAt(new DateTime(2030, 5, 6), template);
+            }
+
+            Assert.NotEqual(template.Id, copy.Id);
+            Assert.Equal(2, sync.Tasks.Count);
+            Assert.Equal(new[] { "Seeded", "4", "3", template.StartTime.ToString() },
+                new[] { copy.Text, copy.LabelId.ToString(), copy.UrgencyCount.ToString(), copy.StartTime.ToString() });
+        }
+
+        [Fact]
+        public void EditingSetsTextDateTimeAlarmUrgencyAndCategory()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t => { t.StartTime = new DateTime(2030, 1, 1); t.IsTimeOfDayDefined = false; });
+
+            using (EditorAnswer(f =>
+            {
+                Field<MemoEdit>(f, "notesMemo").Text = "Dentist";
+                Field<DateEdit>(f, "startDateEdit").DateTime = new DateTime(2030, 6, 10);
+                Field<SimpleButton>(f, "setTimeOfDayButton").PerformClick();
+                // alarmTimeEdit holds the start's time of day and startTimeEdit the alarm's.
+                Field<TimeEdit>(f, "alarmTimeEdit").Time = new DateTime(2030, 6, 10, 14, 30, 0);
+                Field<TimeEdit>(f, "startTimeEdit").Time = new DateTime(2030, 6, 10, 14, 0, 0);
+                Field<CategoryComboBoxEdit>(f, "categoryComboBox").SelectedCategoryId = 2;
+                var urgency = Field<HyperLinkEdit>(f, "urgencyLink");
+                PressButton(urgency, 2);
+                PressButton(urgency, 2);
+            }))
+            {
+                Assert.True(handler.OpenTaskById(task.Id));
+            }
+
+            var stored = Stored(sync, task.Id);
+            Assert.Equal("Dentist", stored.Text);
+            Assert.Equal(new DateTime(2030, 6, 10, 14, 30, 0), stored.StartTime);
+            Assert.True(stored.IsTimeOfDayDefined);
+            Assert.Equal(new DateTime(2030, 6, 10, 14, 0, 0), stored.AlarmTime);
+            Assert.Equal(2, stored.LabelId);
+            Assert.Equal(new object[] { 2, TimeUnit.Week }, new object[] { stored.UrgencyCount, stored.UrgencyUnit });
+        }
+
+        [Fact]
+        public void MarkingAOneTimeTaskDoneDeletesIt()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t => { });
+
+            Assert.True(handler.DeleteTask(task));
+
+            Assert.Null(Stored(sync, task.Id));
+        }
+
+        [Fact]
+        public void MarkingAWeeklyTaskDoneMovesItAndItsAlarmToTheNextWeek()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t =>
+            {
+                t.AlarmTime = new DateTime(2030, 1, 7, 9, 45, 0);
+                t.IsRepeated = true;
+                t.RepeatInterval = TimeUnit.Week;
+            });
+
+            Assert.True(handler.DeleteTask(task));
+
+            var stored = Stored(sync, task.Id);
+            Assert.Equal(new DateTime(2030, 1, 14, 10, 0, 0), stored.StartTime);
+            Assert.Equal(new DateTime(2030, 1, 14, 9, 45, 0), stored.AlarmTime);
+        }
+
+        [Fact]
+        public void DeletingSeveralTasksAfterYesRemovesExactlyThem()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var first = Seed(sync, t => { });
+            var second = Seed(sync, t => { });
+            var kept = Seed(sync, t => { });
+
+            using (new MessageBoxAnswer(DialogResult.Yes))
+            {
+                handler.DeleteTasks(new[] { first, second });
+            }
+
+            Assert.Equal(new[] { kept.Id }, sync.Tasks.Select(t => t.Id).ToArray());
+        }
+
+        [Fact]
+        public void DeletingTasksAnsweredNoKeepsThem()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t => { });
+
+            using (var answer = new MessageBoxAnswer(DialogResult.No))
+            {
+                handler.DeleteTasks(new[] { task });
+                Assert.True(answer.Answered);
+            }
+
+            Assert.NotNull(Stored(sync, task.Id));
+        }
+
+        [Fact]
+        public void CategoryAndNoteMenusSetTheSelectedTasksLabelAndNote()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var tasks = new[] { Seed(sync, t => { }), Seed(sync, t => { }) };
+            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer(), new IDisposable[0]))
+            {
+                new Note(unitOfWork) { Title = "Shopping" };
+                sync.SaveUnitOfWork(unitOfWork);
+            }
+            sync.Synchronize(true);
+
+            Assert.True(handler.SetTasksLabel(tasks, 5));
+            Assert.True(handler.SetTasksNote(tasks, sync.GetNotes().Cast<Note>().Single().Id));
+
+            Assert.All(sync.Tasks, t => Assert.Equal(new object[] { 5, "Shopping" }, new object[] { t.LabelId, t.NoteTitle }));
         }
 
         // 2030-01-07 is a Monday.
@@ -52,7 +264,6 @@ namespace Reminder.Tests
             var task = Seed(sync, t =>
             {
                 t.StartTime = DateTime.Parse(start);
-                t.IsTimeOfDayDefined = true;
                 t.IsRepeated = true;
                 t.RepeatInterval = unit;
                 t.RepeatFrequency = frequency;
@@ -60,6 +271,15 @@ namespace Reminder.Tests
             });
 
             Assert.Equal(DateTime.Parse(expected), TaskScheduleHelpers.FindNextOccurrence(task, task.StartTime));
+        }
+
+        [Fact]
+        public void NextOccurrenceOfAOneTimeTaskIsNone()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            var task = Seed(sync, t => { });
+
+            Assert.Equal(DateTime.MinValue, TaskScheduleHelpers.FindNextOccurrence(task, task.StartTime));
         }
     }
 }
