@@ -73,6 +73,30 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void TheBrowsersNewButtonListsAndSelectsTheCreatedCategory()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            string listed = null;
+
+            using (new DialogAnswer<CategoryBrowserXtraForm>(browser =>
+            {
+                using (EditAnswer("Garden", Color.Green))
+                {
+                    Field<SimpleButton>(browser, "newButton").PerformClick();
+                }
+                var list = Field<CategoryListBox>(browser, "categoryListBox");
+                listed = list.SelectedCategory.DisplayName + "/" + list.Items.Count;
+                Field<SimpleButton>(browser, "closeButton").PerformClick();
+            }))
+            using (var browser = new CategoryBrowserXtraForm())
+            {
+                browser.ShowDialog();
+            }
+
+            Assert.Equal("Garden/" + sync.GetCategories().Count, listed);
+        }
+
+        [Fact]
         public void CancellingTheNewCategoryDialogStoresNothing()
         {
             var sync = TestApp.OpenNewDatabase();
