@@ -69,10 +69,10 @@ namespace Reminder.Tests
             });
         }
 
-        private static void PressButton(HyperLinkEdit editor, int index)
+        private static void PressButton(Control editor, EditorButton button)
         {
-            var args = new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(editor.Properties.Buttons[index]);
-            typeof(HyperLinkEdit).GetMethod("OnClickButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { args });
+            var args = new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(button);
+            editor.GetType().GetMethod("OnClickButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { args });
         }
 
         [Fact]
@@ -136,7 +136,7 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void EditingSetsTextDateTimeAlarmUrgencyAndCategory()
+        public void EditingWithThePickersSetsTextDateTimeAlarmUrgencyAndCategory()
         {
             SyncManager sync;
             var handler = OpenHandler(out sync);
@@ -145,15 +145,23 @@ namespace Reminder.Tests
             using (EditorAnswer(f =>
             {
                 Field<MemoEdit>(f, "notesMemo").Text = "Dentist";
-                Field<DateEdit>(f, "startDateEdit").DateTime = new DateTime(2030, 6, 10);
+                var date = Field<DateEdit>(f, "startDateEdit");
+                using (new DialogAnswer<CalendarForm>(c =>
+                {
+                    c.SetSelectedDate(new DateTime(2030, 6, 10));
+                    c.DialogResult = DialogResult.OK;
+                }))
+                {
+                    PressButton(date, date.Properties.Buttons[2]);
+                }
                 Field<SimpleButton>(f, "setTimeOfDayButton").PerformClick();
                 // alarmTimeEdit holds the start's time of day and startTimeEdit the alarm's.
                 Field<TimeEdit>(f, "alarmTimeEdit").Time = new DateTime(2030, 6, 10, 14, 30, 0);
                 Field<TimeEdit>(f, "startTimeEdit").Time = new DateTime(2030, 6, 10, 14, 0, 0);
                 Field<CategoryComboBoxEdit>(f, "categoryComboBox").SelectedCategoryId = 2;
                 var urgency = Field<HyperLinkEdit>(f, "urgencyLink");
-                PressButton(urgency, 2);
-                PressButton(urgency, 2);
+                PressButton(urgency, urgency.Properties.Buttons[2]);
+                PressButton(urgency, urgency.Properties.Buttons[2]);
             }))
             {
                 Assert.True(handler.OpenTaskById(task.Id));
