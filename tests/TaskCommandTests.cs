@@ -55,6 +55,17 @@ namespace Reminder.Tests
             return sync.Tasks.First(t => t.Id == id);
         }
 
+        private static Note SeedNote(SyncManager sync, string title)
+        {
+            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer(), new IDisposable[0]))
+            {
+                new Note(unitOfWork) { Title = title };
+                sync.SaveUnitOfWork(unitOfWork);
+            }
+            sync.Synchronize(true);
+            return sync.GetNotes().Cast<Note>().Single(n => n.Title == title);
+        }
+
         private static Task Stored(SyncManager sync, string id)
         {
             return sync.Tasks.SingleOrDefault(t => t.Id == id);
@@ -141,9 +152,11 @@ namespace Reminder.Tests
             SyncManager sync;
             var handler = OpenHandler(out sync);
             var task = Seed(sync, t => { t.StartTime = new DateTime(2030, 1, 1); t.IsTimeOfDayDefined = false; });
+            var note = SeedNote(sync, "Teeth");
 
             using (EditorAnswer(f =>
             {
+                Field<NoteSearchLookUpEdit>(f, "noteSearchLookUp").SelectNote(note);
                 Field<MemoEdit>(f, "notesMemo").Text = "Dentist";
                 var date = Field<DateEdit>(f, "startDateEdit");
                 using (new DialogAnswer<CalendarForm>(c =>
@@ -173,6 +186,7 @@ namespace Reminder.Tests
             Assert.True(stored.IsTimeOfDayDefined);
             Assert.Equal(new DateTime(2030, 6, 10, 14, 0, 0), stored.AlarmTime);
             Assert.Equal(2, stored.LabelId);
+            Assert.Equal("Teeth", stored.NoteTitle);
             Assert.Equal(new object[] { 2, TimeUnit.Week }, new object[] { stored.UrgencyCount, stored.UrgencyUnit });
         }
 
@@ -246,15 +260,10 @@ namespace Reminder.Tests
             SyncManager sync;
             var handler = OpenHandler(out sync);
             var tasks = new[] { Seed(sync, t => { }), Seed(sync, t => { }) };
-            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer(), new IDisposable[0]))
-            {
-                new Note(unitOfWork) { Title = "Shopping" };
-                sync.SaveUnitOfWork(unitOfWork);
-            }
-            sync.Synchronize(true);
+            var note = SeedNote(sync, "Shopping");
 
             Assert.True(handler.SetTasksLabel(tasks, 5));
-            Assert.True(handler.SetTasksNote(tasks, sync.GetNotes().Cast<Note>().Single().Id));
+            Assert.True(handler.SetTasksNote(tasks, note.Id));
 
             Assert.All(sync.Tasks, t => Assert.Equal(new object[] { 5, "Shopping" }, new object[] { t.LabelId, t.NoteTitle }));
         }
