@@ -142,12 +142,14 @@ namespace Reminder.Tests
 
             Assert.NotEqual(template.Id, copy.Id);
             Assert.Equal(2, sync.Tasks.Count);
-            Assert.Equal(new[] { "Seeded", "4", "3", template.StartTime.ToString() },
-                new[] { copy.Text, copy.LabelId.ToString(), copy.UrgencyCount.ToString(), copy.StartTime.ToString() });
+            Assert.Equal("Seeded", copy.Text);
+            Assert.Equal(4, copy.LabelId);
+            Assert.Equal(3, copy.UrgencyCount);
+            Assert.Equal(template.StartTime, copy.StartTime);
         }
 
         [Fact]
-        public void EditingWithThePickersSetsTextDateTimeAlarmUrgencyAndCategory()
+        public void EditingWithThePickersSetsTextDateTimeAlarmUrgencyCategoryAndNote()
         {
             SyncManager sync;
             var handler = OpenHandler(out sync);
@@ -187,7 +189,8 @@ namespace Reminder.Tests
             Assert.Equal(new DateTime(2030, 6, 10, 14, 0, 0), stored.AlarmTime);
             Assert.Equal(2, stored.LabelId);
             Assert.Equal("Teeth", stored.NoteTitle);
-            Assert.Equal(new object[] { 2, TimeUnit.Week }, new object[] { stored.UrgencyCount, stored.UrgencyUnit });
+            Assert.Equal(2, stored.UrgencyCount);
+            Assert.Equal(TimeUnit.Week, stored.UrgencyUnit);
         }
 
         [Fact]
@@ -265,7 +268,8 @@ namespace Reminder.Tests
             Assert.True(handler.SetTasksLabel(tasks, 5));
             Assert.True(handler.SetTasksNote(tasks, note.Id));
 
-            Assert.All(sync.Tasks, t => Assert.Equal(new object[] { 5, "Shopping" }, new object[] { t.LabelId, t.NoteTitle }));
+            Assert.All(sync.Tasks, t => Assert.Equal(5, t.LabelId));
+            Assert.All(sync.Tasks, t => Assert.Equal("Shopping", t.NoteTitle));
         }
 
         // 2030-01-07 is a Monday.
