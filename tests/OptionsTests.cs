@@ -210,7 +210,7 @@ namespace Reminder.Tests
         public void SoundButtonDropsDownTheProfileSelectorAndItsGlyphAndHintFollowTheProfile()
         {
             using (new SettingsSnapshot())
-            using (var main = new MainFormUnderTest())
+            using (var main = new UpdateTests.MainFormUnderTest())
             {
                 var controller = AppServices.Instance.GetService<SoundProfileController>();
                 main.Join(controller, "ProfileChanged", "RefreshSoundModeButton");
@@ -320,28 +320,28 @@ namespace Reminder.Tests
                 timer.Dispose();
             }
         }
-    }
 
-    /// <summary>
-    /// Puts back the settings the options and sound tests change.
-    /// </summary>
-    internal sealed class SettingsSnapshot : IDisposable
-    {
-        private static readonly string[] Names =
+        /// <summary>
+        /// Puts back the settings the options and sound tests change.
+        /// </summary>
+        internal sealed class SettingsSnapshot : IDisposable
         {
-            "StartMode", "AutoCheckForUpdates", "FontSize", "UICulture", "Culture", "SkinName", "SingleSoundFile",
-            "RepeatedSoundFile", "VisibleTimeStart", "FirstDayOfWeek2", "SoundProfileMode", "SoundProfileValidUntil",
-            "UpdateVersion", "UpdateUrl", "UpdateLastCheck", "IsProActive"
-        };
-        private readonly object[] values = Names.Select(n => Settings.Default[n]).ToArray();
-        private readonly string skinName = UserLookAndFeel.Default.SkinName;
+            private static readonly string[] Names =
+            {
+                "StartMode", "AutoCheckForUpdates", "FontSize", "UICulture", "Culture", "SkinName", "SingleSoundFile",
+                "RepeatedSoundFile", "VisibleTimeStart", "FirstDayOfWeek2", "SoundProfileMode", "SoundProfileValidUntil",
+                "UpdateVersion", "UpdateUrl", "UpdateLastCheck", "IsProActive"
+            };
+            private readonly object[] values = Names.Select(n => Settings.Default[n]).ToArray();
+            private readonly string skinName = UserLookAndFeel.Default.SkinName;
 
-        public void Dispose()
-        {
-            for (var i = 0; i < Names.Length; i++) Settings.Default[Names[i]] = values[i];
-            Settings.Default.Save();
-            UserLookAndFeel.Default.SkinName = skinName;
-            Licensing4.LicenseBase.Instance().ResetStatus();
+            public void Dispose()
+            {
+                for (var i = 0; i < Names.Length; i++) Settings.Default[Names[i]] = values[i];
+                Settings.Default.Save();
+                UserLookAndFeel.Default.SkinName = skinName;
+                Licensing4.LicenseBase.Instance().ResetStatus();
+            }
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Reminder.Tests
         {
             ProgramDomain.Run(() =>
             {
-                using (new SettingsSnapshot())
+                using (new OptionsTests.SettingsSnapshot())
                 {
                     var newer = NewerVersion();
 
@@ -50,7 +50,7 @@ namespace Reminder.Tests
         {
             ProgramDomain.Run(() =>
             {
-                using (new SettingsSnapshot())
+                using (new OptionsTests.SettingsSnapshot())
                 {
                     var check = RunCheck(AppUtilities.GetAppVersion(), "ToggleSchedulerClick");
 
@@ -68,7 +68,7 @@ namespace Reminder.Tests
         {
             ProgramDomain.Run(() =>
             {
-                using (new SettingsSnapshot())
+                using (new OptionsTests.SettingsSnapshot())
                 {
                     var lastCheck = new DateTime(2001, 2, 3);
                     Settings.Default.UpdateLastCheck = lastCheck;
@@ -86,7 +86,7 @@ namespace Reminder.Tests
         {
             ProgramDomain.Run(() =>
             {
-                using (new SettingsSnapshot())
+                using (new OptionsTests.SettingsSnapshot())
                 {
                     TestApp.RegisterServices();
                     var today = Polenter.Services.AppServices.Instance.GetService<DateProviders.IDateSource>().GetCurrentTime().Date;
@@ -137,8 +137,8 @@ namespace Reminder.Tests
         [Fact]
         public void KeyFileIsRefusedAndTheStatusStaysFree()
         {
-            using (new SettingsSnapshot())
-            using (var box = new MessageBoxAnswer(DialogResult.OK))
+            using (new OptionsTests.SettingsSnapshot())
+            using (var box = new MessageBoxReader(DialogResult.OK))
             {
                 Settings.Default.IsProActive = false;
                 LicenseBase.Instance().ResetStatus();
@@ -159,8 +159,8 @@ namespace Reminder.Tests
         public void TrialButtonEndsInTheStatusFileLicenseComputesWithoutATrialKey()
         {
             TestApp.RegisterServices();
-            using (new SettingsSnapshot())
-            using (var box = new MessageBoxAnswer(DialogResult.OK))
+            using (new OptionsTests.SettingsSnapshot())
+            using (var box = new MessageBoxReader(DialogResult.OK))
             {
                 Settings.Default.IsProActive = false;
                 LicenseBase.Instance().ResetStatus();
@@ -202,7 +202,7 @@ namespace Reminder.Tests
 
         private sealed class CheckResult
         {
-            public MessageBoxAnswer Box;
+            public MessageBoxReader Box;
             public bool Completed;
             public bool DownloadItemShown;
             public bool DownloadTooltip;
@@ -226,7 +226,7 @@ namespace Reminder.Tests
             var port = FreePort();
             using (var service = latestVersion == null ? null : UpdateServiceProcess.Start(port, latestVersion))
             using (var main = new MainFormUnderTest())
-            using (var box = new MessageBoxAnswer(DialogResult.No))
+            using (var box = new MessageBoxReader(DialogResult.No))
             {
                 var form = main.Form;
                 var checker = Polenter.Services.AppServices.Instance.GetService<UpdateChecking.UpdateChecker>();
@@ -258,7 +258,7 @@ namespace Reminder.Tests
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
         }
 
-        internal static void WaitFor(Func<bool> done, int milliseconds)
+        private static void WaitFor(Func<bool> done, int milliseconds)
         {
             var until = DateTime.Now.AddMilliseconds(milliseconds);
             while (!done() && DateTime.Now < until)
@@ -276,176 +276,176 @@ namespace Reminder.Tests
             listener.Stop();
             return port;
         }
-    }
 
-    /// <summary>
-    /// Runs a test body in an application domain of its own with no entry assembly, so that
-    /// Application.ProductVersion (AppUtilities.GetAppVersion) is the program's version, as when
-    /// Reminder.exe runs, rather than the test runner's. The domain is made once and kept.
-    /// </summary>
-    internal static class ProgramDomain
-    {
-        private static AppDomain domain;
-
-        [Serializable]
-        private sealed class Guarded
+        /// <summary>
+        /// Runs a test body in an application domain of its own with no entry assembly, so that
+        /// Application.ProductVersion (AppUtilities.GetAppVersion) is the program's version, as when
+        /// Reminder.exe runs, rather than the test runner's. The domain is made once and kept.
+        /// </summary>
+        internal static class ProgramDomain
         {
-            public CrossAppDomainDelegate Body;
+            private static AppDomain domain;
 
-            public void Run()
+            [Serializable]
+            private sealed class Guarded
             {
-                try { Body(); }
-                catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.ToString()); }
+                public CrossAppDomainDelegate Body;
+
+                public void Run()
+                {
+                    try { Body(); }
+                    catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.ToString()); }
+                }
+            }
+
+            public static void Run(CrossAppDomainDelegate body)
+            {
+                if (domain == null)
+                {
+                    var folder = Path.GetDirectoryName(typeof(ProgramDomain).Assembly.Location);
+                    var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = typeof(ProgramDomain).Assembly.Location + ".config" };
+                    domain = AppDomain.CreateDomain("program", null, setup);
+                }
+                domain.SetData("error", null);
+                domain.DoCallBack(new Guarded { Body = body }.Run);
+                var error = (string) domain.GetData("error");
+                if (error != null) throw new Xunit.Sdk.XunitException(error);
             }
         }
 
-        public static void Run(CrossAppDomainDelegate body)
+        /// <summary>
+        /// A main form, built and given its services as OnLoad does, without loading a database;
+        /// Dispose puts back the shared state its constructor sets and the event handlers joined.
+        /// </summary>
+        internal sealed class MainFormUnderTest : IDisposable
         {
-            if (domain == null)
+            private readonly DesktopReminderMainRibbonForm mainRibbon = SharedState.GetMainRibbon();
+            private readonly Polenter.DesktopReminder.Design.TaskList.TasksXtraUserControl tasks = SharedState.TasksXtraUserControl;
+            private readonly Polenter.DesktopReminder.Design.Calendar.CalendarXtraUserControl calendar = SharedState.CalendarXtraUserControl;
+            private readonly Polenter.DesktopReminder.Design.Notepad.NotepadXtraUserControl notepad = SharedState.NotepadXtraUserControl;
+            private readonly System.Collections.Generic.List<Action> unjoin = new System.Collections.Generic.List<Action>();
+            public readonly DesktopReminderMainRibbonForm Form;
+
+            public MainFormUnderTest()
             {
-                var folder = Path.GetDirectoryName(typeof(ProgramDomain).Assembly.Location);
-                var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = typeof(ProgramDomain).Assembly.Location + ".config" };
-                domain = AppDomain.CreateDomain("program", null, setup);
+                TestApp.RegisterServices();
+                Form = new DesktopReminderMainRibbonForm();
+                Polenter.Services.AppServices.Instance.InjectServices(Form);
             }
-            domain.SetData("error", null);
-            domain.DoCallBack(new Guarded { Body = body }.Run);
-            var error = (string) domain.GetData("error");
-            if (error != null) throw new Xunit.Sdk.XunitException(error);
-        }
-    }
 
-    /// <summary>
-    /// A main form, built and given its services as OnLoad does, without loading a database;
-    /// Dispose puts back the shared state its constructor sets and the event handlers joined.
-    /// </summary>
-    internal sealed class MainFormUnderTest : IDisposable
-    {
-        private readonly DesktopReminderMainRibbonForm mainRibbon = SharedState.GetMainRibbon();
-        private readonly Polenter.DesktopReminder.Design.TaskList.TasksXtraUserControl tasks = SharedState.TasksXtraUserControl;
-        private readonly Polenter.DesktopReminder.Design.Calendar.CalendarXtraUserControl calendar = SharedState.CalendarXtraUserControl;
-        private readonly Polenter.DesktopReminder.Design.Notepad.NotepadXtraUserControl notepad = SharedState.NotepadXtraUserControl;
-        private readonly System.Collections.Generic.List<Action> unjoin = new System.Collections.Generic.List<Action>();
-        public readonly DesktopReminderMainRibbonForm Form;
-
-        public MainFormUnderTest()
-        {
-            TestApp.RegisterServices();
-            Form = new DesktopReminderMainRibbonForm();
-            Polenter.Services.AppServices.Instance.InjectServices(Form);
-        }
-
-        /// <summary>Subscribes the form's private handler to an event, as WireEvents does.</summary>
-        public void Join(object source, string eventName, string handlerName)
-        {
-            var info = source.GetType().GetEvent(eventName);
-            var handler = Delegate.CreateDelegate(info.EventHandlerType, Form,
-                typeof(DesktopReminderMainRibbonForm).GetMethod(handlerName, BindingFlags.Instance | BindingFlags.NonPublic));
-            info.AddEventHandler(source, handler);
-            unjoin.Add(() => info.RemoveEventHandler(source, handler));
-        }
-
-        public void Dispose()
-        {
-            foreach (var remove in unjoin) remove();
-            Form.Dispose();
-            SharedState.SetMainRibbon(mainRibbon);
-            SharedState.TasksXtraUserControl = tasks;
-            SharedState.CalendarXtraUserControl = calendar;
-            SharedState.NotepadXtraUserControl = notepad;
-        }
-    }
-
-    /// <summary>
-    /// Builds and starts the stand-in update service (stubs/UpdateService) on 127.0.0.1; stops it
-    /// on Dispose.
-    /// </summary>
-    internal sealed class UpdateServiceProcess : IDisposable
-    {
-        private static string exe;
-        private readonly Process process;
-
-        private UpdateServiceProcess(Process process)
-        {
-            this.process = process;
-        }
-
-        public static UpdateServiceProcess Start(int port, string latestVersion)
-        {
-            if (exe == null)
+            /// <summary>Subscribes the form's private handler to an event, as WireEvents does.</summary>
+            public void Join(object source, string eventName, string handlerName)
             {
-                var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpdateServiceProcess).Assembly.Location), "../../../.."));
-                var project = Path.Combine(root, "stubs/UpdateService/UpdateService.csproj");
-                Run("dotnet", "build \"" + project + "\" -nologo -v q -clp:ErrorsOnly");
-                exe = Path.Combine(root, "stubs/UpdateService/bin/Debug/net48/UpdateService.exe");
+                var info = source.GetType().GetEvent(eventName);
+                var handler = Delegate.CreateDelegate(info.EventHandlerType, Form,
+                    typeof(DesktopReminderMainRibbonForm).GetMethod(handlerName, BindingFlags.Instance | BindingFlags.NonPublic));
+                info.AddEventHandler(source, handler);
+                unjoin.Add(() => info.RemoveEventHandler(source, handler));
             }
-            var info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2} http://127.0.0.1:{1}/download", exe, port, latestVersion))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            var started = new ManualResetEventSlim();
-            var process = new Process { StartInfo = info };
-            process.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) started.Set(); };
-            process.Start();
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            if (!started.Wait(20000))
-            {
-                process.Kill();
-                throw new InvalidOperationException("the update service did not start");
-            }
-            return new UpdateServiceProcess(process);
-        }
 
-        private static void Run(string file, string arguments)
-        {
-            using (var build = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false }))
+            public void Dispose()
             {
-                build.WaitForExit();
-                if (build.ExitCode != 0) throw new InvalidOperationException(file + " " + arguments + " failed");
+                foreach (var remove in unjoin) remove();
+                Form.Dispose();
+                SharedState.SetMainRibbon(mainRibbon);
+                SharedState.TasksXtraUserControl = tasks;
+                SharedState.CalendarXtraUserControl = calendar;
+                SharedState.NotepadXtraUserControl = notepad;
             }
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Builds and starts the stand-in update service (stubs/UpdateService) on 127.0.0.1; stops it
+        /// on Dispose.
+        /// </summary>
+        internal sealed class UpdateServiceProcess : IDisposable
         {
-            if (!process.HasExited)
+            private static string exe;
+            private readonly Process process;
+
+            private UpdateServiceProcess(Process process)
             {
-                process.Kill();
-                process.WaitForExit(5000);
+                this.process = process;
             }
-            process.Dispose();
-        }
-    }
 
-    /// <summary>
-    /// Reads and answers the next message box (Mono's MessageBoxForm, which XtraMessageBox shows).
-    /// </summary>
-    internal sealed class MessageBoxAnswer : IDisposable
-    {
-        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-        public bool Answered { get; private set; }
-        public string Text { get; private set; }
-        public string Caption { get; private set; }
-
-        public MessageBoxAnswer(DialogResult answer)
-        {
-            timer.Tick += (s, e) =>
+            public static UpdateServiceProcess Start(int port, string latestVersion)
             {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                if (box == null || Answered) return;
-                Answered = true;
-                timer.Stop();
-                Text = (string) box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-                Caption = box.Text;
-                box.DialogResult = answer;
-            };
-            timer.Start();
+                if (exe == null)
+                {
+                    var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpdateServiceProcess).Assembly.Location), "../../../.."));
+                    var project = Path.Combine(root, "stubs/UpdateService/UpdateService.csproj");
+                    Run("dotnet", "build \"" + project + "\" -nologo -v q -clp:ErrorsOnly");
+                    exe = Path.Combine(root, "stubs/UpdateService/bin/Debug/net48/UpdateService.exe");
+                }
+                var info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2} http://127.0.0.1:{1}/download", exe, port, latestVersion))
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true
+                };
+                var started = new ManualResetEventSlim();
+                var process = new Process { StartInfo = info };
+                process.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) started.Set(); };
+                process.Start();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                if (!started.Wait(20000))
+                {
+                    process.Kill();
+                    throw new InvalidOperationException("the update service did not start");
+                }
+                return new UpdateServiceProcess(process);
+            }
+
+            private static void Run(string file, string arguments)
+            {
+                using (var build = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false }))
+                {
+                    build.WaitForExit();
+                    if (build.ExitCode != 0) throw new InvalidOperationException(file + " " + arguments + " failed");
+                }
+            }
+
+            public void Dispose()
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                    process.WaitForExit(5000);
+                }
+                process.Dispose();
+            }
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Reads and answers the next message box (Mono's MessageBoxForm, which XtraMessageBox shows).
+        /// </summary>
+        internal sealed class MessageBoxReader : IDisposable
         {
-            timer.Dispose();
+            private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            public bool Answered { get; private set; }
+            public string Text { get; private set; }
+            public string Caption { get; private set; }
+
+            public MessageBoxReader(DialogResult answer)
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box == null || Answered) return;
+                    Answered = true;
+                    timer.Stop();
+                    Text = (string) box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                    Caption = box.Text;
+                    box.DialogResult = answer;
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
         }
     }
 }
