@@ -28,6 +28,7 @@ namespace Reminder.Tests
         [Fact]
         public void OptionsChosenInTheFormAreInSettingsAfterOkAndShownByANewForm()
         {
+            TestApp.RegisterServices();
             using (new SettingsSnapshot())
             {
                 var skin = AppServices.Instance.GetService<SkinSettings>();
@@ -79,6 +80,7 @@ namespace Reminder.Tests
         [Fact]
         public void CancelPutsBackTheSkinThatWasPickedInTheDialog()
         {
+            TestApp.RegisterServices();
             using (new SettingsSnapshot())
             {
                 var skin = AppServices.Instance.GetService<SkinSettings>();
