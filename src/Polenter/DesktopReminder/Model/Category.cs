@@ -42,7 +42,7 @@ namespace Polenter.DesktopReminder.Model
 
             set
             {
-                this.SetPropertyValue("Name", ref this.name, value);
+                this.SetPropertyValue("DisplayName", ref this.name, value);
             }
         }
 
