@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB.Exceptions;
 using DevExpress.XtraScheduler;
 using ImportErrors;
+using Polenter.DesktopReminder.Design.Editing;
 using Polenter.DesktopReminder.Domain;
 using Polenter.DesktopReminder.Model;
 using Polenter.Services;
@@ -88,6 +90,26 @@ namespace Reminder.Tests
             foreach (var category in sync.GetCategories())
             {
                 Assert.Equal(labels[category.Id].DisplayName, category.DisplayName);
+            }
+        }
+
+        [Fact]
+        public void TheRepeatEditorKeepsAMonthlyRepeatOnTheStartDayOfANewTask()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer()))
+            using (var form = new Form())
+            {
+                var task = new Task(unitOfWork) { StartTime = Start, IsRepeated = true, RepeatInterval = TimeUnit.Month };
+                var editor = new RepeatOptionsControl();
+                form.Controls.Add(editor);
+                form.Show();
+                editor.SetTask(task);
+
+                editor.Commit();
+
+                Assert.Equal(TimeUnit.Month, task.RepeatInterval);
+                Assert.Equal(RepeatMode.Absolute, task.RepeatMode);
             }
         }
 

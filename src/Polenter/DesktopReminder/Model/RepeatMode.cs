@@ -1,11 +1,11 @@
 namespace Polenter.DesktopReminder.Model
 {
     /// <summary>
-    /// How a repeat is anchored: every N units, on a day number, or on the n-th weekday.
+    /// How a monthly or yearly repeat is anchored: on the start's day number (the default, which
+    /// has no week-of-month rule) or on its n-th weekday.
     /// </summary>
     public enum RepeatMode
     {
-        Simple,
         Absolute,
         Relative
     }
