@@ -79,6 +79,25 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void ASaveThroughAnotherSyncManagerIsAChangeUntilSynchronizeReadsIt()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTask(OpenWithNewSyncManager(sync.GetConnectionName()), "Elsewhere");
+
+            using (var session = new Session(sync.GetDataLayer()))
+            {
+                Assert.True(sync.GetRefresher().HasChanged(session));
+            }
+            sync.Synchronize(false);
+
+            Assert.Equal("Elsewhere", sync.Tasks.Single().Text);
+            using (var session = new Session(sync.GetDataLayer()))
+            {
+                Assert.False(sync.GetRefresher().HasChanged(session));
+            }
+        }
+
+        [Fact]
         public void ANewDatabaseGetsTheSchedulerLabelsAsCategoriesNumberedFromZero()
         {
             var labels = new AppointmentLabelCollection();
