@@ -343,9 +343,9 @@ namespace DevExpress.XtraScheduler {
   readonly RecurrenceInfo info;
   OccurrenceCalculator(RecurrenceInfo info) { this.info = info; }
   public static OccurrenceCalculator CreateInstance(RecurrenceInfo info) => new OccurrenceCalculator(info);
-  /// <summary>Start of the first occurrence at or after the given time; DateTime.MinValue when there is none.</summary>
+  /// <summary>Start of the first occurrence after the given time; DateTime.MinValue when there is none.</summary>
   public DateTime FindNextOccurrenceTimeAfter(DateTime time, Appointment pattern) {
-   foreach (DateTime d in EnumerateStarts(info, pattern)) if (d >= time) return d;
+   foreach (DateTime d in EnumerateStarts(info, pattern)) if (d > time) return d;
    return DateTime.MinValue;
   }
   public AppointmentBaseCollection CalcOccurrences(TimeInterval interval, Appointment pattern) {
