@@ -564,6 +564,8 @@ namespace Polenter.DesktopReminder.Design.Notifications
             if (SharedState.GetPrimaryStore().Tasks == null)
                 return;
 
+            // No alarm is left due, so the reminder does not come back on the next tick.
+            SaveAlarmTime(DateTime.MaxValue);
             SetFormState(NotificationState.Dismissed);
             DialogResult = DialogResult.OK;
             CloseIfNotClosing();

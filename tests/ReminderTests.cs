@@ -1,0 +1,247 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ae;
+using App.Events;
+using DateProviders;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.Xpo;
+using Polenter.DesktopReminder.Design.Notepad;
+using Polenter.DesktopReminder.Design.Notifications;
+using Polenter.DesktopReminder.Model;
+using Polenter.DesktopReminder.Properties;
+using Polenter.Services;
+using Synchronization2;
+using TimeEvents;
+using TrayMinimization;
+using Xunit;
+
+namespace Reminder.Tests
+{
+    /// <summary>
+    /// The reminder path: ticks from a test notifier reach App.Scheduling.ReminderScheduler, the
+    /// NotificationCoordinator opens the pop-ups, the pop-up handlers act on the task, and
+    /// Scheduling3.ReminderScheduler shows the tray summary.
+    /// </summary>
+    public class ReminderTests : IDisposable
+    {
+        private class Clock : IDateSource
+        {
+            public DateTime Now;
+            public DateTime GetCurrentTime() { return Now; }
+            public DateTime GetCurrentTime(bool rounded) { return rounded ? Now.AddSeconds(-Now.Second) : Now; }
+            public DateTime GetLastCheck() { return Now.ToUniversalTime(); }
+        }
+
+        private class Ticker : ITimeNotifier
+        {
+            public event EventHandler<TimeTickEventArgs> NewSecondHasCome;
+            public event EventHandler<TimeTickEventArgs> NewMinuteHasCome;
+            public event EventHandler<TimeTickEventArgs> NewDayHasCome;
+            public bool Enabled { get; set; }
+
+            public void Raise(EventHandler<TimeTickEventArgs> handler, DateTime time)
+            {
+                if (handler != null) handler(this, new TimeTickEventArgs(time));
+                Application.DoEvents();
+            }
+
+            public void Second(DateTime time) { Raise(NewSecondHasCome, time); }
+            public void Minute(DateTime time) { Raise(NewMinuteHasCome, time); }
+        }
+
+        private static readonly DateTime Nine = new DateTime(2026, 5, 6, 9, 0, 0);
+        private readonly Clock clock = new Clock { Now = Nine };
+        private readonly Ticker ticker = new Ticker();
+        private readonly IDateSource oldClock;
+        private readonly ITimeNotifier oldTicker;
+        private readonly ITrayHost oldTray;
+        private readonly Scheduling3.ReminderScheduler oldTraySummary;
+        private readonly int oldStartMode = Settings.Default.StartMode;
+        private readonly SyncManager sync;
+
+        public ReminderTests()
+        {
+            TestApp.RegisterServices();
+            oldClock = AppServices.Instance.GetService<IDateSource>();
+            oldTicker = AppServices.Instance.GetService<ITimeNotifier>();
+            oldTray = AppServices.Instance.GetService<ITrayHost>();
+            oldTraySummary = AppServices.Instance.GetService<Scheduling3.ReminderScheduler>();
+            AppServices.Instance.AddService<IDateSource>(clock);
+            AppServices.Instance.AddService<ITimeNotifier>(ticker);
+            AppServices.Instance.InjectServices();
+            // The main form hands its notepad on; the pop-up and the done command use it.
+            if (SharedState.NotepadXtraUserControl == null)
+                SharedState.NotepadXtraUserControl = new NotepadXtraUserControl();
+            sync = AppServices.Instance.GetService<SyncManager>();
+            sync.Initialize(TestApp.NewDatabasePath());
+        }
+
+        public void Dispose()
+        {
+            foreach (var form in PopUps()) form.Close();
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToArray()) form.Close();
+            Settings.Default.StartMode = oldStartMode;
+            AppServices.Instance.AddService<IDateSource>(oldClock);
+            AppServices.Instance.AddService<ITimeNotifier>(oldTicker);
+            AppServices.Instance.AddService<ITrayHost>(oldTray);
+            AppServices.Instance.AddService<Scheduling3.ReminderScheduler>(oldTraySummary);
+            AppServices.Instance.InjectServices();
+        }
+
+        private Task AddTask(string text, DateTime start, bool repeated = false, int urgentDays = 0)
+        {
+            string id;
+            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer()))
+            {
+                var task = new Task(unitOfWork) { Text = text, StartTime = start, IsTimeOfDayDefined = true, UrgencyCount = urgentDays };
+                if (repeated) { task.IsRepeated = true; task.RepeatInterval = TimeUnit.Day; }
+                sync.SaveUnitOfWork(unitOfWork);
+                id = task.Id;
+            }
+            // A reload, as after a change from outside: the calendar storage binds the appointments.
+            sync.Synchronize(true);
+            return sync.Tasks.Single(t => t.Id == id);
+        }
+
+        private Task Stored(Task task)
+        {
+            using (var session = new Session(sync.GetDataLayer()))
+            {
+                var stored = session.GetObjectByKey<Task>(task.Id);
+                return stored == null || stored.IsDeleted ? null : stored;
+            }
+        }
+
+        private static NotificationForm[] PopUps()
+        {
+            return Application.OpenForms.OfType<NotificationForm>().ToArray();
+        }
+
+        private static NotificationForm PopUpOf(Task task)
+        {
+            return PopUps().Single(f => f.GetTaskId() == task.Id);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Runs one of the pop-up's own handlers, as its button or menu item does.</summary>
+        private static void Click(NotificationForm form, string handler, object args = null)
+        {
+            typeof(NotificationForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new[] { null, args ?? EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private MainTrayHandler_ Tray()
+        {
+            var host = new TrayIcons.TrayIconHost();
+            host.SetMainForm(new Form());
+            host.SetTrayIcon(new NotifyIcon { Icon = System.Drawing.SystemIcons.Information });
+            host.SetShowMenuItem(new ToolStripMenuItem());
+            host.SetExitMenuItem(new ToolStripMenuItem());
+            var tray = new Tray.MainTrayHandler(host);
+            AppServices.Instance.AddService<ITrayHost>(tray);
+            return new MainTrayHandler_ { Handler = tray, Host = host };
+        }
+
+        private class MainTrayHandler_
+        {
+            public Tray.MainTrayHandler Handler;
+            public TrayIcons.TrayIconHost Host;
+        }
+
+        private static string[] BalloonLines()
+        {
+            var balloons = Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToArray();
+            if (balloons.Length == 0) return null;
+            var text = balloons.Last().Text;
+            foreach (var balloon in balloons) balloon.Close();
+            return text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        private static string Line(string caption, int count)
+        {
+            return caption + Resources3.StringTable.MdSjGGxXpi(8896) + count;
+        }
+
+        [Fact]
+        public void ATaskGetsOnePopUpWhenItsAlarmTimeHasComeAndNoneBefore()
+        {
+            var task = AddTask("Call the bank", Nine.AddMinutes(30));
+
+            ticker.Second(Nine.AddMinutes(29).AddSeconds(59));
+            Assert.Empty(PopUps());
+
+            clock.Now = Nine.AddMinutes(30);
+            ticker.Second(clock.Now);
+            ticker.Second(clock.Now.AddSeconds(1));
+
+            Assert.Equal(task.Id, Assert.Single(PopUps()).GetTaskId());
+        }
+
+        [Fact]
+        public void SnoozeSetsTheNextAlarmTimeAndThePopUpComesBackAfterIt()
+        {
+            var task = AddTask("Stretch", Nine);
+            ticker.Second(Nine);
+
+            Click(PopUpOf(task), "OnDropDownButton_Snooze_Click");
+
+            var next = Nine.AddMinutes(Settings.Default.RemindLaterMinuteCount);
+            Assert.Equal(next, task.Context_AlarmTime);
+            Assert.Empty(PopUps());
+            clock.Now = next.AddSeconds(-1);
+            ticker.Second(clock.Now);
+            Assert.Empty(PopUps());
+            clock.Now = next;
+            ticker.Second(clock.Now);
+            Assert.Single(PopUps());
+        }
+
+        [Fact]
+        public void DoneOnARepeatingTaskMovesItToItsNextOccurrence()
+        {
+            var task = AddTask("Daily standup", Nine, repeated: true);
+            clock.Now = Nine.AddSeconds(20);
+            ticker.Second(clock.Now);
+
+            Click(PopUpOf(task), "OnSimpleButton_Done_Click");
+
+            Assert.Empty(PopUps());
+            Assert.Equal(Nine.AddDays(1), Stored(task).StartTime);
+            ticker.Second(clock.Now.AddSeconds(1));
+            Assert.Empty(PopUps());
+        }
+
+        [Fact]
+        public void TheTraySummaryCountsMissedTodaysAndUrgentTasks()
+        {
+            Settings.Default.StartMode = 1;
+            AddTask("Missed", Nine.AddDays(-1));
+            AddTask("Today 1", Nine.AddHours(2));
+            AddTask("Today 2", Nine.AddHours(3));
+            AddTask("Urgent", Nine.AddDays(2), urgentDays: 3);
+            AddTask("Later", Nine.AddDays(20));
+            var tray = Tray();
+            tray.Handler.HideWindow();
+            var scheduler = new Scheduling3.ReminderScheduler();
+            AppServices.Instance.AddService<Scheduling3.ReminderScheduler>(scheduler);
+            AppServices.Instance.InjectServices(scheduler);
+
+            ticker.Minute(Nine.AddMinutes(1));
+
+            Assert.Equal(new[]
+            {
+                Line(Resources.Captions_MissedTasks, 1),
+                Line(Resources.Captions_TodayTasks, 2),
+                Line(Resources.Captions_UrgentTasks, 1),
+            }, BalloonLines());
+        }
+    }
+}
