@@ -71,7 +71,7 @@ namespace Reminder.Tests
             oldTraySummary = AppServices.Instance.GetService<Scheduling3.ReminderScheduler>();
             AppServices.Instance.AddService<IDateSource>(clock);
             AppServices.Instance.AddService<ITimeNotifier>(ticker);
-            AppServices.Instance.InjectServices();
+            InjectTime();
             // The main form hands its notepad on; the pop-up and the done command use it.
             if (SharedState.NotepadXtraUserControl == null)
                 SharedState.NotepadXtraUserControl = new NotepadXtraUserControl();
@@ -82,13 +82,27 @@ namespace Reminder.Tests
         public void Dispose()
         {
             foreach (var form in PopUps()) form.Close();
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToArray()) form.Close();
+            BalloonLines();
+            if (trayHost != null)
+            {
+                trayHost.GetTrayIcon().Dispose();
+                trayHost.GetMainForm().Dispose();
+            }
             Settings.Default.StartMode = oldStartMode;
             AppServices.Instance.AddService<IDateSource>(oldClock);
             AppServices.Instance.AddService<ITimeNotifier>(oldTicker);
             AppServices.Instance.AddService<ITrayHost>(oldTray);
             AppServices.Instance.AddService<Scheduling3.ReminderScheduler>(oldTraySummary);
-            AppServices.Instance.InjectServices();
+            InjectTime();
+        }
+
+        /// <summary>Hands the registered clock and notifier on to the parts on the reminder path.</summary>
+        private static void InjectTime()
+        {
+            AppServices.Instance.InjectServices(AppServices.Instance.GetService<App.Scheduling.ReminderScheduler>());
+            AppServices.Instance.InjectServices(AppServices.Instance.GetService<TaskActions.ITaskCommands>());
+            AppServices.Instance.InjectServices(AppServices.Instance.GetService<SyncManager>());
+            AppServices.Instance.InjectServices(AppServices.Instance.GetService<Tasks.Commands.TaskCommandHandler>());
         }
 
         private Task AddTask(string text, DateTime start, bool repeated = false, int urgentDays = 0)
@@ -138,9 +152,11 @@ namespace Reminder.Tests
             Application.DoEvents();
         }
 
+        private TrayIcons.TrayIconHost trayHost;
+
         private MainTrayHandler_ Tray()
         {
-            var host = new TrayIcons.TrayIconHost();
+            var host = trayHost = new TrayIcons.TrayIconHost();
             host.SetMainForm(new Form());
             host.SetTrayIcon(new NotifyIcon { Icon = System.Drawing.SystemIcons.Information });
             host.SetShowMenuItem(new ToolStripMenuItem());
@@ -242,6 +258,153 @@ namespace Reminder.Tests
                 Line(Resources.Captions_TodayTasks, 2),
                 Line(Resources.Captions_UrgentTasks, 1),
             }, BalloonLines());
+        }
+
+        [Fact]
+        public void DismissKeepsTheTaskWithoutAnotherPopUpAndDoneDeletesAOneOffTask()
+        {
+            var dismissed = AddTask("Dismissed", Nine);
+            var done = AddTask("Done", Nine);
+            ticker.Second(Nine);
+
+            Click(PopUpOf(dismissed), "OnDropDownButton_Dismiss_Click");
+            Click(PopUpOf(done), "OnSimpleButton_Done_Click");
+            ticker.Second(Nine.AddMinutes(1));
+
+            Assert.Empty(PopUps());
+            Assert.NotNull(Stored(dismissed));
+            Assert.Null(Stored(done));
+        }
+
+        [Fact]
+        public void ThePopUpClosesItselfWhenItsTaskIsGoneOrMovedMoreThanADayAhead()
+        {
+            var gone = AddTask("Gone", Nine);
+            var moved = AddTask("Moved", Nine);
+            ticker.Second(Nine);
+            Assert.Equal(2, PopUps().Length);
+
+            using (var unitOfWork = new UnitOfWork(sync.GetDataLayer()))
+            {
+                unitOfWork.GetObjectByKey<Task>(gone.Id).Delete();
+                unitOfWork.GetObjectByKey<Task>(moved.Id).StartTime = Nine.AddDays(2);
+                sync.SaveUnitOfWork(unitOfWork);
+            }
+            sync.Synchronize(true);
+            Application.DoEvents();
+
+            Assert.Empty(PopUps());
+        }
+
+        [Fact]
+        public void QuickButtonsProposeTheTaskStartNowOrTheNextFullHour()
+        {
+            var task = AddTask("Meeting", Nine.AddMinutes(30));
+            clock.Now = Nine.AddMinutes(40);
+            ticker.Second(clock.Now);
+            var form = PopUpOf(task);
+            var edit = Field<TimeEdit>(form, "Edit_AlarmTime");
+            Func<int, DateTime> press = index =>
+            {
+                Click(form, "OnEditAlarmTime_ButtonClick", new ButtonPressedEventArgs(edit.Properties.Buttons[index]));
+                return edit.Time;
+            };
+
+            Assert.Equal(Nine.AddMinutes(45), edit.Time);
+            Assert.Equal(Nine.AddHours(1), press(3));
+            Assert.Equal(Nine.AddMinutes(30), press(1));
+            Assert.Equal(Nine.AddMinutes(40), press(2));
+        }
+
+        [Fact]
+        public void MoveSnoozesEveryOpenPopUpToTheChosenTime()
+        {
+            var first = AddTask("First", Nine);
+            var second = AddTask("Second", Nine);
+            ticker.Second(Nine);
+            var form = PopUpOf(first);
+            Field<TimeEdit>(form, "Edit_AlarmTime").Time = Nine.AddHours(2);
+
+            typeof(NotificationForm).GetMethod("OnBarItemMoveTask_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+            Application.DoEvents();
+
+            Assert.Empty(PopUps());
+            Assert.Equal(Nine.AddHours(2), first.Context_AlarmTime);
+            Assert.Equal(Nine.AddHours(2), second.Context_AlarmTime);
+        }
+
+        [Fact]
+        public void ShowTaskBringsTheMainWindowBackFromTheTray()
+        {
+            var tray = Tray();
+            tray.Handler.HideWindow();
+            var task = AddTask("Show me", Nine);
+            ticker.Second(Nine);
+
+            Click(PopUpOf(task), "OnSimpleButton_ShowTask_Click");
+
+            Assert.True(tray.Host.GetMainForm().ShowInTaskbar);
+            Assert.False(tray.Host.GetTrayIcon().Visible);
+            Assert.Single(PopUps());
+        }
+
+        [Fact]
+        public void NewNoteFromThePopUpIsLinkedToTheTask()
+        {
+            var task = AddTask("With note", Nine);
+            ticker.Second(Nine);
+
+            using (new DialogAnswer<NewNoteXtraForm>(dialog =>
+            {
+                Field<TextEdit>(dialog, "titleTextEdit").Text = "Minutes";
+                Field<SimpleButton>(dialog, "btnOk").PerformClick();
+            }))
+                Click(PopUpOf(task), "OnLookUpEdit_Notes_NewNoteButtonClick");
+
+            Assert.Equal("Minutes", sync.Tasks.Single(t => t.Id == task.Id).Note.Title);
+        }
+
+        [Fact]
+        public void DeleteFromThePopUpAsksAndDeletesTheTask()
+        {
+            var task = AddTask("Delete me", Nine);
+            ticker.Second(Nine);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                timer.Stop();
+                box.DialogResult = DialogResult.Yes;
+            };
+            timer.Start();
+
+            typeof(NotificationForm).GetMethod("OnBarItemDelete_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(PopUpOf(task), new object[] { null, null });
+            Application.DoEvents();
+            timer.Dispose();
+
+            Assert.Empty(PopUps());
+            Assert.Null(Stored(task));
+        }
+
+        [Fact]
+        public void TheTraySummaryFollowsTheStartMode()
+        {
+            AddTask("Later", Nine.AddDays(20));
+            var tray = Tray();
+            tray.Handler.HideWindow();
+            Func<int, string[]> summary = mode =>
+            {
+                Settings.Default.StartMode = mode;
+                var scheduler = new Scheduling3.ReminderScheduler();
+                AppServices.Instance.AddService<Scheduling3.ReminderScheduler>(scheduler);
+                AppServices.Instance.InjectServices(scheduler);
+                ticker.Minute(Nine.AddMinutes(1));
+                return BalloonLines();
+            };
+
+            Assert.Null(summary(1));
+            Assert.Equal(new[] { Line(Resources.Captions_MissedTasks, 0) }, summary(2));
         }
     }
 }

@@ -45,9 +45,8 @@ namespace SoundProfiles
 
         private void OnNewSecondHasCome(object c, TimeTickEventArgs e)
         {
-            // A default profile has validUntil of DateTime.MinValue, so it counts as expired on
-            // every tick and is reset and saved again each second.
-            if (this.GetProfile().GetValidUntil() < e.GetTime())
+            // Only a profile other than the default goes back to the default when its time is up.
+            if (this.GetProfile().GetMode() != ProfileMode.Normal && this.GetProfile().GetValidUntil() < e.GetTime())
             {
                 this.SetProfile(new SoundProfile());
             }
