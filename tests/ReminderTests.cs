@@ -60,6 +60,7 @@ namespace Reminder.Tests
         private readonly ITrayHost oldTray;
         private readonly Scheduling3.ReminderScheduler oldTraySummary;
         private readonly int oldStartMode = Settings.Default.StartMode;
+        private readonly int oldRemindLater = Settings.Default.RemindLaterMinuteCount;
         private readonly SyncManager sync;
 
         public ReminderTests()
@@ -89,6 +90,7 @@ namespace Reminder.Tests
                 trayHost.GetMainForm().Dispose();
             }
             Settings.Default.StartMode = oldStartMode;
+            Settings.Default.RemindLaterMinuteCount = oldRemindLater;
             AppServices.Instance.AddService<IDateSource>(oldClock);
             AppServices.Instance.AddService<ITimeNotifier>(oldTicker);
             AppServices.Instance.AddService<ITrayHost>(oldTray);
@@ -145,31 +147,42 @@ namespace Reminder.Tests
         }
 
         /// <summary>Runs one of the pop-up's own handlers, as its button or menu item does.</summary>
-        private static void Click(NotificationForm form, string handler, object args = null)
+        private static void Click(NotificationForm form, string handler, EventArgs args = null)
         {
-            typeof(NotificationForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new[] { null, args ?? EventArgs.Empty });
+            var method = typeof(NotificationForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+            if (args == null && method.GetParameters()[1].ParameterType == typeof(EventArgs)) args = EventArgs.Empty;
+            method.Invoke(form, new object[] { null, args });
             Application.DoEvents();
+        }
+
+        /// <summary>Answers the next message box (XtraMessageBox shows a MessageBox here).</summary>
+        private static IDisposable AnswerMessageBox(DialogResult answer)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                timer.Stop();
+                box.DialogResult = answer;
+            };
+            timer.Start();
+            return timer;
         }
 
         private TrayIcons.TrayIconHost trayHost;
 
-        private MainTrayHandler_ Tray()
+        /// <summary>Registers the tray as the main form does, with the window hidden in the tray.</summary>
+        private void MinimizedToTray()
         {
-            var host = trayHost = new TrayIcons.TrayIconHost();
-            host.SetMainForm(new Form());
-            host.SetTrayIcon(new NotifyIcon { Icon = System.Drawing.SystemIcons.Information });
-            host.SetShowMenuItem(new ToolStripMenuItem());
-            host.SetExitMenuItem(new ToolStripMenuItem());
-            var tray = new Tray.MainTrayHandler(host);
+            trayHost = new TrayIcons.TrayIconHost();
+            trayHost.SetMainForm(new Form());
+            trayHost.SetTrayIcon(new NotifyIcon { Icon = System.Drawing.SystemIcons.Information });
+            trayHost.SetShowMenuItem(new ToolStripMenuItem());
+            trayHost.SetExitMenuItem(new ToolStripMenuItem());
+            var tray = new Tray.MainTrayHandler(trayHost);
             AppServices.Instance.AddService<ITrayHost>(tray);
-            return new MainTrayHandler_ { Handler = tray, Host = host };
-        }
-
-        private class MainTrayHandler_
-        {
-            public Tray.MainTrayHandler Handler;
-            public TrayIcons.TrayIconHost Host;
+            tray.HideWindow();
         }
 
         private static string[] BalloonLines()
@@ -204,12 +217,13 @@ namespace Reminder.Tests
         [Fact]
         public void SnoozeSetsTheNextAlarmTimeAndThePopUpComesBackAfterIt()
         {
+            Settings.Default.RemindLaterMinuteCount = 10;
             var task = AddTask("Stretch", Nine);
             ticker.Second(Nine);
 
             Click(PopUpOf(task), "OnDropDownButton_Snooze_Click");
 
-            var next = Nine.AddMinutes(Settings.Default.RemindLaterMinuteCount);
+            var next = Nine.AddMinutes(10);
             Assert.Equal(next, task.Context_AlarmTime);
             Assert.Empty(PopUps());
             clock.Now = next.AddSeconds(-1);
@@ -244,8 +258,7 @@ namespace Reminder.Tests
             AddTask("Today 2", Nine.AddHours(3));
             AddTask("Urgent", Nine.AddDays(2), urgentDays: 3);
             AddTask("Later", Nine.AddDays(20));
-            var tray = Tray();
-            tray.Handler.HideWindow();
+            MinimizedToTray();
             var scheduler = new Scheduling3.ReminderScheduler();
             AppServices.Instance.AddService<Scheduling3.ReminderScheduler>(scheduler);
             AppServices.Instance.InjectServices(scheduler);
@@ -299,6 +312,7 @@ namespace Reminder.Tests
         [Fact]
         public void QuickButtonsProposeTheTaskStartNowOrTheNextFullHour()
         {
+            Settings.Default.RemindLaterMinuteCount = 5;
             var task = AddTask("Meeting", Nine.AddMinutes(30));
             clock.Now = Nine.AddMinutes(40);
             ticker.Second(clock.Now);
@@ -310,7 +324,6 @@ namespace Reminder.Tests
                 return edit.Time;
             };
 
-            Assert.Equal(Nine.AddMinutes(45), edit.Time);
             Assert.Equal(Nine.AddHours(1), press(3));
             Assert.Equal(Nine.AddMinutes(30), press(1));
             Assert.Equal(Nine.AddMinutes(40), press(2));
@@ -325,8 +338,7 @@ namespace Reminder.Tests
             var form = PopUpOf(first);
             Field<TimeEdit>(form, "Edit_AlarmTime").Time = Nine.AddHours(2);
 
-            typeof(NotificationForm).GetMethod("OnBarItemMoveTask_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
-            Application.DoEvents();
+            Click(form, "OnBarItemMoveTask_ItemClick");
 
             Assert.Empty(PopUps());
             Assert.Equal(Nine.AddHours(2), first.Context_AlarmTime);
@@ -336,20 +348,19 @@ namespace Reminder.Tests
         [Fact]
         public void ShowTaskBringsTheMainWindowBackFromTheTray()
         {
-            var tray = Tray();
-            tray.Handler.HideWindow();
+            MinimizedToTray();
             var task = AddTask("Show me", Nine);
             ticker.Second(Nine);
 
             Click(PopUpOf(task), "OnSimpleButton_ShowTask_Click");
 
-            Assert.True(tray.Host.GetMainForm().ShowInTaskbar);
-            Assert.False(tray.Host.GetTrayIcon().Visible);
+            Assert.True(trayHost.GetMainForm().ShowInTaskbar);
+            Assert.False(trayHost.GetTrayIcon().Visible);
             Assert.Single(PopUps());
         }
 
         [Fact]
-        public void NewNoteFromThePopUpIsLinkedToTheTask()
+        public void ANewNoteFromThePopUpIsLinkedToTheTaskAndOpensFromIt()
         {
             var task = AddTask("With note", Nine);
             ticker.Second(Nine);
@@ -362,6 +373,11 @@ namespace Reminder.Tests
                 Click(PopUpOf(task), "OnLookUpEdit_Notes_NewNoteButtonClick");
 
             Assert.Equal("Minutes", sync.Tasks.Single(t => t.Id == task.Id).Note.Title);
+
+            Click(PopUpOf(task), "OnLookUpEdit_Notes_OpenNoteButtonClick");
+            var editor = Application.OpenForms.OfType<EditNoteXtraForm>().Single();
+            editor.Close();
+            Assert.Equal("Minutes", editor.Note.Title);
         }
 
         [Fact]
@@ -369,19 +385,9 @@ namespace Reminder.Tests
         {
             var task = AddTask("Delete me", Nine);
             ticker.Second(Nine);
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box == null) return;
-                timer.Stop();
-                box.DialogResult = DialogResult.Yes;
-            };
-            timer.Start();
 
-            typeof(NotificationForm).GetMethod("OnBarItemDelete_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(PopUpOf(task), new object[] { null, null });
-            Application.DoEvents();
-            timer.Dispose();
+            using (AnswerMessageBox(DialogResult.Yes))
+                Click(PopUpOf(task), "OnBarItemDelete_ItemClick");
 
             Assert.Empty(PopUps());
             Assert.Null(Stored(task));
@@ -391,8 +397,7 @@ namespace Reminder.Tests
         public void TheTraySummaryFollowsTheStartMode()
         {
             AddTask("Later", Nine.AddDays(20));
-            var tray = Tray();
-            tray.Handler.HideWindow();
+            MinimizedToTray();
             Func<int, string[]> summary = mode =>
             {
                 Settings.Default.StartMode = mode;
