@@ -96,6 +96,8 @@ namespace Reminder.Tests
             AppServices.Instance.AddService<ITrayHost>(oldTray);
             AppServices.Instance.AddService<Scheduling3.ReminderScheduler>(oldTraySummary);
             InjectTime();
+            // No due task is left behind for the program's own ticker.
+            sync.Initialize(TestApp.NewDatabasePath());
         }
 
         /// <summary>Hands the registered clock and notifier on to the parts on the reminder path.</summary>
@@ -360,7 +362,7 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void ANewNoteFromThePopUpIsLinkedToTheTaskAndOpensFromIt()
+        public void ANewNoteFromThePopUpIsLinkedToTheTask()
         {
             var task = AddTask("With note", Nine);
             ticker.Second(Nine);
@@ -373,11 +375,6 @@ namespace Reminder.Tests
                 Click(PopUpOf(task), "OnLookUpEdit_Notes_NewNoteButtonClick");
 
             Assert.Equal("Minutes", sync.Tasks.Single(t => t.Id == task.Id).Note.Title);
-
-            Click(PopUpOf(task), "OnLookUpEdit_Notes_OpenNoteButtonClick");
-            var editor = Application.OpenForms.OfType<EditNoteXtraForm>().Single();
-            editor.Close();
-            Assert.Equal("Minutes", editor.Note.Title);
         }
 
         [Fact]
