@@ -408,5 +408,29 @@ namespace Reminder.Tests
             Assert.Null(summary(1));
             Assert.Equal(new[] { Line(Resources.Captions_MissedTasks, 0) }, summary(2));
         }
+
+        [Fact]
+        public void OnlyASoundProfileOtherThanTheDefaultGoesBackToTheDefaultWhenItsTimeIsUp()
+        {
+            var profiles = AppServices.Instance.GetService<SoundProfiles.SoundProfileController>();
+            AppServices.Instance.InjectServices(profiles);
+            var until = DateTime.Now.AddHours(1);
+            var muted = new ProfileModels.SoundProfile();
+            muted.SetMode(ch.ProfileMode.Muted);
+            muted.SetValidUntil(until);
+            profiles.SetProfile(muted);
+            var changes = 0;
+            EventHandler count = (s, e) => changes++;
+            profiles.ProfileChanged += count;
+
+            ticker.Second(until.AddSeconds(-1));
+            Assert.Equal(0, changes);
+            ticker.Second(until.AddSeconds(1));
+            ticker.Second(until.AddSeconds(2));
+            profiles.ProfileChanged -= count;
+
+            Assert.Equal(1, changes);
+            Assert.Equal(ch.ProfileMode.Normal, profiles.GetProfile().GetMode());
+        }
     }
 }
