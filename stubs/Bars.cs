@@ -251,7 +251,7 @@ namespace DevExpress.XtraBars {
    return ed ?? new DevExpress.XtraEditors.TextEdit();
   }
   internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
-   var ed = CreateEditor(); var el = (BarEditItemLink)link; var c = (Control)ed;
+   var ed = CreateEditor(); Edit?.Forward(ed); var el = (BarEditItemLink)link; var c = (Control)ed;
    c.Width = Width > 0 ? Width : 150; c.Height = 21;
    try { ed.EditValue = editValue; } catch { }
    ed.EditValueChanged += (s, e) => { if (syncing) return; syncing = true; try { if (!Equals(editValue, ed.EditValue)) { editValue = ed.EditValue; EditValueChanged?.Invoke(this, EventArgs.Empty); } } finally { syncing = false; } };

@@ -17,6 +17,10 @@ using ae;
    [ToolboxItem(true)]
    public partial class NoteSearchLookUpEdit : DevExpress.XtraEditors.SearchLookUpEdit
    {
+      public NoteSearchLookUpEdit()
+      {
+         this.ConfigureProperties();
+      }
       
       internal static class ButtonActions
       {

@@ -47,7 +47,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         
         bool tasksChanged;
         
-        bool closingAfterSave;
+        internal bool closingAfterSave;
         
         System.ComponentModel.IContainer components;
         
@@ -219,7 +219,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         {
             if (!this.closingAfterSave) {
                 // Cancel is set from the prompt: true keeps the form open. After a successful save
-                // and close the prompt is skipped.
+                // and close, or No in SaveChangesXtraForm, the prompt is skipped.
                 e.Cancel = this.ConfirmClose(e);
             }
 

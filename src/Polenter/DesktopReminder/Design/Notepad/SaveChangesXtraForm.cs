@@ -9,8 +9,9 @@ using Polenter.DesktopReminder.Properties;
 
 namespace Polenter.DesktopReminder.Design.Notepad {
     /// <summary>
-    /// Lists note editors with unsaved changes. Yes saves every listed note, No saves none, and
-    /// Cancel (or closing the window) leaves the editors as they are.
+    /// Lists note editors with unsaved changes. Yes saves every listed note, No saves none (the
+    /// caller then closes the editors, which do not ask again), and Cancel (or closing the window)
+    /// leaves the editors as they are.
     /// </summary>
     public class SaveChangesXtraForm : XtraForm {
         readonly EditNoteXtraForm[] editors;
@@ -32,6 +33,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
             this.InitializeComponent();
             this.notesListBox.DataSource = editors.Select(editor => editor.NoteTitle).ToArray();
             this.btnYes.Click += this.BtnYes_Click;
+            this.btnNo.Click += this.BtnNo_Click;
         }
 
         /// <summary>
@@ -41,6 +43,12 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         void BtnYes_Click(object sender, EventArgs e) {
             foreach (EditNoteXtraForm editor in this.editors) {
                 editor.SaveNote();
+            }
+        }
+
+        void BtnNo_Click(object sender, EventArgs e) {
+            foreach (EditNoteXtraForm editor in this.editors) {
+                editor.closingAfterSave = true;
             }
         }
 

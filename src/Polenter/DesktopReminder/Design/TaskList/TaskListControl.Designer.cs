@@ -219,7 +219,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// colNote
 			// 
 			resources.ApplyResources(this.colNote, "colNote");
-			this.colNote.FieldName = "Location";
+			this.colNote.FieldName = "NoteTitle";
 			this.colNote.Name = "colNote";
 			// 
 			// colYear
