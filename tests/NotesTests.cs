@@ -257,6 +257,23 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void TimeAndDateInsertedAfterTextStartOnLinesOfTheirOwn()
+        {
+            OpenNotepad(uow => AddNote(uow, "Work", "ab"));
+            var editor = Open("Work");
+            var content = Field<MemoEdit>(editor, "contentMemoEdit");
+            content.SelectionStart = content.Text.Length;
+
+            Click(editor, "btnInsertTime");
+            Click(editor, "btnInsertDate");
+
+            var lines = content.Text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal(3, lines.Length);
+            Assert.Equal("ab", lines[0]);
+            Assert.Equal(DateTime.Now.ToShortDateString(), lines[2]);
+        }
+
+        [Fact]
         public void TheEditedSeparatorLineIsTheOneInserted()
         {
             OpenNotepad(uow => AddNote(uow, "Work"));

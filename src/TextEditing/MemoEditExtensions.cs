@@ -18,7 +18,7 @@ namespace TextEditing
             {
                 // The added break counts toward text.Length, so a selection made below also covers
                 // it.
-                text = "\r\n" + text;
+                text = Environment.NewLine + text;
             }
             memoEdit.SelectedText = text;
             if (selectInsertedText)
