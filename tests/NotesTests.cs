@@ -330,32 +330,32 @@ namespace Reminder.Tests
 
             Assert.Same(editor, Open("Work"));
         }
-    }
 
-    /// <summary>
-    /// Answers the next message box (a MessageBox form under Mono) while the code waits for it.
-    /// </summary>
-    internal sealed class MessageBoxAnswer : IDisposable
-    {
-        private readonly Timer timer = new Timer { Interval = 50 };
-        public bool Answered { get; private set; }
-
-        public MessageBoxAnswer(DialogResult result)
+        /// <summary>
+        /// Answers the next message box (a MessageBox form under Mono) while the code waits for it.
+        /// </summary>
+        private sealed class MessageBoxAnswer : IDisposable
         {
-            timer.Tick += (s, e) =>
+            private readonly Timer timer = new Timer { Interval = 50 };
+            public bool Answered { get; private set; }
+
+            public MessageBoxAnswer(DialogResult result)
             {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                if (box == null || Answered) return;
-                Answered = true;
-                timer.Stop();
-                box.DialogResult = result;
-            };
-            timer.Start();
-        }
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box == null || Answered) return;
+                    Answered = true;
+                    timer.Stop();
+                    box.DialogResult = result;
+                };
+                timer.Start();
+            }
 
-        public void Dispose()
-        {
-            timer.Dispose();
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
         }
     }
 }
