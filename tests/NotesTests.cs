@@ -84,7 +84,7 @@ namespace Reminder.Tests
         {
             NoteList.SelectNoteById(sync.GetNotes().Single(n => n.Title == title).Id);
             Click(notepad, "barButtonItemCopy");
-            return notepad.GetOpenForms().Single();
+            return notepad.GetOpenForms().Single(f => f.Note.Title == title);
         }
 
         private UnitOfWork Stored()
@@ -217,6 +217,21 @@ namespace Reminder.Tests
             Assert.Empty(notepad.GetOpenForms());
             using (var uow = Stored())
                 Assert.Equal("Work", uow.Query<Note>().Single().Title);
+        }
+
+        [Fact]
+        public void ConfirmSaveNotesYesSavesEveryListedNoteAndClosesItsEditor()
+        {
+            OpenNotepad(uow => { AddNote(uow, "Work"); AddNote(uow, "Home"); });
+            Field<MemoEdit>(Open("Work"), "contentMemoEdit").Text = "Report";
+            Field<MemoEdit>(Open("Home"), "contentMemoEdit").Text = "Paint";
+
+            using (new DialogAnswer<SaveChangesXtraForm>(f => Field<SimpleButton>(f, "btnYes").PerformClick()))
+                Assert.True(form.ConfirmSaveNotes());
+
+            Assert.Empty(notepad.GetOpenForms());
+            using (var uow = Stored())
+                Assert.Equal(new[] { "Paint", "Report" }, uow.Query<Note>().Select(n => n.Content).OrderBy(c => c));
         }
 
         [Fact]
