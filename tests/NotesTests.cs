@@ -95,8 +95,8 @@ namespace Reminder.Tests
         public void Dispose()
         {
             if (notepad != null)
-                using (new MessageBoxAnswer(DialogResult.No))
-                    foreach (var editor in notepad.GetOpenForms())
+                foreach (var editor in notepad.GetOpenForms())
+                    using (new MessageBoxAnswer(DialogResult.No))
                         editor.Close();
             if (form != null)
                 form.Hide();
@@ -128,7 +128,7 @@ namespace Reminder.Tests
             OpenNotepad(uow => AddNote(uow, "Work"));
             var editor = Open("Work");
 
-            using (var answer = new DialogAnswer<TaskEditXtraForm>(f =>
+            using (new DialogAnswer<TaskEditXtraForm>(f =>
             {
                 Field<MemoEdit>(f, "notesMemo").Text = "Call Bob";
                 f.DialogResult = DialogResult.OK;
@@ -298,7 +298,7 @@ namespace Reminder.Tests
             {
                 using (new DialogAnswer<EditSeparatorLineXtraForm>(f =>
                 {
-                    f.Controls.OfType<TextEdit>().Single().Text = "=====";
+                    Field<TextEdit>(f, "separatorTextEdit").Text = "=====";
                     f.DialogResult = DialogResult.OK;
                 }))
                     Click(editor, "btnEditSeparator");
