@@ -135,9 +135,8 @@ namespace AppointmentScheduling
 
         private static WeekOfMonth ConvertWeekOfMonth(Task task)
         {
-            // Only relative tasks (the n-th weekday of the month) have a week-of-month rule; tasks
-            // on a fixed day number keep None.
-            if (task.RepeatMode != RepeatMode.Relative)
+            // Tasks in the default repeat mode have no week-of-month rule.
+            if (task.RepeatMode == default(RepeatMode))
             {
                 return WeekOfMonth.None;
             }
