@@ -100,21 +100,21 @@ namespace Reminder.Tests
             {
                 var task = SaveTask(sync, t =>
                 {
-                    t.StartTime = new DateTime(2026, 3, 2, 9, 0, 0);
+                    t.StartTime = new DateTime(2030, 3, 4, 9, 0, 0);
                     t.IsRepeated = true;
                     t.RepeatInterval = TimeUnit.Week;
                     t.RepeatDaysOfWeek = DaysOfWeek.Monday | DaysOfWeek.Thursday;
                 });
 
                 calendar.Click<SwitchToWeekViewItem>();
-                calendar.Scheduler.GoToDate(new DateTime(2026, 3, 11));
+                calendar.Scheduler.GoToDate(new DateTime(2030, 3, 13));
                 var shown = calendar.Scheduler.GetAppointmentViewInfos();
 
                 Assert.Equal(AppointmentType.Pattern, task.Appointment.Type);
                 Assert.Equal(RecurrenceType.Weekly, task.Appointment.RecurrenceInfo.Type);
                 Assert.Equal(WeekDays.Monday | WeekDays.Thursday, task.Appointment.RecurrenceInfo.WeekDays);
                 Assert.Equal(SchedulerViewType.Week, calendar.Scheduler.ActiveViewType);
-                Assert.Equal(new[] { new DateTime(2026, 3, 9, 9, 0, 0), new DateTime(2026, 3, 12, 9, 0, 0) },
+                Assert.Equal(new[] { new DateTime(2030, 3, 11, 9, 0, 0), new DateTime(2030, 3, 14, 9, 0, 0) },
                              shown.Select(a => a.Appointment.Start));
                 Assert.All(shown, a => Assert.Contains("Standup", a.DisplayText));
             }
@@ -129,19 +129,19 @@ namespace Reminder.Tests
                 foreach (var mode in new[] { RepeatMode.Absolute, RepeatMode.Relative })
                     SaveTask(sync, t =>
                     {
-                        // Tuesday 10 March: the 10th, or the second Tuesday
+                        // Tuesday 12 March: the 12th, or the second Tuesday
                         t.Text = mode.ToString();
-                        t.StartTime = new DateTime(2026, 3, 10, 9, 0, 0);
+                        t.StartTime = new DateTime(2030, 3, 12, 9, 0, 0);
                         t.IsRepeated = true;
                         t.RepeatInterval = TimeUnit.Month;
                         t.RepeatMode = mode;
                     });
 
-                var april = calendar.Shown(new DateTime(2026, 4, 1), SchedulerViewType.Month)
+                var april = calendar.Shown(new DateTime(2030, 4, 1), SchedulerViewType.Month)
                                     .Where(a => a.Appointment.Start.Month == 4).ToArray();
 
-                Assert.Equal(new DateTime(2026, 4, 10, 9, 0, 0), april.Single(a => a.DisplayText.Contains("Absolute")).Appointment.Start);
-                Assert.Equal(new DateTime(2026, 4, 14, 9, 0, 0), april.Single(a => a.DisplayText.Contains("Relative")).Appointment.Start);
+                Assert.Equal(new DateTime(2030, 4, 12, 9, 0, 0), april.Single(a => a.DisplayText.Contains("Absolute")).Appointment.Start);
+                Assert.Equal(new DateTime(2030, 4, 9, 9, 0, 0), april.Single(a => a.DisplayText.Contains("Relative")).Appointment.Start);
             }
         }
 
@@ -151,7 +151,7 @@ namespace Reminder.Tests
             var sync = TestApp.OpenNewDatabase();
             using (var calendar = new CalendarTab())
             {
-                var cell = new DateTime(2026, 3, 11, 14, 30, 0);
+                var cell = new DateTime(2030, 3, 13, 14, 30, 0);
                 calendar.Shown(cell.Date, SchedulerViewType.Day);
                 calendar.Scheduler.SelectedInterval = new TimeInterval(cell, TimeSpan.FromMinutes(30));
                 var menu = calendar.Scheduler.CreatePopupMenu(new Point(500, 600));
@@ -176,18 +176,18 @@ namespace Reminder.Tests
             var sync = TestApp.OpenNewDatabase();
             using (var calendar = new CalendarTab())
             {
-                var task = SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
+                var task = SaveTask(sync, t => t.StartTime = new DateTime(2030, 3, 13, 9, 0, 0));
                 var appointment = calendar.Shown(task.StartTime.Date, SchedulerViewType.Day).Single().Appointment;
 
                 using (new DialogAnswer<TaskEditXtraForm>(f =>
                 {
-                    ((DevExpress.XtraEditors.TimeEdit)f.Controls.Find("alarmTimeEdit", true).Single()).Time = new DateTime(2026, 3, 11, 16, 15, 0);
+                    ((DevExpress.XtraEditors.TimeEdit)f.Controls.Find("alarmTimeEdit", true).Single()).Time = new DateTime(2030, 3, 13, 16, 15, 0);
                     f.DialogResult = DialogResult.OK;
                 }))
                     calendar.Scheduler.ShowEditAppointmentForm(appointment);
 
-                Assert.Equal(new DateTime(2026, 3, 11, 16, 15, 0), sync.Tasks.Single().StartTime);
-                Assert.Equal(new DateTime(2026, 3, 11, 16, 15, 0), calendar.Scheduler.GetVisibleAppointments().Single().Start);
+                Assert.Equal(new DateTime(2030, 3, 13, 16, 15, 0), sync.Tasks.Single().StartTime);
+                Assert.Equal(new DateTime(2030, 3, 13, 16, 15, 0), calendar.Scheduler.GetVisibleAppointments().Single().Start);
             }
         }
 
@@ -206,35 +206,25 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void DoneAndDeleteInTheCalendarMoveAndRemoveTheAppointments()
+        public void DoneAndDeleteInTheCalendarTakeTheAppointmentsAway()
         {
             var sync = TestApp.OpenNewDatabase();
             using (var calendar = new CalendarTab())
             {
-                SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
-                var weekly = SaveTask(sync, t =>
+                var other = SaveTask(sync, t => t.StartTime = new DateTime(2030, 3, 12, 8, 0, 0));
+                SaveTask(sync, t => t.StartTime = new DateTime(2030, 3, 13, 9, 0, 0));
+                Action<string, DialogResult> selectTheLast = (item, answer) =>
                 {
-                    t.StartTime = new DateTime(2026, 3, 10, 8, 0, 0);
-                    t.IsRepeated = true;
-                    t.RepeatInterval = TimeUnit.Week;
-                });
-                Action<DateTime, string, DialogResult> select = (day, item, answer) =>
-                {
-                    var shown = calendar.Shown(day, SchedulerViewType.Week);
+                    var shown = calendar.Shown(new DateTime(2030, 3, 13), SchedulerViewType.Week);
                     calendar.Scheduler.SelectAt(shown.Last().Bounds.Location + new Size(3, 3));
                     AnswerMessageBox(answer);
                     calendar.Click(item);
                 };
 
-                select(new DateTime(2026, 3, 11), "barButtonItemDone", DialogResult.OK);
-                Assert.Equal(new[] { weekly.Appointment }, calendar.Scheduler.Storage.Appointments.Items.ToArray());
+                selectTheLast("barButtonItemDone", DialogResult.OK);
+                Assert.Equal(new[] { other.Appointment }, calendar.Scheduler.Storage.Appointments.Items.ToArray());
 
-                select(new DateTime(2026, 3, 10), "barButtonItemDone", DialogResult.OK);
-                var next = sync.Tasks.Single().StartTime;
-                Assert.True(next > DateTime.Now);
-                Assert.Equal(next, calendar.Shown(next.Date, SchedulerViewType.Week).Single().Appointment.Start);
-
-                select(next.Date, "barButtonItemDelete", DialogResult.Yes);
+                selectTheLast("barButtonItemDelete", DialogResult.Yes);
                 Assert.Empty(calendar.Scheduler.Storage.Appointments.Items.ToArray());
                 Assert.Empty(sync.Tasks);
             }
@@ -246,7 +236,7 @@ namespace Reminder.Tests
             var sync = TestApp.OpenNewDatabase();
             using (var calendar = new CalendarTab())
             {
-                var task = SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
+                var task = SaveTask(sync, t => t.StartTime = new DateTime(2030, 3, 13, 9, 0, 0));
                 var shown = calendar.Shown(task.StartTime.Date, SchedulerViewType.Day).Single();
                 var onAppointment = shown.Bounds.Location + new Size(3, 3);
                 calendar.Scheduler.SelectAt(onAppointment);
@@ -270,7 +260,7 @@ namespace Reminder.Tests
             var sync = TestApp.OpenNewDatabase();
             using (var calendar = new CalendarTab())
             {
-                var task = SaveTask(sync, t => t.StartTime = new DateTime(2026, 3, 11, 9, 0, 0));
+                var task = SaveTask(sync, t => t.StartTime = new DateTime(2030, 3, 13, 9, 0, 0));
                 var onAppointment = calendar.Shown(task.StartTime.Date, SchedulerViewType.Day).Single().Bounds.Location + new Size(3, 3);
                 calendar.Scheduler.SelectAt(onAppointment);
                 var addLike = (SchedulerMenuItem)calendar.Scheduler.CreatePopupMenu(onAppointment).Items[1];

@@ -25,7 +25,7 @@ namespace Reminder.Tests
             using (var unitOfWork = new UnitOfWork(sync.GetDataLayer()))
             {
                 for (int i = 0; i < count; i++)
-                    new Task(unitOfWork) { Text = "Errand " + i, StartTime = new DateTime(2026, 3, 2, 9, 0, 0).AddDays(i), IsTimeOfDayDefined = true };
+                    new Task(unitOfWork) { Text = "Errand " + i, StartTime = new DateTime(2030, 3, 4, 9, 0, 0).AddDays(i), IsTimeOfDayDefined = true };
                 sync.SaveUnitOfWork(unitOfWork);
             }
             sync.Synchronize(true);
@@ -102,7 +102,7 @@ namespace Reminder.Tests
             using (var calendar = new CalendarTab())
             {
                 calendar.Click<SwitchToMonthViewItem>();
-                calendar.Scheduler.GoToDate(new DateTime(2026, 3, 3));
+                calendar.Scheduler.GoToDate(new DateTime(2030, 3, 5));
 
                 var link = PrintPreview();
 
