@@ -62,6 +62,7 @@ namespace Reminder.Tests
             using (var calendar = new CalendarTab())
             using (var host = new Form())
             {
+                // from the calendar tab over to the task list
                 calendar.Control.TabExit();
                 var tasks = EnterTaskList(sync, host);
 
@@ -82,6 +83,7 @@ namespace Reminder.Tests
             using (var calendar = new CalendarTab())
             using (var host = new Form())
             {
+                // from the calendar tab over to the task list
                 calendar.Control.TabExit();
                 var tasks = EnterTaskList(sync, host);
 
