@@ -19,6 +19,11 @@ namespace Polenter.DesktopReminder.Design.Calendar
         private TaskAppointmentMapper converter;
         #endregion Members
 
+        public CustomSchedulerStorage()
+        {
+            Init();
+        }
+
 
         #region Properties
 
