@@ -67,5 +67,18 @@ namespace Reminder.Tests
             var files = Directory.GetFiles(Path.GetDirectoryName(path));
             File.WriteAllText("/tmp/explore.txt", string.Join("\n", files.Select(f => f + " " + File.GetLastWriteTime(f))));
         }
+
+        [Fact]
+        public void ExploreForm()
+        {
+            TestApp.RegisterServices();
+            var first = TestApp.NewDatabasePath();
+            Polenter.DesktopReminder.Properties.Settings.Default.CurrentDatabaseFilename = first;
+            var form = new Polenter.DesktopReminder.DesktopReminderMainRibbonForm();
+            form.Show();
+            Application.DoEvents();
+            File.WriteAllText("/tmp/explore2.txt", form.Text + "|" + AppServices.Instance.GetService<SyncManager>().GetConnectionName());
+            form.Dispose();
+        }
     }
 }

@@ -18,6 +18,11 @@ namespace App.ImageCaching
         private readonly List<Int32> colors = new List<Int32>();
         private readonly ImageList imageList;
 
+        public ImageListCache()
+        {
+            imageList = new ImageList();
+        }
+
         public Int32 ImageCount()
         {
             return imageList.Images.Count;

@@ -12,6 +12,11 @@ namespace Polenter.DesktopReminder.Design.Controls {
         private readonly ImageListCache _colorToImageProvider;
         private int[] _categoryIdsToSuppress;
 
+        public CategoryComboBoxEdit() {
+            _colorToImageProvider = new ImageListCache();
+            Properties.SmallImages = _colorToImageProvider.GetImageList();
+        }
+
         /// <summary>
         /// A null value is read back as an empty array, so callers never have to check for null.
         /// </summary>

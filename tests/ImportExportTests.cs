@@ -1,0 +1,245 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using App.Calendar;
+using App.Import;
+using App.Scheduling2;
+using CalendarSync;
+using DevExpress.Xpo;
+using Import;
+using Polenter.DesktopReminder.Design.Calendar;
+using Polenter.DesktopReminder.Design.Importing;
+using Polenter.DesktopReminder.Model;
+using Polenter.DesktopReminder.Properties;
+using Polenter.Services;
+using Synchronization2;
+using TaskConversion;
+using TaskSelection;
+using TaskStorage;
+using TaskViews;
+using Xunit;
+using Data = Polenter.DesktopReminder.Data;
+
+namespace Reminder.Tests
+{
+    /// <summary>
+    /// Types a path into the next open or save file dialog and confirms it, as a user would.
+    /// </summary>
+    internal sealed class FileDialogAnswer : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 50 };
+
+        public FileDialogAnswer(string path)
+        {
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (form == null) return;
+                timer.Stop();
+                var dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var fields = typeof(FileDialog);
+                ((ComboBox) fields.GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+                ((Button) fields.GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Reads the text of the next message box and closes it.
+    /// </summary>
+    internal sealed class MessageAnswer : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 50 };
+        public string Text { get; private set; }
+
+        public MessageAnswer()
+        {
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (form == null) return;
+                timer.Stop();
+                Text = (string) form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                form.Close();
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    public class ImportExportTests
+    {
+        private class Selection : ITaskSelection
+        {
+            private Task[] tasks = new Task[0];
+            public Task[] GetSelectedTasks() { return tasks; }
+            public void SetSelectedTasks(Task[] value) { tasks = value; SelectedTasksChanged?.Invoke(this, EventArgs.Empty); }
+            public event EventHandler SelectedTasksChanged;
+        }
+
+        private static void AddTasks(SyncManager syncManager, params Action<Task>[] setups)
+        {
+            using (var unitOfWork = new UnitOfWork(syncManager.GetDataLayer()))
+            {
+                foreach (var setup in setups) setup(new Task(unitOfWork));
+                syncManager.SaveUnitOfWork(unitOfWork);
+            }
+            syncManager.Refresh();
+        }
+
+        private static string NewFile(string name)
+        {
+            return Path.Combine(Path.GetDirectoryName(TestApp.NewDatabasePath()), name);
+        }
+
+        /// <summary>Confirms the task picker with the tasks whose text is not in <paramref name="skip"/>.</summary>
+        private static DialogAnswer<TaskSelectionForm> PickTasks(params string[] skip)
+        {
+            return new DialogAnswer<TaskSelectionForm>(form =>
+            {
+                var list = (CheckedListBox) form.Controls.Find("TasksControl", true)[0].Controls[0];
+                for (int i = 0; i < list.Items.Count; i++)
+                    list.SetItemChecked(i, !skip.Contains(((Task) list.Items[i]).Text));
+                ((Button) form.Controls.Find("okButton", true)[0]).PerformClick();
+            });
+        }
+
+        private static string[] TaskTexts(SyncManager syncManager)
+        {
+            return syncManager.Tasks.Select(t => t.Text).OrderBy(t => t).ToArray();
+        }
+
+        [Fact]
+        public void AWeeklyTaskExportedToICalendarAndImportedBackKeepsTextTimeAndRepeatRule()
+        {
+            var syncManager = TestApp.OpenNewDatabase();
+            AddTasks(syncManager, t =>
+            {
+                t.Text = "Team meeting";
+                t.StartTime = new DateTime(2026, 3, 4, 9, 30, 0);
+                t.IsTimeOfDayDefined = true;
+                t.IsRepeated = true;
+                t.RepeatInterval = TimeUnit.Week;
+                t.RepeatFrequency = 2;
+                t.RepeatDaysOfWeek = DaysOfWeek.Wednesday | DaysOfWeek.Friday;
+            });
+            // Opening the file gives its tasks their calendar appointments.
+            syncManager.Initialize(syncManager.GetConnectionName());
+            var calendar = AppServices.Instance.GetService<CalendarSyncController>();
+            var selection = new Selection();
+            selection.SetSelectedTasks(syncManager.Tasks.ToArray());
+            var host = new SchedulerHost
+            {
+                SchedulerControl = new CustomSchedulerControl { Storage = calendar.Storage() },
+                Document = syncManager,
+                Storage = new SelectionForwarder { TaskSelection = selection },
+            };
+            var file = NewFile("meeting.ics");
+
+            // The file manager that shows the written file is named by a hidden string, so it does
+            // not start here; the file is written before.
+            using (new FileDialogAnswer(file))
+                Assert.IsType<Win32Exception>(Record.Exception(() => new CalendarExporter(host) { ExportFilter = "iCalendar|*.ics", DefaultExtension = "ics" }.Export2()));
+            TestApp.OpenNewDatabase();
+            using (new FileDialogAnswer(file))
+            using (PickTasks())
+                new TaskImporter { TaskSelector = new CalendarImporter(calendar.Storage()) }.Import();
+
+            var imported = Assert.Single(syncManager.Tasks);
+            // The importer ends the subject with a line break.
+            Assert.Equal("Team meeting", imported.Text.TrimEnd());
+            Assert.Equal(new DateTime(2026, 3, 4, 9, 30, 0), imported.StartTime);
+            Assert.True(imported.IsRepeated);
+            Assert.Equal(TimeUnit.Week, imported.RepeatInterval);
+            Assert.Equal(2, imported.RepeatFrequency);
+            Assert.Equal(DaysOfWeek.Wednesday | DaysOfWeek.Friday, imported.RepeatDaysOfWeek);
+        }
+
+        [Fact]
+        public void ImportingFromASecondDatabaseCopiesOnlyTheChosenTasks()
+        {
+            var syncManager = TestApp.OpenNewDatabase();
+            var source = syncManager.GetConnectionName();
+            AddTasks(syncManager, t => t.Text = "keep", t => t.Text = "leave", t => t.Text = "also keep");
+            TestApp.OpenNewDatabase();
+            AddTasks(syncManager, t => t.Text = "own");
+
+            using (new FileDialogAnswer(source))
+            using (PickTasks("leave"))
+                new TaskImporter { TaskSelector = new TaskLoader(syncManager) }.Import();
+
+            Assert.Equal(new[] { "also keep", "keep", "own" }, TaskTexts(syncManager));
+        }
+
+        [Fact]
+        public void AnOlderVersionTaskFileIsConverted()
+        {
+            var syncManager = TestApp.OpenNewDatabase();
+            var file = NewFile("tasks.dat");
+            var tasks = new Data.TaskCollection
+            {
+                new Data.Task
+                {
+                    Text = "Pay rent",
+                    StartDate = new DateTime(2026, 3, 2),
+                    IsDayTimeDefined = true,
+                    DayTimeOptions = new Data.DayTimeOptions
+                    {
+                        Time = new TimeSpan(8, 0, 0),
+                        Alarm = new Data.AlarmOptions { AlarmPreTrigger = new TimeOffset(15, TimeUnit.Minute) },
+                    },
+                    RemindOffset = new TimeOffset(2, TimeUnit.Day),
+                    IsTaskRepeated = true,
+                    RepeatOptions = new Data.RepeatOptions { Interval = TimeUnit.Month, DayCount = 1, Mode = RepeatMode.Simple },
+                },
+            };
+            using (var stream = File.Create(file))
+                new BinaryFormatter().Serialize(stream, tasks);
+
+            using (new FileDialogAnswer(file))
+            using (PickTasks())
+                new TaskImporter { TaskSelector = new StorageTaskImporter(syncManager) }.Import();
+
+            var task = Assert.Single(syncManager.Tasks);
+            Assert.Equal("Pay rent", task.Text);
+            Assert.Equal(new DateTime(2026, 3, 2, 8, 0, 0), task.StartTime);
+            Assert.Equal(new DateTime(2026, 3, 2, 7, 45, 0), task.AlarmTime);
+            Assert.Equal(AlarmMode.Default, task.AlarmMode);
+            Assert.Equal(2, task.UrgencyCount);
+            Assert.Equal(TimeUnit.Day, task.UrgencyUnit);
+            Assert.True(task.IsRepeated);
+            Assert.Equal(TimeUnit.Month, task.RepeatInterval);
+            Assert.Equal(DaysOfWeek.Monday, task.RepeatDaysOfWeek);
+        }
+
+        [Fact]
+        public void ABrokenFileShowsTheImportErrorAndImportsNothing()
+        {
+            var syncManager = TestApp.OpenNewDatabase();
+            var file = NewFile("broken.dat");
+            File.WriteAllText(file, "not a task file");
+            var message = new MessageAnswer();
+
+            using (new FileDialogAnswer(file))
+            using (message)
+                new TaskImporter { TaskSelector = new StorageTaskImporter(syncManager) }.Import();
+
+            Assert.Equal(string.Format(Resources.Errors_FileXIsInvalid, file), message.Text);
+            Assert.Empty(syncManager.Tasks);
+        }
+    }
+}
