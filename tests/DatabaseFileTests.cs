@@ -1,14 +1,22 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using App.Events;
 using BackupFiles;
+using ChangeMonitoring;
 using DateProviders;
+using DevExpress.XtraBars;
 using DevExpress.Xpo;
+using Polenter.DesktopReminder;
 using Polenter.DesktopReminder.Design.Backup;
+using Polenter.DesktopReminder.Design.TaskList;
 using Polenter.DesktopReminder.Model;
+using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
+using RecentFiles;
 using Reminders2;
 using Synchronization2;
 using TimeEvents;
@@ -20,7 +28,7 @@ namespace Reminder.Tests
     {
         private class FixedClock : IDateSource
         {
-            public DateTime Now = new DateTime(2026, 3, 4, 10, 20, 30);
+            public DateTime Now;
             public DateTime GetCurrentTime() { return Now; }
             public DateTime GetCurrentTime(bool rounded) { return Now; }
             public DateTime GetLastCheck() { return Now.ToUniversalTime(); }
@@ -32,7 +40,32 @@ namespace Reminder.Tests
             public event EventHandler<TimeTickEventArgs> NewMinuteHasCome;
             public event EventHandler<TimeTickEventArgs> NewDayHasCome { add { } remove { } }
             public bool Enabled { get; set; }
-            public void Tick() { NewMinuteHasCome?.Invoke(this, new TimeTickEventArgs(DateTime.Now)); }
+            public void Tick() { NewMinuteHasCome(this, new TimeTickEventArgs(DateTime.Now)); }
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>Starts the main form on a new database, as the program starts on the last one.</summary>
+        private static DesktopReminderMainRibbonForm ShowMainForm()
+        {
+            TestApp.OpenNewDatabase();
+            Settings.Default.CurrentDatabaseFilename = AppServices.Instance.GetService<SyncManager>().GetConnectionName();
+            var form = new DesktopReminderMainRibbonForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>A second copy of the program's data on a file, as another process holds it.</summary>
+        private static SyncManager OpenSecondCopy(string path)
+        {
+            var syncManager = new SyncManager();
+            AppServices.Instance.InjectServices(syncManager);
+            syncManager.Initialize(path);
+            return syncManager;
         }
 
         private static void AddTask(SyncManager syncManager, string text)
@@ -45,40 +78,173 @@ namespace Reminder.Tests
             syncManager.Refresh();
         }
 
-        [Fact]
-        public void Explore()
+        private static string[] TasksShown(DesktopReminderMainRibbonForm form)
         {
-            var syncManager = TestApp.OpenNewDatabase();
-            var path = syncManager.GetConnectionName();
-            AddTask(syncManager, "first");
-            var clock = new FixedClock();
-            var systemClock = syncManager.Service;
-            syncManager.Service = clock;
-            try
+            return Field<TasksXtraUserControl>(form, "tasksControl").GetAllTasks().Select(t => t.Text).ToArray();
+        }
+
+        /// <summary>Opens the recent files drop-down and clicks the entry for the file; returns the entries shown.</summary>
+        private static string[] OpenFromRecentList(DesktopReminderMainRibbonForm form, string path)
+        {
+            var popup = Field<PopupMenu>(form, "listPopup");
+            popup.ShowPopup(Point.Empty);
+            var strip = (ContextMenuStrip) typeof(PopupMenuBase).GetProperty("Strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup);
+            var entries = strip.Items.Cast<ToolStripItem>().ToArray();
+            popup.HidePopup();
+            entries.First(i => i.Text == path).PerformClick();
+            Application.DoEvents();
+            return entries.Select(i => i.Text).ToArray();
+        }
+
+        /// <summary>Picks the newest backup in the restore dialog and restores it.</summary>
+        private static DialogAnswer<RestoreBackupForm> RestoreNewestBackup()
+        {
+            return new DialogAnswer<RestoreBackupForm>(form =>
             {
-                for (int day = 0; day < 7; day++)
-                {
-                    clock.Now = new DateTime(2026, 3, 1 + day, 10, 0, 0);
-                    syncManager.Initialize(path);
-                    syncManager.Initialize(path);
-                }
-            }
-            finally { syncManager.Service = systemClock; }
-            var files = Directory.GetFiles(Path.GetDirectoryName(path));
-            File.WriteAllText("/tmp/explore.txt", string.Join("\n", files.Select(f => f + " " + File.GetLastWriteTime(f))));
+                ((ListBox) form.Controls.Find("myChooseBackupLixtbox", true)[0]).SelectedIndex = 0;
+                ((Button) form.Controls.Find("myRestoreButton", true)[0]).PerformClick();
+            });
         }
 
         [Fact]
-        public void ExploreForm()
+        public void OpeningAFileFromTheRecentListSwitchesTheTasksShownAndIsRemembered()
         {
-            TestApp.RegisterServices();
-            var first = TestApp.NewDatabasePath();
-            Polenter.DesktopReminder.Properties.Settings.Default.CurrentDatabaseFilename = first;
-            var form = new Polenter.DesktopReminder.DesktopReminderMainRibbonForm();
-            form.Show();
-            Application.DoEvents();
-            File.WriteAllText("/tmp/explore2.txt", form.Text + "|" + AppServices.Instance.GetService<SyncManager>().GetConnectionName());
-            form.Dispose();
+            var form = ShowMainForm();
+            var first = Settings.Default.CurrentDatabaseFilename;
+            var second = TestApp.NewDatabasePath();
+            AddTask(OpenSecondCopy(second), "in the second file");
+            AppServices.Instance.GetService<RecentFileList>().AddRecentFile(second);
+
+            var entries = OpenFromRecentList(form, second);
+
+            Assert.DoesNotContain(first, entries);
+            Assert.Equal(new[] { "in the second file" }, TasksShown(form));
+            Assert.Equal(second, Settings.Default.CurrentDatabaseFilename);
+            // The next start reads the list back from the settings.
+            Assert.Equal(new[] { second, first }, new RecentFileList().GetRecentFiles().Cast<string>().Take(2));
+            form.Hide();
+        }
+
+        [Fact]
+        public void TheRefreshItemShowsTasksSavedByAnotherCopyOfTheFile()
+        {
+            var form = ShowMainForm();
+            AddTask(OpenSecondCopy(Settings.Default.CurrentDatabaseFilename), "saved elsewhere");
+
+            Field<BarItem>(form, "newReminderItem").PerformClick();
+
+            Assert.Equal(new[] { "saved elsewhere" }, TasksShown(form));
+            form.Hide();
+        }
+
+        [Fact]
+        public void ABackupIsMadeOnceADayTrimmedToTheMaximumFoundAndRestored()
+        {
+            var form = ShowMainForm();
+            var syncManager = AppServices.Instance.GetService<SyncManager>();
+            var path = syncManager.GetConnectionName();
+            AddTask(syncManager, "backed up");
+            var systemClock = syncManager.Service;
+            var clock = new FixedClock();
+            syncManager.Service = clock;
+            try
+            {
+                for (int day = 1; day <= Settings.Default.MaxBackupFileCount + 2; day++)
+                {
+                    clock.Now = new DateTime(2026, 3, day, 10, 0, 0);
+                    syncManager.Initialize(path);
+                    clock.Now = clock.Now.AddHours(5);
+                    syncManager.Initialize(path);
+                }
+            }
+            finally
+            {
+                syncManager.Service = systemClock;
+            }
+            AddTask(syncManager, "added later");
+
+            var backups = new BackupFinder().FindBackups(path);
+            using (RestoreNewestBackup())
+                Field<BarItem>(form, "restoreBackupButton").PerformClick();
+
+            var days = Enumerable.Range(3, Settings.Default.MaxBackupFileCount).Reverse();
+            Assert.Equal(days.Select(d => new DateTime(2026, 3, d)), backups.Select(b => b.CreationDate));
+            Assert.Equal(new[] { "backed up" }, TasksShown(form));
+            Assert.True(File.Exists(path));
+            form.Hide();
+        }
+
+        [Fact]
+        public void ADamagedFileWithABackupIsRestoredWhenTheUserAgrees()
+        {
+            var form = ShowMainForm();
+            var damaged = TestApp.NewDatabasePath();
+            var other = OpenSecondCopy(damaged);
+            AddTask(other, "kept in the backup");
+            other.Initialize(damaged);
+            File.WriteAllText(damaged, "damaged");
+            AppServices.Instance.GetService<RecentFileList>().AddRecentFile(damaged);
+            var question = new MessageAnswer(DialogResult.Yes);
+
+            using (question)
+            using (RestoreNewestBackup())
+                OpenFromRecentList(form, damaged);
+
+            Assert.Equal(Resources.Question_RestoreDatabaseFromBackup, question.Caption);
+            Assert.Equal(new[] { "kept in the backup" }, TasksShown(form));
+            Assert.Equal(damaged, Settings.Default.CurrentDatabaseFilename);
+            form.Hide();
+        }
+
+        [Fact]
+        public void ADamagedFileWithoutBackupIsLeftWhenTheUserCancels()
+        {
+            var form = ShowMainForm();
+            var current = Settings.Default.CurrentDatabaseFilename;
+            AddTask(AppServices.Instance.GetService<SyncManager>(), "current");
+            var damaged = TestApp.NewDatabasePath();
+            File.WriteAllText(damaged, "damaged");
+            AppServices.Instance.GetService<RecentFileList>().AddRecentFile(damaged);
+            var question = new MessageAnswer(DialogResult.Cancel);
+
+            using (question)
+                OpenFromRecentList(form, damaged);
+
+            Assert.Equal(Resources.Question_UseDefaultDatabase, question.Caption);
+            Assert.Equal(new[] { "current" }, TasksShown(form));
+            Assert.Equal(current, AppServices.Instance.GetService<SyncManager>().GetConnectionName());
+            form.Hide();
+        }
+
+        [Fact]
+        public void TheWatcherNoticesASaveByASecondCopyOnceAtItsInterval()
+        {
+            var syncManager = TestApp.OpenNewDatabase();
+            var watcher = (MinuteChangeWatcher) AppServices.Instance.GetService<IChangeMonitor>();
+            var clock = watcher.Clock;
+            var ticks = new MinuteTicks();
+            var noticed = 0;
+            EventHandler count = (s, e) => noticed++;
+            watcher.ChangeDetected += count;
+            watcher.Clock = ticks;
+            watcher.Enabled = true;
+            try
+            {
+                var interval = Settings.Default.MinuteCountBetweenCheckingForDatabaseChange;
+                AddTask(OpenSecondCopy(syncManager.GetConnectionName()), "saved elsewhere");
+                for (int minute = 1; minute < interval; minute++) ticks.Tick();
+                Assert.Equal(0, noticed);
+                ticks.Tick();
+                Assert.Equal(1, noticed);
+                for (int minute = 0; minute < interval; minute++) ticks.Tick();
+                Assert.Equal(1, noticed);
+            }
+            finally
+            {
+                watcher.Enabled = false;
+                watcher.Clock = clock;
+                watcher.ChangeDetected -= count;
+            }
         }
     }
 }

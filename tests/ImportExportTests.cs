@@ -55,22 +55,24 @@ namespace Reminder.Tests
     }
 
     /// <summary>
-    /// Reads the text of the next message box and closes it.
+    /// Reads the caption and text of the next message box and answers it with the given button.
     /// </summary>
     internal sealed class MessageAnswer : IDisposable
     {
         private readonly Timer timer = new Timer { Interval = 50 };
+        public string Caption { get; private set; }
         public string Text { get; private set; }
 
-        public MessageAnswer()
+        public MessageAnswer(DialogResult answer = DialogResult.OK)
         {
             timer.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
                 if (form == null) return;
                 timer.Stop();
+                Caption = form.Text;
                 Text = (string) form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                form.Close();
+                form.DialogResult = answer;
             };
             timer.Start();
         }

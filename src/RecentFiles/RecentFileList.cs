@@ -101,7 +101,7 @@ namespace RecentFiles
             foreach (string text in GetRecentFiles())
             {
                 b.Append(text);
-                b.Append(", ");
+                b.Append(Separator);
             }
             return b.ToString().TrimEnd(Separator);
         }
