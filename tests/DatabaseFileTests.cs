@@ -49,7 +49,7 @@ namespace Reminder.Tests
         }
 
         /// <summary>Starts the main form on a new database, as the program starts on the last one.</summary>
-        private static DesktopReminderMainRibbonForm ShowMainForm()
+        internal static DesktopReminderMainRibbonForm ShowMainForm()
         {
             TestApp.OpenNewDatabase();
             Settings.Default.CurrentDatabaseFilename = AppServices.Instance.GetService<SyncManager>().GetConnectionName();

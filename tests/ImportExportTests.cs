@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using ae;
 using App.Calendar;
 using App.Import;
 using App.Scheduling2;
@@ -85,14 +86,6 @@ namespace Reminder.Tests
 
     public class ImportExportTests
     {
-        private class Selection : ITaskSelection
-        {
-            private Task[] tasks = new Task[0];
-            public Task[] GetSelectedTasks() { return tasks; }
-            public void SetSelectedTasks(Task[] value) { tasks = value; SelectedTasksChanged?.Invoke(this, EventArgs.Empty); }
-            public event EventHandler SelectedTasksChanged;
-        }
-
         private static void AddTasks(SyncManager syncManager, params Action<Task>[] setups)
         {
             using (var unitOfWork = new UnitOfWork(syncManager.GetDataLayer()))
@@ -128,7 +121,8 @@ namespace Reminder.Tests
         [Fact]
         public void AWeeklyTaskExportedToICalendarAndImportedBackKeepsTextTimeAndRepeatRule()
         {
-            var syncManager = TestApp.OpenNewDatabase();
+            var form = DatabaseFileTests.ShowMainForm();
+            var syncManager = SharedState.GetPrimaryStore();
             AddTasks(syncManager, t =>
             {
                 t.Text = "Team meeting";
@@ -141,14 +135,14 @@ namespace Reminder.Tests
             });
             // Opening the file gives its tasks their calendar appointments.
             syncManager.Initialize(syncManager.GetConnectionName());
-            var calendar = AppServices.Instance.GetService<CalendarSyncController>();
-            var selection = new Selection();
-            selection.SetSelectedTasks(syncManager.Tasks.ToArray());
+            SharedState.GetDataProvider().TaskSelection.SetSelectedTasks(syncManager.Tasks.ToArray());
+            // As OnExportTasksClicked joins them; its filter is a hidden string, which is no
+            // valid dialog filter here.
             var host = new SchedulerHost
             {
-                SchedulerControl = new CustomSchedulerControl { Storage = calendar.Storage() },
-                Document = syncManager,
-                Storage = new SelectionForwarder { TaskSelection = selection },
+                SchedulerControl = SharedState.GetSchedulerView(),
+                Document = SharedState.GetPrimaryStore(),
+                Storage = SharedState.GetDataProvider(),
             };
             var file = NewFile("meeting.ics");
 
@@ -159,7 +153,7 @@ namespace Reminder.Tests
             TestApp.OpenNewDatabase();
             using (new FileDialogAnswer(file))
             using (PickTasks())
-                new TaskImporter { TaskSelector = new CalendarImporter(calendar.Storage()) }.Import();
+                new TaskImporter { TaskSelector = new CalendarImporter(AppServices.Instance.GetService<CalendarSyncController>().Storage()) }.Import();
 
             var imported = Assert.Single(syncManager.Tasks);
             // The importer ends the subject with a line break.
@@ -169,6 +163,7 @@ namespace Reminder.Tests
             Assert.Equal(TimeUnit.Week, imported.RepeatInterval);
             Assert.Equal(2, imported.RepeatFrequency);
             Assert.Equal(DaysOfWeek.Wednesday | DaysOfWeek.Friday, imported.RepeatDaysOfWeek);
+            form.Hide();
         }
 
         [Fact]
@@ -208,6 +203,7 @@ namespace Reminder.Tests
                     IsTaskRepeated = true,
                     RepeatOptions = new Data.RepeatOptions { Interval = TimeUnit.Month, DayCount = 1, Mode = RepeatMode.Simple },
                 },
+                new Data.Task { Text = "Birthday", StartDate = new DateTime(2026, 5, 6) },
             };
             using (var stream = File.Create(file))
                 new BinaryFormatter().Serialize(stream, tasks);
@@ -216,8 +212,7 @@ namespace Reminder.Tests
             using (PickTasks())
                 new TaskImporter { TaskSelector = new StorageTaskImporter(syncManager) }.Import();
 
-            var task = Assert.Single(syncManager.Tasks);
-            Assert.Equal("Pay rent", task.Text);
+            var task = syncManager.Tasks.Single(t => t.Text == "Pay rent");
             Assert.Equal(new DateTime(2026, 3, 2, 8, 0, 0), task.StartTime);
             Assert.Equal(new DateTime(2026, 3, 2, 7, 45, 0), task.AlarmTime);
             Assert.Equal(AlarmMode.Default, task.AlarmMode);
@@ -226,19 +221,33 @@ namespace Reminder.Tests
             Assert.True(task.IsRepeated);
             Assert.Equal(TimeUnit.Month, task.RepeatInterval);
             Assert.Equal(DaysOfWeek.Monday, task.RepeatDaysOfWeek);
+            var plain = syncManager.Tasks.Single(t => t.Text == "Birthday");
+            Assert.Equal(new DateTime(2026, 5, 6), plain.StartTime);
+            Assert.False(plain.IsTimeOfDayDefined);
+            Assert.False(plain.IsRepeated);
+            Assert.Equal(AlarmMode.NoSound, plain.AlarmMode);
         }
 
-        [Fact]
-        public void ABrokenFileShowsTheImportErrorAndImportsNothing()
+        [Theory]
+        [InlineData("ics")]
+        [InlineData("db3")]
+        [InlineData("dat")]
+        public void ABrokenFileShowsTheImportErrorAndImportsNothing(string kind)
         {
             var syncManager = TestApp.OpenNewDatabase();
-            var file = NewFile("broken.dat");
-            File.WriteAllText(file, "not a task file");
+            var file = NewFile("broken." + kind);
+            File.WriteAllText(file, "BEGIN:VCALENDAR\nBEGIN:VEVENT\nDTSTART:broken\nEND:VEVENT\nEND:VCALENDAR\n");
+            var importers = new System.Collections.Generic.Dictionary<string, TaskQueries.ITaskQuery>
+            {
+                { "ics", new CalendarImporter(AppServices.Instance.GetService<CalendarSyncController>().Storage()) },
+                { "db3", new TaskLoader(syncManager) },
+                { "dat", new StorageTaskImporter(syncManager) },
+            };
             var message = new MessageAnswer();
 
             using (new FileDialogAnswer(file))
             using (message)
-                new TaskImporter { TaskSelector = new StorageTaskImporter(syncManager) }.Import();
+                new TaskImporter { TaskSelector = importers[kind] }.Import();
 
             Assert.Equal(string.Format(Resources.Errors_FileXIsInvalid, file), message.Text);
             Assert.Empty(syncManager.Tasks);

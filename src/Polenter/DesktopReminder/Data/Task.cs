@@ -4,7 +4,8 @@ using Polenter.DesktopReminder.Model;
 namespace Polenter.DesktopReminder.Data
 {
     /// <summary>
-    /// A task as the older version stored it in its task file; read only for import.
+    /// A task as the older version stored it in its task file; read only for import. Every task
+    /// has its day-time and repeat options, as the importer reads them.
     /// </summary>
     [Serializable]
     public class Task
@@ -13,7 +14,7 @@ namespace Polenter.DesktopReminder.Data
 
         public bool IsDayTimeDefined { get; set; }
 
-        public DayTimeOptions DayTimeOptions { get; set; }
+        public DayTimeOptions DayTimeOptions { get; set; } = new DayTimeOptions();
 
         public TimeOffset RemindOffset { get; set; }
 
@@ -21,7 +22,7 @@ namespace Polenter.DesktopReminder.Data
 
         public bool IsTaskRepeated { get; set; }
 
-        public RepeatOptions RepeatOptions { get; set; }
+        public RepeatOptions RepeatOptions { get; set; } = new RepeatOptions();
     }
 
     /// <summary>
