@@ -237,7 +237,7 @@ namespace DevExpress.XtraScheduler.iCalendar {
       if (days != 0) {
        ri.WeekDays = days;
        ri.WeekOfMonth = ordinal < 0 ? WeekOfMonth.Last : ordinal >= 1 && ordinal <= 4 ? (WeekOfMonth)ordinal : ordinal >= 5 ? WeekOfMonth.Last : WeekOfMonth.First;
-      } else ri.WeekDays = WeekDays.EveryDay;
+      }
       break;
      default:
       ri.Type = RecurrenceType.Daily; ri.WeekDays = days != 0 ? days : WeekDays.EveryDay; break;

@@ -119,7 +119,7 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void AWeeklyTaskExportedToICalendarAndImportedBackKeepsTextTimeAndRepeatRule()
+        public void WeeklyAndMonthlyTasksExportedToICalendarAndImportedBackKeepTextTimeAndRepeatRule()
         {
             var form = DatabaseFileTests.ShowMainForm();
             var syncManager = SharedState.GetPrimaryStore();
@@ -132,6 +132,13 @@ namespace Reminder.Tests
                 t.RepeatInterval = TimeUnit.Week;
                 t.RepeatFrequency = 2;
                 t.RepeatDaysOfWeek = DaysOfWeek.Wednesday | DaysOfWeek.Friday;
+            }, t =>
+            {
+                t.Text = "Pay rent";
+                t.StartTime = new DateTime(2026, 3, 15);
+                t.IsRepeated = true;
+                t.RepeatInterval = TimeUnit.Month;
+                t.RepeatMode = RepeatMode.Absolute;
             });
             // Opening the file gives its tasks their calendar appointments.
             syncManager.Initialize(syncManager.GetConnectionName());
@@ -155,14 +162,19 @@ namespace Reminder.Tests
             using (PickTasks())
                 new TaskImporter { TaskSelector = new CalendarImporter(AppServices.Instance.GetService<CalendarSyncController>().Storage()) }.Import();
 
-            var imported = Assert.Single(syncManager.Tasks);
             // The importer ends the subject with a line break.
-            Assert.Equal("Team meeting", imported.Text.TrimEnd());
+            var imported = syncManager.Tasks.Single(t => t.Text.TrimEnd() == "Team meeting");
             Assert.Equal(new DateTime(2026, 3, 4, 9, 30, 0), imported.StartTime);
             Assert.True(imported.IsRepeated);
             Assert.Equal(TimeUnit.Week, imported.RepeatInterval);
             Assert.Equal(2, imported.RepeatFrequency);
             Assert.Equal(DaysOfWeek.Wednesday | DaysOfWeek.Friday, imported.RepeatDaysOfWeek);
+            var monthly = syncManager.Tasks.Single(t => t.Text.TrimEnd() == "Pay rent");
+            Assert.Equal(new DateTime(2026, 3, 15), monthly.StartTime);
+            Assert.False(monthly.IsTimeOfDayDefined);
+            Assert.Equal(TimeUnit.Month, monthly.RepeatInterval);
+            Assert.Equal(RepeatMode.Absolute, monthly.RepeatMode);
+            Assert.Equal(2, syncManager.Tasks.Count);
             form.Hide();
         }
 
