@@ -101,7 +101,9 @@ namespace Reminder.Tests
         {
             return new DialogAnswer<RestoreBackupForm>(form =>
             {
-                ((ListBox) form.Controls.Find("myChooseBackupLixtbox", true)[0]).SelectedIndex = 0;
+                var list = (ListBox) form.Controls.Find("myChooseBackupLixtbox", true)[0];
+                if (list.Items.Count == 0) { form.Close(); return; }
+                list.SelectedIndex = 0;
                 ((Button) form.Controls.Find("myRestoreButton", true)[0]).PerformClick();
             });
         }
@@ -142,7 +144,8 @@ namespace Reminder.Tests
         {
             var form = ShowMainForm();
             var syncManager = AppServices.Instance.GetService<SyncManager>();
-            var path = syncManager.GetConnectionName();
+            var path = Path.Combine(Path.GetDirectoryName(syncManager.GetConnectionName()), "Home (2).db3");
+            syncManager.Initialize(path);
             AddTask(syncManager, "backed up");
             var systemClock = syncManager.Service;
             var clock = new FixedClock();

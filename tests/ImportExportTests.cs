@@ -107,6 +107,7 @@ namespace Reminder.Tests
             return new DialogAnswer<TaskSelectionForm>(form =>
             {
                 var list = (CheckedListBox) form.Controls.Find("TasksControl", true)[0].Controls[0];
+                if (list.Items.Count == 0) { form.Close(); return; }
                 for (int i = 0; i < list.Items.Count; i++)
                     list.SetItemChecked(i, !skip.Contains(((Task) list.Items[i]).Text));
                 ((Button) form.Controls.Find("okButton", true)[0]).PerformClick();

@@ -53,7 +53,7 @@ namespace Polenter.DesktopReminder.Design.Backup {
             newFilename = Path.GetFileName(databaseFilename);
             // Either _ or . may follow the name and each date part, so "Reminder.db_2012_10_13"
             // and "Reminder.db.2012.10.13" both match; the match is unanchored and ignores case.
-            filenameRegx = newFilename + @"(_|\.)(?<year>\d{4})[_\.](?<month>\d{1,2})[_\.](?<day>\d{1,2})";
+            filenameRegx = Regex.Escape(newFilename) + @"(_|\.)(?<year>\d{4})[_\.](?<month>\d{1,2})[_\.](?<day>\d{1,2})";
             Regex regx = new Regex(filenameRegx, RegexOptions.IgnoreCase);
             return regx;
         }
