@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -83,17 +82,16 @@ namespace Reminder.Tests
             return Field<TasksXtraUserControl>(form, "tasksControl").GetAllTasks().Select(t => t.Text).ToArray();
         }
 
-        /// <summary>Opens the recent files drop-down and clicks the entry for the file; returns the entries shown.</summary>
+        /// <summary>Opens the recent files drop-down and clicks the entry for the file; returns the entries listed.</summary>
         private static string[] OpenFromRecentList(DesktopReminderMainRibbonForm form, string path)
         {
             var popup = Field<PopupMenu>(form, "listPopup");
-            popup.ShowPopup(Point.Empty);
-            var strip = (ContextMenuStrip) typeof(PopupMenuBase).GetProperty("Strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup);
-            var entries = strip.Items.Cast<ToolStripItem>().ToArray();
-            popup.HidePopup();
-            entries.First(i => i.Text == path).PerformClick();
+            typeof(PopupMenuBase).GetMethod("RaiseBeforePopup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(popup, null);
+            var list = Field<BarListItem>(form, "profileList");
+            var entries = list.Strings.Cast<string>().ToArray();
+            typeof(BarListItem).GetMethod("RaiseListItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { Array.IndexOf(entries, path) });
             Application.DoEvents();
-            return entries.Select(i => i.Text).ToArray();
+            return entries;
         }
 
         /// <summary>Picks the newest backup in the restore dialog and restores it.</summary>
@@ -220,9 +218,10 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void TheWatcherNoticesASaveByASecondCopyOnceAtItsInterval()
+        public void TheWatcherNoticesASaveByASecondCopyOnceAtItsIntervalAndTheListReloads()
         {
-            var syncManager = TestApp.OpenNewDatabase();
+            var form = ShowMainForm();
+            var syncManager = AppServices.Instance.GetService<SyncManager>();
             var watcher = (MinuteChangeWatcher) AppServices.Instance.GetService<IChangeMonitor>();
             var clock = watcher.Clock;
             var ticks = new MinuteTicks();
@@ -239,6 +238,7 @@ namespace Reminder.Tests
                 Assert.Equal(0, noticed);
                 ticks.Tick();
                 Assert.Equal(1, noticed);
+                Assert.Equal(new[] { "saved elsewhere" }, TasksShown(form));
                 for (int minute = 0; minute < interval; minute++) ticks.Tick();
                 Assert.Equal(1, noticed);
             }
@@ -247,6 +247,7 @@ namespace Reminder.Tests
                 watcher.Enabled = false;
                 watcher.Clock = clock;
                 watcher.ChangeDetected -= count;
+                form.Hide();
             }
         }
     }
