@@ -47,15 +47,21 @@ namespace Reminder.Tests
             return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
-        /// <summary>Starts the main form on a new database, as the program starts on the last one.</summary>
+        private static DesktopReminderMainRibbonForm mainForm;
+
+        /// <summary>
+        /// Shows the main form on a new database: the first call starts it as the program starts on
+        /// the last database, later calls open the new database under the same form.
+        /// </summary>
         internal static DesktopReminderMainRibbonForm ShowMainForm()
         {
             TestApp.OpenNewDatabase();
             Settings.Default.CurrentDatabaseFilename = AppServices.Instance.GetService<SyncManager>().GetConnectionName();
-            var form = new DesktopReminderMainRibbonForm();
-            form.Show();
+            if (mainForm == null || mainForm.IsDisposed)
+                mainForm = new DesktopReminderMainRibbonForm();
+            mainForm.Show();
             Application.DoEvents();
-            return form;
+            return mainForm;
         }
 
         /// <summary>A second copy of the program's data on a file, as another process holds it.</summary>
@@ -67,11 +73,12 @@ namespace Reminder.Tests
             return syncManager;
         }
 
+        /// <summary>Saves a task that is not due for years, so no reminder opens.</summary>
         private static void AddTask(SyncManager syncManager, string text)
         {
             using (var unitOfWork = new UnitOfWork(syncManager.GetDataLayer()))
             {
-                new Task(unitOfWork) { Text = text, StartTime = new DateTime(2026, 3, 4, 9, 0, 0), IsTimeOfDayDefined = true };
+                new Task(unitOfWork) { Text = text, StartTime = new DateTime(2037, 3, 4, 9, 0, 0), IsTimeOfDayDefined = true };
                 syncManager.SaveUnitOfWork(unitOfWork);
             }
             syncManager.Refresh();
@@ -113,7 +120,9 @@ namespace Reminder.Tests
             var first = Settings.Default.CurrentDatabaseFilename;
             var second = TestApp.NewDatabasePath();
             AddTask(OpenSecondCopy(second), "in the second file");
-            AppServices.Instance.GetService<RecentFileList>().AddRecentFile(second);
+            var recentFiles = AppServices.Instance.GetService<RecentFileList>();
+            recentFiles.AddRecentFile(second);
+            recentFiles.AddRecentFile(first);
 
             var entries = OpenFromRecentList(form, second);
 
@@ -121,7 +130,9 @@ namespace Reminder.Tests
             Assert.Equal(new[] { "in the second file" }, TasksShown(form));
             Assert.Equal(second, Settings.Default.CurrentDatabaseFilename);
             // The next start reads the list back from the settings.
-            Assert.Equal(new[] { second, first }, new RecentFileList().GetRecentFiles().Cast<string>().Take(2));
+            var saved = new RecentFileList().GetRecentFiles().Cast<string>().ToArray();
+            Assert.Equal(new[] { second, first }, saved.Take(2));
+            Assert.Equal(recentFiles.GetRecentFiles().Cast<string>(), saved);
             form.Hide();
         }
 

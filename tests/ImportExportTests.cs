@@ -127,7 +127,7 @@ namespace Reminder.Tests
             AddTasks(syncManager, t =>
             {
                 t.Text = "Team meeting";
-                t.StartTime = new DateTime(2026, 3, 4, 9, 30, 0);
+                t.StartTime = new DateTime(2037, 3, 4, 9, 30, 0);
                 t.IsTimeOfDayDefined = true;
                 t.IsRepeated = true;
                 t.RepeatInterval = TimeUnit.Week;
@@ -136,7 +136,7 @@ namespace Reminder.Tests
             }, t =>
             {
                 t.Text = "Pay rent";
-                t.StartTime = new DateTime(2026, 3, 15);
+                t.StartTime = new DateTime(2037, 3, 15);
                 t.IsRepeated = true;
                 t.RepeatInterval = TimeUnit.Month;
                 t.RepeatMode = RepeatMode.Absolute;
@@ -165,13 +165,13 @@ namespace Reminder.Tests
 
             // The importer ends the subject with a line break.
             var imported = syncManager.Tasks.Single(t => t.Text.TrimEnd() == "Team meeting");
-            Assert.Equal(new DateTime(2026, 3, 4, 9, 30, 0), imported.StartTime);
+            Assert.Equal(new DateTime(2037, 3, 4, 9, 30, 0), imported.StartTime);
             Assert.True(imported.IsRepeated);
             Assert.Equal(TimeUnit.Week, imported.RepeatInterval);
             Assert.Equal(2, imported.RepeatFrequency);
             Assert.Equal(DaysOfWeek.Wednesday | DaysOfWeek.Friday, imported.RepeatDaysOfWeek);
             var monthly = syncManager.Tasks.Single(t => t.Text.TrimEnd() == "Pay rent");
-            Assert.Equal(new DateTime(2026, 3, 15), monthly.StartTime);
+            Assert.Equal(new DateTime(2037, 3, 15), monthly.StartTime);
             Assert.False(monthly.IsTimeOfDayDefined);
             Assert.Equal(TimeUnit.Month, monthly.RepeatInterval);
             Assert.Equal(RepeatMode.Absolute, monthly.RepeatMode);
@@ -205,7 +205,7 @@ namespace Reminder.Tests
                 new Data.Task
                 {
                     Text = "Pay rent",
-                    StartDate = new DateTime(2026, 3, 2),
+                    StartDate = new DateTime(2037, 3, 2),
                     IsDayTimeDefined = true,
                     DayTimeOptions = new Data.DayTimeOptions
                     {
@@ -216,7 +216,7 @@ namespace Reminder.Tests
                     IsTaskRepeated = true,
                     RepeatOptions = new Data.RepeatOptions { Interval = TimeUnit.Month, DayCount = 1, Mode = RepeatMode.Simple },
                 },
-                new Data.Task { Text = "Birthday", StartDate = new DateTime(2026, 5, 6) },
+                new Data.Task { Text = "Birthday", StartDate = new DateTime(2037, 5, 6) },
             };
             using (var stream = File.Create(file))
                 new BinaryFormatter().Serialize(stream, tasks);
@@ -226,8 +226,8 @@ namespace Reminder.Tests
                 new TaskImporter { TaskSelector = new StorageTaskImporter(syncManager) }.Import();
 
             var task = syncManager.Tasks.Single(t => t.Text == "Pay rent");
-            Assert.Equal(new DateTime(2026, 3, 2, 8, 0, 0), task.StartTime);
-            Assert.Equal(new DateTime(2026, 3, 2, 7, 45, 0), task.AlarmTime);
+            Assert.Equal(new DateTime(2037, 3, 2, 8, 0, 0), task.StartTime);
+            Assert.Equal(new DateTime(2037, 3, 2, 7, 45, 0), task.AlarmTime);
             Assert.Equal(AlarmMode.Default, task.AlarmMode);
             Assert.Equal(2, task.UrgencyCount);
             Assert.Equal(TimeUnit.Day, task.UrgencyUnit);
@@ -235,7 +235,7 @@ namespace Reminder.Tests
             Assert.Equal(TimeUnit.Month, task.RepeatInterval);
             Assert.Equal(DaysOfWeek.Monday, task.RepeatDaysOfWeek);
             var plain = syncManager.Tasks.Single(t => t.Text == "Birthday");
-            Assert.Equal(new DateTime(2026, 5, 6), plain.StartTime);
+            Assert.Equal(new DateTime(2037, 5, 6), plain.StartTime);
             Assert.False(plain.IsTimeOfDayDefined);
             Assert.False(plain.IsRepeated);
             Assert.Equal(AlarmMode.NoSound, plain.AlarmMode);
