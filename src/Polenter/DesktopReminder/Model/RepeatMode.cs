@@ -1,13 +1,12 @@
 namespace Polenter.DesktopReminder.Model
 {
     /// <summary>
-    /// How a repeat is anchored: every N units on the same day number (the default, which the
-    /// mappers read as "no week-of-month rule"), or on the n-th weekday.
+    /// How a monthly or yearly repeat is anchored: on the start's day number (the default, which
+    /// has no week-of-month rule) or on its n-th weekday.
     /// </summary>
     public enum RepeatMode
     {
-        Simple,
-        Absolute = Simple,
+        Absolute,
         Relative
     }
 }
