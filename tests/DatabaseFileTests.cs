@@ -50,17 +50,21 @@ namespace Reminder.Tests
         private static DesktopReminderMainRibbonForm mainForm;
 
         /// <summary>
-        /// Shows the main form on a new database: the first call starts it as the program starts on
-        /// the last database, later calls open the new database under the same form.
+        /// Opens a new database under the main form: the first call starts the form on it as the
+        /// program starts on the last database. The form stays hidden after its start, so its
+        /// grid does not paint while the tests switch its data.
         /// </summary>
         internal static DesktopReminderMainRibbonForm ShowMainForm()
         {
             TestApp.OpenNewDatabase();
-            Settings.Default.CurrentDatabaseFilename = AppServices.Instance.GetService<SyncManager>().GetConnectionName();
             if (mainForm == null || mainForm.IsDisposed)
+            {
+                Settings.Default.CurrentDatabaseFilename = AppServices.Instance.GetService<SyncManager>().GetConnectionName();
                 mainForm = new DesktopReminderMainRibbonForm();
-            mainForm.Show();
-            Application.DoEvents();
+                mainForm.Show();
+                Application.DoEvents();
+                mainForm.Hide();
+            }
             return mainForm;
         }
 
@@ -133,7 +137,6 @@ namespace Reminder.Tests
             var saved = new RecentFileList().GetRecentFiles().Cast<string>().ToArray();
             Assert.Equal(new[] { second, first }, saved.Take(2));
             Assert.Equal(recentFiles.GetRecentFiles().Cast<string>(), saved);
-            form.Hide();
         }
 
         [Fact]
@@ -145,7 +148,6 @@ namespace Reminder.Tests
             Field<BarItem>(form, "newReminderItem").PerformClick();
 
             Assert.Equal(new[] { "saved elsewhere" }, TasksShown(form));
-            form.Hide();
         }
 
         [Fact]
@@ -183,7 +185,6 @@ namespace Reminder.Tests
             Assert.Equal(days.Select(d => new DateTime(2026, 3, d)), backups.Select(b => b.CreationDate));
             Assert.Equal(new[] { "backed up" }, TasksShown(form));
             Assert.True(File.Exists(path));
-            form.Hide();
         }
 
         [Fact]
@@ -205,7 +206,6 @@ namespace Reminder.Tests
             Assert.Equal(Resources.Question_RestoreDatabaseFromBackup, question.Caption);
             Assert.Equal(new[] { "kept in the backup" }, TasksShown(form));
             Assert.Equal(damaged, Settings.Default.CurrentDatabaseFilename);
-            form.Hide();
         }
 
         [Fact]
@@ -225,7 +225,6 @@ namespace Reminder.Tests
             Assert.Equal(Resources.Question_UseDefaultDatabase, question.Caption);
             Assert.Equal(new[] { "current" }, TasksShown(form));
             Assert.Equal(current, AppServices.Instance.GetService<SyncManager>().GetConnectionName());
-            form.Hide();
         }
 
         [Fact]
@@ -258,8 +257,7 @@ namespace Reminder.Tests
                 watcher.Enabled = false;
                 watcher.Clock = clock;
                 watcher.ChangeDetected -= count;
-                form.Hide();
-            }
+                }
         }
     }
 }

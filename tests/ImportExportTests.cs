@@ -122,7 +122,7 @@ namespace Reminder.Tests
         [Fact]
         public void WeeklyAndMonthlyTasksExportedToICalendarAndImportedBackKeepTextTimeAndRepeatRule()
         {
-            var form = DatabaseFileTests.ShowMainForm();
+            DatabaseFileTests.ShowMainForm();
             var syncManager = SharedState.GetPrimaryStore();
             AddTasks(syncManager, t =>
             {
@@ -176,7 +176,6 @@ namespace Reminder.Tests
             Assert.Equal(TimeUnit.Month, monthly.RepeatInterval);
             Assert.Equal(RepeatMode.Absolute, monthly.RepeatMode);
             Assert.Equal(2, syncManager.Tasks.Count);
-            form.Hide();
         }
 
         [Fact]
@@ -214,7 +213,7 @@ namespace Reminder.Tests
                     },
                     RemindOffset = new TimeOffset(2, TimeUnit.Day),
                     IsTaskRepeated = true,
-                    RepeatOptions = new Data.RepeatOptions { Interval = TimeUnit.Month, DayCount = 1, Mode = RepeatMode.Simple },
+                    RepeatOptions = new Data.RepeatOptions { Interval = TimeUnit.Month, DayCount = 1, Mode = RepeatMode.Absolute },
                 },
                 new Data.Task { Text = "Birthday", StartDate = new DateTime(2037, 5, 6) },
             };
