@@ -257,7 +257,7 @@ namespace Reminder.Tests
                 watcher.Enabled = false;
                 watcher.Clock = clock;
                 watcher.ChangeDetected -= count;
-                }
+            }
         }
     }
 }

@@ -12,16 +12,13 @@ using App.Scheduling2;
 using CalendarSync;
 using DevExpress.Xpo;
 using Import;
-using Polenter.DesktopReminder.Design.Calendar;
 using Polenter.DesktopReminder.Design.Importing;
 using Polenter.DesktopReminder.Model;
 using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
 using Synchronization2;
 using TaskConversion;
-using TaskSelection;
 using TaskStorage;
-using TaskViews;
 using Xunit;
 using Data = Polenter.DesktopReminder.Data;
 
