@@ -13,15 +13,12 @@ using Polenter.Services;
 using Synchronization2;
 using Tasks.Commands;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
     public class CategoryTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         private static TaskCommandHandler Handler()
         {

@@ -20,6 +20,7 @@ using Reminders2;
 using Synchronization2;
 using TimeEvents;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
@@ -42,10 +43,6 @@ namespace Reminder.Tests
             public void Tick() { NewMinuteHasCome(this, new TimeTickEventArgs(DateTime.Now)); }
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
 
         private static DesktopReminderMainRibbonForm mainForm;
 

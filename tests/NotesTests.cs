@@ -17,6 +17,7 @@ using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
 using Synchronization2;
 using Xunit;
+using static Reminder.Tests.Members;
 using Task = Polenter.DesktopReminder.Model.Task;
 
 namespace Reminder.Tests
@@ -27,10 +28,6 @@ namespace Reminder.Tests
         private NotepadXtraUserControl notepad;
         private SyncManager sync;
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
 
         private static void Click(object owner, string item)
         {

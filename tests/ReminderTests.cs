@@ -17,6 +17,7 @@ using Synchronization2;
 using TimeEvents;
 using TrayMinimization;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
@@ -143,10 +144,6 @@ namespace Reminder.Tests
             return PopUps().Single(f => f.GetTaskId() == task.Id);
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
 
         /// <summary>Runs one of the pop-up's own handlers, as its button or menu item does.</summary>
         private static void Click(NotificationForm form, string handler, EventArgs args = null)

@@ -11,15 +11,12 @@ using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
 using Synchronization2;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
     public class StartupTests
     {
-        private static T Field<T>(object target, string name)
-        {
-            return (T) target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
 
         [Fact]
         public void TheMainFormOpensTheLastDatabaseWithTheTaskListShown()

@@ -47,6 +47,19 @@ namespace Reminder.Tests
     }
 
     /// <summary>
+    /// Reads a private field, or else a private property, of the program's objects.
+    /// </summary>
+    internal static class Members
+    {
+        public static T Field<T>(object owner, string name)
+        {
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var field = owner.GetType().GetField(name, flags);
+            return (T) (field != null ? field.GetValue(owner) : owner.GetType().GetProperty(name, flags).GetValue(owner, null));
+        }
+    }
+
+    /// <summary>
     /// Answers the next modal dialog of type T while the code under test waits in ShowDialog.
     /// </summary>
     internal sealed class DialogAnswer<T> : IDisposable where T : Form

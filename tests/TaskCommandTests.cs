@@ -13,15 +13,12 @@ using Synchronization2;
 using TaskScheduling;
 using Tasks.Commands;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
     public class TaskCommandTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         /// <summary>
         /// Opens a new database; the notepad is handed to the editor and to mark-done through

@@ -14,17 +14,12 @@ using Polenter.DesktopReminder.Properties;
 using Polenter.Services;
 using Synchronization2;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
     public class TaskListTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            var field = owner.GetType().GetField(name, flags);
-            return (T) (field != null ? field.GetValue(owner) : owner.GetType().GetProperty(name, flags).GetValue(owner, null));
-        }
 
         /// <summary>
         /// The editor that the ribbon shows for a bar edit item.
