@@ -9,6 +9,12 @@ namespace Polenter.DesktopReminder.Design.Editing
     {
         private readonly Task _task;
 
+        public UrgencyEditXtraForm(Task task)
+        {
+            _task = task;
+            InitializeComponent();
+        }
+
         private int UrgencyCount
         {
             get

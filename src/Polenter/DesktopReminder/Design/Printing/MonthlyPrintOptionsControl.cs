@@ -87,6 +87,7 @@ namespace Polenter.DesktopReminder.Design.Printing
             _dateUpdateGuard = new ReferenceCounter();
 
             InitializeComponent();
+            printStyleControl.Initialize(_printStyle, _printableComponentLink);
         }
 
         #region Overriden methods

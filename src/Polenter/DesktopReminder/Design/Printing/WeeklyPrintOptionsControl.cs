@@ -36,6 +36,16 @@ namespace Polenter.DesktopReminder.Design.Printing
         private DevExpress.XtraLayout.LayoutControlGroup printStyleLayoutGroup;
         private DevExpress.XtraLayout.LayoutControlItem printStyleLayoutItem;
 
+        public WeeklyPrintOptionsControl(DevExpress.XtraPrinting.PrintableComponentLink printableComponentLink,
+            DevExpress.XtraScheduler.SchedulerControl schedulerControl, WeeklyPrintStyle weeklyPrintStyle)
+        {
+            _printableComponentLink = printableComponentLink;
+            _schedulerControl = schedulerControl;
+            _weeklyPrintStyle = weeklyPrintStyle;
+            InitializeComponent();
+            printStyleControl.Initialize(_weeklyPrintStyle, _printableComponentLink);
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);

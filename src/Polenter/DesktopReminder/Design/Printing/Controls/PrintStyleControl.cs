@@ -41,6 +41,11 @@ namespace Polenter.DesktopReminder.Design.Printing.Controls
             BlackAndWhite = 2
         }
 
+        public PrintStyleControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Initializes control with the link and the style;
         /// </summary>
@@ -221,6 +226,12 @@ namespace Polenter.DesktopReminder.Design.Printing.Controls
         {
             private readonly ComboBoxEdit editor;
 
+            public FontPickerEditor(ComboBoxEdit editor)
+            {
+                this.editor = editor;
+                AttachEvents();
+            }
+
             public event ChangingEventHandler FontChanging;
 
             private void OnFontChanging(ChangingEventArgs e)
@@ -263,6 +274,11 @@ namespace Polenter.DesktopReminder.Design.Printing.Controls
         private partial class FontValue
         {
             private Font font;
+
+            public FontValue(Font font)
+            {
+                SetFont(font);
+            }
 
             public Font GetFont()
             {

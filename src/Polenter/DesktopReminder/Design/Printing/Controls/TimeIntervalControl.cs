@@ -32,6 +32,11 @@ namespace Polenter.DesktopReminder.Design.Printing.Controls
         private LayoutControlItem layoutControlItem1;
         private LayoutControlItem layoutControlItem2;
 
+        public TimeIntervalControl() {
+            updateLock = new ReferenceCounter();
+            InitializeComponent();
+        }
+
         public TimeSpan Start {
             get { return start; }
             set {
