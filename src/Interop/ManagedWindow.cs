@@ -15,6 +15,10 @@ namespace Interop
         {
         }
 
+        public ManagedWindow(string c, System.Windows.Forms.IWin32Window owner) : base(c, owner)
+        {
+        }
+
         public int Width
         {
             get
@@ -106,7 +110,7 @@ namespace Interop
                 StringBuilder c = new StringBuilder(255);
                 // The reply buffer holds up to 255 characters, and any nonzero MCI result is
                 // raised as a TaskException with the device's error text.
-                int e = mciSendStringA("Window.Handle " + DeviceId + ".get_Bounds", c, c.Capacity, IntPtr.Zero);
+                int e = mciSendStringA("Window.Handle " + DeviceId() + ".get_Bounds", c, c.Capacity, IntPtr.Zero);
                 if (e != 0)
                 {
                     throw new TaskException(GetErrorMessage(e));
@@ -132,7 +136,7 @@ namespace Interop
         {
             object[] f = new object[10];
             f[0] = "Window.Handle ";
-            f[1] = DeviceId;
+            f[1] = DeviceId();
             f[2] = "\", ";
             f[3] = c.X;
             f[4] = ", ";
@@ -153,19 +157,19 @@ namespace Interop
         protected override string GetOpenString()
         {
             // Without an owner, no parent window handle is put into the open command.
-            if (Owner == null)
+            if (Owner() == null)
             {
-                return "Open(Type: " + ShortPathName + ", " + DeviceId;
+                return "Open(Type: " + ShortPathName() + ", " + DeviceId();
             }
             object[] c = new object[7];
             c[0] = "Open(Type: ";
-            c[1] = ShortPathName;
+            c[1] = ShortPathName();
             c[2] = ", ";
-            c[3] = DeviceId;
+            c[3] = DeviceId();
             c[4] = ", ";
             // The handle is written as a 64-bit integer so that it fits on both 32-bit and 64-bit
             // processes.
-            c[5] = Owner.Handle.ToInt64();
+            c[5] = Owner().Handle.ToInt64();
             c[6] = "\")";
             return string.Concat(c);
         }

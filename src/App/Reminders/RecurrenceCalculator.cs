@@ -167,7 +167,7 @@ namespace App.Reminders
         {
             if (task.RepeatInterval != TimeUnit.Month)
                 return DateTime.MinValue;
-            if (task.RepeatMode != RepeatMode.Simple)
+            if (task.RepeatMode != RepeatMode.Absolute)
                 return DateTime.MinValue;
             DateTime result = task.StartTime;
             do
@@ -191,7 +191,7 @@ namespace App.Reminders
         {
             if (task.RepeatInterval != TimeUnit.Year)
                 return DateTime.MinValue;
-            if (task.RepeatMode != RepeatMode.Simple)
+            if (task.RepeatMode != RepeatMode.Absolute)
                 return DateTime.MinValue;
             DateTime result = task.StartTime;
             do

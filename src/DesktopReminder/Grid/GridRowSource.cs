@@ -5,6 +5,8 @@ namespace DesktopReminder.Grid
 {
     internal partial class GridRowSource
     {
+        private DevExpress.XtraGrid.Views.Grid.GridView gridView;
+
         private IEnumerable<Task> GetRowTasks()
         {
             // No grid view yields an empty sequence rather than failing.
