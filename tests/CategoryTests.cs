@@ -196,14 +196,14 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void DeletingAnEmptyCategoryAnsweredNoKeepsIt()
+        public void DeletingAnEmptyCategoryAsksByItsNameAndAnsweredNoKeepsIt()
         {
             var sync = TestApp.OpenNewDatabase();
 
-            using (var answer = new MessageBoxAnswer(DialogResult.No))
+            using (var box = new UpdateTests.MessageBoxReader(DialogResult.No))
             {
                 Assert.False(Handler().DeleteCategory(7));
-                Assert.True(answer.Answered);
+                Assert.Equal("Delete category " + sync.GetCategories().Single(c => c.Id == 7).DisplayName, box.Text);
             }
 
             Assert.Contains(sync.GetCategories(), c => c.Id == 7);

@@ -44,7 +44,7 @@ namespace Startup3 {
         private bg.BackupAction AskForRestoreFromBackup() {
             var errorText = new StringBuilder();
             errorText.AppendLine(Resources.Errors_DatabaseFileIsInvalid);
-            errorText.AppendLine(string.Format(Resources.Errors_DatabaseFileIsInvalid, Resources.Captions_Filename, context.DatabasePath));
+            errorText.AppendLine(string.Format("{0}: {1}", Resources.Captions_Filename, context.DatabasePath));
             errorText.AppendLine();
             errorText.AppendLine(Resources.Question_RestoreDatabaseFromBackup);
             // The question resource doubles as the dialog caption.
@@ -63,12 +63,12 @@ namespace Startup3 {
         private bg.BackupAction AskForInvalidDatabase() {
             var errorText = new StringBuilder();
             errorText.AppendLine(Resources.Errors_DatabaseFileIsInvalid);
-            errorText.AppendLine(string.Format(Resources.Errors_DatabaseFileIsInvalid, Resources.Captions_Filename, context.DatabasePath));
+            errorText.AppendLine(string.Format("{0}: {1}", Resources.Captions_Filename, context.DatabasePath));
             errorText.AppendLine();
             errorText.AppendLine(Resources.Question_UseDefaultDatabase);
             // The default path is listed under the question so the user sees which file would be
             // used.
-            errorText.AppendLine(string.Format(Resources.Errors_DatabaseFileIsInvalid, Resources.Captions_Filename, context.DefaultDatabasePath));
+            errorText.AppendLine(string.Format("{0}: {1}", Resources.Captions_Filename, context.DefaultDatabasePath));
             var result = XtraMessageBox.Show(errorText.ToString(), Resources.Question_UseDefaultDatabase, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Information);
             if (result == System.Windows.Forms.DialogResult.Yes) {
                 return bg.BackupAction.UseDefaultDatabase;
@@ -87,10 +87,10 @@ namespace Startup3 {
             errorText.AppendLine(Resources.Errors_DatabaseFileDoesNotExist);
             // The message lists the expected path so the user can see where the file was looked
             // for.
-            errorText.AppendLine(string.Format(Resources.Errors_DatabaseFileIsInvalid, Resources.Captions_Filename, context.DatabasePath));
+            errorText.AppendLine(string.Format("{0}: {1}", Resources.Captions_Filename, context.DatabasePath));
             errorText.AppendLine();
             errorText.AppendLine(Resources.Question_UseDefaultDatabase);
-            errorText.AppendLine(string.Format(Resources.Errors_DatabaseFileIsInvalid, Resources.Captions_Filename, context.DefaultDatabasePath));
+            errorText.AppendLine(string.Format("{0}: {1}", Resources.Captions_Filename, context.DefaultDatabasePath));
             var result = XtraMessageBox.Show(errorText.ToString(), Resources.Question_UseDefaultDatabase, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Information);
             if (result == System.Windows.Forms.DialogResult.Yes) {
                 return bg.BackupAction.UseDefaultDatabase;

@@ -114,7 +114,7 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         }
 
         private void noteListXtraUserControl1_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e) {
-            // Row menus get Add, Copy, Delete and refresh, while the column header only offers Add
+            // Row menus get Add, Open, Delete and refresh, while the column header only offers Add
             // and refresh. Setting Allow to false stops the grid's own menu from showing as well.
             if (e.MenuType == GridMenuType.Row) {
                 e.Allow = false;
