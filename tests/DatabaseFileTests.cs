@@ -137,6 +137,30 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void NewDatabaseMakesASecondFileAndOpenDatabaseSwitchesBetweenTheTwo()
+        {
+            var form = ShowMainForm();
+            var first = Settings.Default.CurrentDatabaseFilename;
+            AddTask(AppServices.Instance.GetService<SyncManager>(), "in the first file");
+            var typed = Path.Combine(Path.GetDirectoryName(first), "second");
+
+            using (new FileDialogAnswer(typed))
+                Field<BarItem>(form, "newDatabaseBarItem").PerformClick();
+            var second = Settings.Default.CurrentDatabaseFilename;
+            AddTask(AppServices.Instance.GetService<SyncManager>(), "in the second file");
+            using (new FileDialogAnswer(first))
+                Field<BarItem>(form, "openDatabaseBarItem").PerformClick();
+            var shownFromFirst = TasksShown(form);
+            using (new FileDialogAnswer(second))
+                Field<BarItem>(form, "openDatabaseBarItem").PerformClick();
+
+            // The new file takes the dialog's default extension, a hidden string's placeholder.
+            Assert.Equal(typed + "." + Resources3.StringTable.MdSjGGxXpi(320), second);
+            Assert.Equal(new[] { "in the first file" }, shownFromFirst);
+            Assert.Equal(new[] { "in the second file" }, TasksShown(form));
+        }
+
+        [Fact]
         public void TheRefreshItemShowsTasksSavedByAnotherCopyOfTheFile()
         {
             var form = ShowMainForm();

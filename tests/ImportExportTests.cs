@@ -141,8 +141,7 @@ namespace Reminder.Tests
             // Opening the file gives its tasks their calendar appointments.
             syncManager.Initialize(syncManager.GetConnectionName());
             SharedState.GetDataProvider().TaskSelection.SetSelectedTasks(syncManager.Tasks.ToArray());
-            // As OnExportTasksClicked joins them; its filter is a hidden string, which is no
-            // valid dialog filter here.
+            // As OnExportTasksClicked joins them.
             var host = new SchedulerHost
             {
                 SchedulerControl = SharedState.GetSchedulerView(),
