@@ -144,6 +144,18 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void ANotesTaskListShowsTheStatusAndTimeLeftOfTheMainList()
+        {
+            OpenNotepad(uow => AddTask(uow, AddNote(uow, "Work"), "Call Bob"));
+            var grid = Field<TaskListControl>(Open("Work"), "taskListControl").GetGridView();
+
+            var shown = (Task) grid.GetRow(0);
+            Assert.Equal(TaskStatus.Today, sync.Tasks.Single().Context_Status);
+            Assert.Equal(TaskStatus.Today, shown.Context_Status);
+            Assert.Equal(sync.Tasks.Single().Context_TimeToStartTaskAsText, shown.Context_TimeToStartTaskAsText);
+        }
+
+        [Fact]
         public void DeletingANoteUnlinksItsTasks()
         {
             OpenNotepad(uow => AddTask(uow, AddNote(uow, "Work"), "Call Bob"));

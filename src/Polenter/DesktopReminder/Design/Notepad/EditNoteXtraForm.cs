@@ -964,6 +964,11 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         void BindTasks(Session session)
         {
             Task[] allTasksQuery = this.GetTasks(session);
+            // Status and time left are not stored, so they are computed as the main list does.
+            DateTime now = SharedState.GetPageCache().GetCurrentTime(true);
+            foreach (Task task in allTasksQuery) {
+                task.UpdateContext(now);
+            }
             
             this.taskListControl.BindTasks(allTasksQuery);
         }
