@@ -192,6 +192,27 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void ThePickListNamesEachTaskByDateAndText()
+        {
+            var syncManager = TestApp.OpenNewDatabase();
+            var source = syncManager.GetConnectionName();
+            AddTasks(syncManager, t => { t.Text = "Dentist"; t.StartTime = new DateTime(2030, 1, 7); });
+            TestApp.OpenNewDatabase();
+
+            string shown = null;
+            using (new FileDialogAnswer(source))
+            using (new DialogAnswer<TaskSelectionForm>(form =>
+            {
+                var list = (CheckedListBox) form.Controls.Find("TasksControl", true)[0].Controls[0];
+                shown = list.GetItemText(list.Items[0]);
+                form.Close();
+            }))
+                new TaskImporter { TaskSelector = new TaskLoader(syncManager) }.Import();
+
+            Assert.Equal(new DateTime(2030, 1, 7).ToShortDateString() + "  Dentist", shown);
+        }
+
+        [Fact]
         public void AnOlderVersionTaskFileIsConverted()
         {
             var syncManager = TestApp.OpenNewDatabase();

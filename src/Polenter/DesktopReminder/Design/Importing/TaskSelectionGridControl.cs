@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Polenter.DesktopReminder.Model;
+using TaskScheduling;
 
 namespace Polenter.DesktopReminder.Design.Importing
 {
@@ -11,10 +12,12 @@ namespace Polenter.DesktopReminder.Design.Importing
     /// </summary>
     public class TaskSelectionGridControl : XtraUserControl
     {
-        private readonly CheckedListBox taskList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+        private readonly CheckedListBox taskList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, FormattingEnabled = true };
 
         public TaskSelectionGridControl()
         {
+            // Each row names its task by date and text.
+            taskList.Format += (s, e) => e.Value = ((Task)e.ListItem).StartDateAsText + "  " + TaskScheduleHelpers.GetTaskText((Task)e.ListItem);
             Controls.Add(taskList);
         }
 
