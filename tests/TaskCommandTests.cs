@@ -190,6 +190,54 @@ namespace Reminder.Tests
             Assert.Equal(TimeUnit.Week, stored.UrgencyUnit);
         }
 
+        /// <summary>
+        /// Clicks the editor's repeat link; in the dialog it opens, picks weekly with Friday added
+        /// and presses the given button.
+        /// </summary>
+        private static void RepeatWeeklyOnFriday(HyperLinkEdit link, string button)
+        {
+            using (new DialogAnswer<RepeatOptionsXtraForm>(r =>
+            {
+                var control = Field<RepeatOptionsControl>(r, "repeatOptionsControl");
+                Field<DevExpress.XtraTab.XtraTabControl>(control, "tabCtrlRepeatInterval").SelectedTabPageIndex = (int) TimeUnit.Week;
+                Field<CheckedListBoxControl>(control, "chkDaysOfWeek").Items.Cast<CheckedListBoxItem>().Single(i => (int) i.Value == (int) DaysOfWeek.Friday).CheckState = CheckState.Checked;
+                Field<SimpleButton>(r, button).PerformClick();
+            }))
+            {
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+            }
+        }
+
+        [Fact]
+        public void TheRepeatLinkCommitsAWeeklyRuleOnOkAndChangesNothingOnCancel()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t => { });
+
+            string linkAfterCancel = null;
+            var daysAfterCancel = DaysOfWeek.Monday;
+            using (EditorAnswer(f =>
+            {
+                var link = Field<HyperLinkEdit>(f, "taskLink");
+                RepeatWeeklyOnFriday(link, "btnCancel");
+                linkAfterCancel = link.Text;
+                daysAfterCancel = Field<Task>(f, "task").RepeatDaysOfWeek;
+                RepeatWeeklyOnFriday(link, "btnOk");
+            }))
+            {
+                Assert.True(handler.OpenTaskById(task.Id));
+            }
+
+            Assert.Equal(Polenter.DesktopReminder.Properties.Resources.Scheduled_Once, linkAfterCancel);
+            Assert.Equal(DaysOfWeek.Nothing, daysAfterCancel);
+            var stored = Stored(sync, task.Id);
+            Assert.True(stored.IsRepeated);
+            Assert.Equal(TimeUnit.Week, stored.RepeatInterval);
+            Assert.Equal(DaysOfWeek.Monday | DaysOfWeek.Friday, stored.RepeatDaysOfWeek);
+            Assert.Equal(new DateTime(2030, 1, 11, 10, 0, 0), TaskScheduleHelpers.FindNextOccurrence(stored, stored.StartTime));
+        }
+
         [Fact]
         public void MarkingAOneTimeTaskDoneDeletesIt()
         {

@@ -80,6 +80,20 @@ namespace Polenter.DesktopReminder.Design.Editing
             setTimeOfDayButton.Click += OnSetTimeOfDayButtonClick;
             resetTimeButton.Click += OnResetTimeButtonClick;
             resetAlarmButton.Click += OnResetAlarmButtonClick;
+            taskLink.Click += OnTaskLinkClick;
+        }
+
+        private void OnTaskLinkClick(object sender, EventArgs e)
+        {
+            // The repeat dialog works on the start the editors hold now.
+            ApplyEditorValues();
+            using (var form = new RepeatOptionsXtraForm(task))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    UpdateTaskLinkText();
+                }
+            }
         }
 
         private void OnNotesChanged(object sender, NoteEvents.NoteListEventArgs e)
