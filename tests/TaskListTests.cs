@@ -1,13 +1,18 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ae;
+using DevExpress.Data;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
 using Polenter.DesktopReminder;
+using Polenter.DesktopReminder.Design.Licensing;
 using Polenter.DesktopReminder.Design.TaskList;
 using Polenter.DesktopReminder.Model;
 using Polenter.DesktopReminder.Properties;
@@ -50,9 +55,9 @@ namespace Reminder.Tests
             sync.Initialize(path);
             using (var unitOfWork = new UnitOfWork(sync.GetDataLayer(), new IDisposable[0]))
             {
-                new Task(unitOfWork) { Text = "Dentist", StartTime = new DateTime(2030, 1, 7, 10, 0, 0), LabelId = 2 };
-                new Task(unitOfWork) { Text = "Garden", StartTime = new DateTime(2030, 1, 8, 10, 0, 0), LabelId = 1 };
-                new Task(unitOfWork) { Text = "Invoice", StartTime = new DateTime(2030, 1, 9, 10, 0, 0), LabelId = 2 };
+                new Task(unitOfWork) { Text = "Dentist", StartTime = new DateTime(2030, 1, 7, 9, 0, 0), IsTimeOfDayDefined = true, LabelId = 2 };
+                new Task(unitOfWork) { Text = "Garden", StartTime = new DateTime(2030, 1, 8, 11, 0, 0), IsTimeOfDayDefined = true, LabelId = 1 };
+                new Task(unitOfWork) { Text = "Invoice", StartTime = new DateTime(2030, 1, 9, 10, 0, 0), IsTimeOfDayDefined = true, LabelId = 2 };
                 sync.SaveUnitOfWork(unitOfWork);
             }
             Settings.Default.CurrentDatabaseFilename = path;
@@ -98,6 +103,56 @@ namespace Reminder.Tests
             var labels = Enumerable.Range(0, grid.RowCount).Select(i => ((Task) grid.GetRow(i)).LabelId).ToArray();
             var changes = Enumerable.Range(1, labels.Length - 1).Count(i => labels[i] != labels[i - 1]);
             Assert.Equal(labels.Distinct().Count() - 1, changes);
+            // Left grouped, the hidden form's licence check would show its dialog in a later test.
+            Field<TaskListControl>(tasks, "_taskListControl").ApplyGroupingSetting(null);
+            form.Hide();
+        }
+
+        /// <summary>
+        /// The tasks' texts, top to bottom, once the list is sorted down by this column alone.
+        /// </summary>
+        private static string[] SortedDescending(GridView grid, GridColumn column)
+        {
+            foreach (GridColumn other in grid.Columns) other.SortOrder = ColumnSortOrder.None;
+            column.SortOrder = ColumnSortOrder.Descending;
+            return Enumerable.Range(0, grid.RowCount).Select(i => ((Task) grid.GetRow(i)).Text).ToArray();
+        }
+
+        [Fact]
+        public void TheDateColumnsShowTheTasksValuesAndEachSortsAsItMeans()
+        {
+            Task dentist;
+            var form = OpenMainForm(out dentist);
+            var grid = Field<GridView>(SharedState.TasksXtraUserControl, "tasksGridView");
+            var list = Field<TaskListControl>(SharedState.TasksXtraUserControl, "_taskListControl");
+            Func<string, GridColumn> column = name => Field<GridColumn>(list, name);
+
+            Assert.Same(dentist, grid.GetRow(0));
+            var shown = new[] { "colStartDayOfWeek", "colStartTimeOfDay", "colWeekNumber", "colYear", "colMonth" }.Select(c => grid.GetRowCellDisplayText(0, column(c)));
+            Assert.Equal(new[] { CultureInfo.CurrentCulture.DateTimeFormat.GetShortestDayName(DayOfWeek.Monday), new DateTime(2030, 1, 7, 9, 0, 0).ToShortTimeString(), "2", "2030", "1" }, shown);
+            Assert.EndsWith(" " + Resources.Days, grid.GetRowCellDisplayText(0, column("colTimeToStartTask")));
+            foreach (var name in new[] { "colStartDayOfWeek", "colStartDate", "colText", "colTimeToStartTask" })
+                Assert.Equal(new[] { "Invoice", "Garden", "Dentist" }, SortedDescending(grid, column(name)));
+            Assert.Equal(new[] { "Garden", "Invoice", "Dentist" }, SortedDescending(grid, column("colStartTimeOfDay")));
+            form.Hide();
+        }
+
+        [Fact]
+        public void GroupingInFreeModeBringsTheProDialogAtTheLicenceCheckAfterATabChangeAndIsRemoved()
+        {
+            Task dentist;
+            var form = OpenMainForm(out dentist);
+            var tasks = SharedState.TasksXtraUserControl;
+
+            using (var answer = new DialogAnswer<ActivateProForm>(f => f.Close()))
+            {
+                Field<TaskListControl>(tasks, "_taskListControl").ApplyGroupingSetting("colLabelId");
+                Field<XtraTabControl>(form, "tabControl").SelectedTabPage = Field<XtraTabPage>(form, "notepadTabPage");
+                form.GetType().GetMethod("OnRefreshTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { Field<Timer>(form, "tickTimer"), EventArgs.Empty });
+                Assert.True(answer.Answered);
+            }
+
+            Assert.Equal(0, Field<GridView>(tasks, "tasksGridView").GroupCount);
             form.Hide();
         }
     }

@@ -236,7 +236,10 @@ namespace Polenter.DesktopReminder
 				{
 					return;
 				}
-				AreTasksPending();
+				if (AreTasksPending())
+				{
+					tasksControl.CheckGroupingLicense();
+				}
 			}
 			finally
 			{

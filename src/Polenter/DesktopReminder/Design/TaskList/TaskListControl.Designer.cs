@@ -138,8 +138,8 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// colStartDayOfWeek
 			// 
 			resources.ApplyResources(this.colStartDayOfWeek, "colStartDayOfWeek");
-			this.colStartDayOfWeek.FieldName = "Context_StartDayOfWeek";
-			this.colStartDayOfWeek.FieldNameSortGroup = "Context_StartDayOfWeekOrdering";
+			this.colStartDayOfWeek.FieldName = "DayOfWeekAsText";
+			this.colStartDayOfWeek.FieldNameSortGroup = "DayOfWeek";
 			this.colStartDayOfWeek.MaxWidth = 60;
 			this.colStartDayOfWeek.MinWidth = 30;
 			this.colStartDayOfWeek.Name = "colStartDayOfWeek";
@@ -149,7 +149,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// 
 			resources.ApplyResources(this.colStartDate, "colStartDate");
 			this.colStartDate.FieldName = "StartTime";
-			this.colStartDate.FieldNameSortGroup = "Context_StartDateOrdering";
+			this.colStartDate.FieldNameSortGroup = "StartTime";
 			this.colStartDate.MaxWidth = 100;
 			this.colStartDate.MinWidth = 60;
 			this.colStartDate.Name = "colStartDate";
@@ -160,7 +160,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			this.colWeekNumber.AppearanceCell.Options.UseTextOptions = true;
 			this.colWeekNumber.AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
 			resources.ApplyResources(this.colWeekNumber, "colWeekNumber");
-			this.colWeekNumber.FieldName = "Context_WeekNumber";
+			this.colWeekNumber.FieldName = "WeekOfYear";
 			this.colWeekNumber.MaxWidth = 60;
 			this.colWeekNumber.Name = "colWeekNumber";
 			this.colWeekNumber.OptionsColumn.ReadOnly = true;
@@ -168,8 +168,8 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// colStartTimeOfDay
 			// 
 			resources.ApplyResources(this.colStartTimeOfDay, "colStartTimeOfDay");
-			this.colStartTimeOfDay.FieldName = "Context_StartTimeOfDay";
-			this.colStartTimeOfDay.FieldNameSortGroup = "Context_StartTimeOfDayOrdering";
+			this.colStartTimeOfDay.FieldName = "TimeOfDayAsText";
+			this.colStartTimeOfDay.FieldNameSortGroup = "TimeOfDay";
 			this.colStartTimeOfDay.MaxWidth = 80;
 			this.colStartTimeOfDay.MinWidth = 40;
 			this.colStartTimeOfDay.Name = "colStartTimeOfDay";
@@ -179,7 +179,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// 
 			resources.ApplyResources(this.colText, "colText");
 			this.colText.ColumnEdit = this.repositoryItemNote;
-			this.colText.FieldName = "Subject";
+			this.colText.FieldName = "Text";
 			this.colText.MinWidth = 100;
 			this.colText.Name = "colText";
 			// 
@@ -192,8 +192,8 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// colTimeToStartTask
 			// 
 			resources.ApplyResources(this.colTimeToStartTask, "colTimeToStartTask");
-			this.colTimeToStartTask.FieldName = "Context_TimeToStartTask";
-			this.colTimeToStartTask.FieldNameSortGroup = "Context_TimeToStartTaskOrdering";
+			this.colTimeToStartTask.FieldName = "Context_TimeToStartTaskAsText";
+			this.colTimeToStartTask.FieldNameSortGroup = "Context_TimeToStartTask";
 			this.colTimeToStartTask.MaxWidth = 100;
 			this.colTimeToStartTask.MinWidth = 60;
 			this.colTimeToStartTask.Name = "colTimeToStartTask";
@@ -225,14 +225,14 @@ namespace Polenter.DesktopReminder.Design.TaskList
 			// colYear
 			// 
 			resources.ApplyResources(this.colYear, "colYear");
-			this.colYear.FieldName = "Context_Year";
+			this.colYear.FieldName = "Year";
 			this.colYear.MaxWidth = 60;
 			this.colYear.Name = "colYear";
 			// 
 			// colMonth
 			// 
 			resources.ApplyResources(this.colMonth, "colMonth");
-			this.colMonth.FieldName = "Context_Month";
+			this.colMonth.FieldName = "Month";
 			this.colMonth.MaxWidth = 60;
 			this.colMonth.Name = "colMonth";
 			// 
