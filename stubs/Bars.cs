@@ -194,9 +194,7 @@ namespace DevExpress.XtraBars {
    if (ActAsDropDown) di = new ToolStripDropDownButton();
    else {
     var sb = new ToolStripSplitButton(); di = sb;
-    int last = 0;
-    sb.ButtonClick += (s, e) => { last = Environment.TickCount; if (sb.Enabled) link.PerformClick(); };
-    sb.Click += (s, e) => { if (sb.Enabled && !sb.DropDownButtonPressed && Math.Abs(Environment.TickCount - last) > 300) { last = Environment.TickCount; link.PerformClick(); } };
+    sb.ButtonClick += (s, e) => { if (sb.Enabled) link.PerformClick(); };
    }
    if (popup != null) popup.AttachTo(di); else container.AttachTo(di);
    return Register(di, link, kind);
@@ -340,12 +338,12 @@ namespace DevExpress.XtraBars {
    if (item is BarListItem li && kind == ViewKind.Menu) { foreach (var e in li.CreateEntries(link)) { e.Visible = li.IsShown && link.Visible; target.Add(e); } return; }
    target.Add(item.CreateView(link, kind));
   }
-  /// <summary>All links reachable from a collection (through groups and sub-items).</summary>
+  /// <summary>All links reachable from a collection (through groups, sub-items and drop-down menus).</summary>
   internal static IEnumerable<BarItemLink> Walk(BarItemLinkCollection links) {
    if (links == null) yield break;
    foreach (var l in links.Links) {
     yield return l;
-    IEnumerable<BarItemLink> sub = l.Item is BarButtonGroup g ? Walk(g.ItemLinks) : l.Item is BarLinkContainerItem c ? Walk(c.ItemLinks) : null;
+    IEnumerable<BarItemLink> sub = l.Item is BarButtonGroup g ? Walk(g.ItemLinks) : l.Item is BarLinkContainerItem c ? Walk(c.ItemLinks) : l.Item is BarButtonItem b && b.DropDownControl is PopupMenuBase pm ? Walk(pm.ItemLinks) : null;
     if (sub != null) foreach (var s in sub) yield return s;
    }
   }
@@ -417,7 +415,8 @@ namespace DevExpress.XtraBars {
     if (dropDown == null) {
      dropDown = new SharedDropDown(); BarViews.DisposeOnExit(dropDown); host = new ToolStripControlHost(this) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
      dropDown.Padding = Padding.Empty; dropDown.Items.Add(host);
-     dropDown.Opening += (s, e) => { host.Size = Size; Visible = true; Popup?.Invoke(this, EventArgs.Empty); };
+     dropDown.Opening += (s, e) => { host.Size = Size; Visible = true; };
+     dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
      dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
     }
     return dropDown;

@@ -98,7 +98,9 @@ namespace DevExpress.XtraEditors {
  public class DropDownButton : SimpleButton {
   ToolStripDropDown hostDropDown;
   public IComponent DropDownControl { get; set; }
-  protected override void OnClick(EventArgs e) { base.OnClick(e); ShowDropDown(); }
+  bool onArrow;
+  protected override void OnMouseUp(MouseEventArgs e) { onArrow = e.X >= Width - 16; base.OnMouseUp(e); onArrow = false; }
+  protected override void OnClick(EventArgs e) { if (onArrow) ShowDropDown(); else base.OnClick(e); }
   internal void ShowDropDown() {
    var target = DropDownControl; if (target == null) return;
    Point screen = PointToScreen(new Point(0, Height));

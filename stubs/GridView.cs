@@ -1397,7 +1397,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void OnGridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             ViewRow vr = ViewRowAt(e.RowIndex);
-            if (vr == null || vr.Data == null || e.ColumnIndex < 0) return;
+            if (dirty || vr == null || vr.Data == null || e.ColumnIndex < 0) return;
             GridColumn column = Grid.Columns[e.ColumnIndex].Tag as GridColumn;
             if (column == null) return;
             int idx = builtColumns.IndexOf(column);

@@ -48,8 +48,8 @@ namespace Reminder.Tests
 
         /// <summary>
         /// Opens a new database under the main form: the first call starts the form on it as the
-        /// program starts on the last database. The form stays hidden after its start, so its
-        /// grid does not paint while the tests switch its data.
+        /// program starts on the last database. The form is hidden after its start; a test that
+        /// needs it on the screen shows it.
         /// </summary>
         internal static DesktopReminderMainRibbonForm ShowMainForm()
         {
@@ -98,6 +98,9 @@ namespace Reminder.Tests
             var list = Field<BarListItem>(form, "profileList");
             var entries = list.Strings.Cast<string>().ToArray();
             typeof(BarListItem).GetMethod("RaiseListItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { Array.IndexOf(entries, path) });
+            // As when a dialog over the form closes: the form is enabled again and its grid repaints at once.
+            form.Enabled = false;
+            form.Enabled = true;
             Application.DoEvents();
             return entries;
         }
@@ -134,6 +137,31 @@ namespace Reminder.Tests
             var saved = new RecentFileList().GetRecentFiles().Cast<string>().ToArray();
             Assert.Equal(new[] { second, first }, saved.Take(2));
             Assert.Equal(recentFiles.GetRecentFiles().Cast<string>(), saved);
+        }
+
+        [Fact]
+        public void OpeningAFileWhileTheTaskListIsShownPaintsItWithoutError()
+        {
+            var form = ShowMainForm();
+            var second = TestApp.NewDatabasePath();
+            AddTask(OpenSecondCopy(second), "in the second file");
+            AppServices.Instance.GetService<RecentFileList>().AddRecentFile(second);
+            Exception painting = null;
+            System.Threading.ThreadExceptionEventHandler record = (s, e) => painting = e.Exception;
+            Application.ThreadException += record;
+            form.Show();
+            try
+            {
+                OpenFromRecentList(form, second);
+            }
+            finally
+            {
+                Application.ThreadException -= record;
+                form.Hide();
+            }
+
+            Assert.Null(painting);
+            Assert.Equal(new[] { "in the second file" }, TasksShown(form));
         }
 
         [Fact]

@@ -240,6 +240,40 @@ namespace Reminder.Tests
             }
         }
 
+        [Fact]
+        public void TheSoundDropDownOfTheQuickAccessBarShowsTheStoredProfile()
+        {
+            using (new SettingsSnapshot())
+            using (var counter = new ProDialogCounter())
+            {
+                var form = DatabaseFileTests.ShowMainForm();
+                var controller = AppServices.Instance.GetService<SoundProfileController>();
+                var muted = new SoundProfile();
+                muted.SetMode(ProfileMode.Muted);
+                controller.SetProfile(muted);
+                var soundButton = Field<DevExpress.XtraBars.BarButtonItem>(form, "soundButton");
+                var popup = (DevExpress.XtraBars.PopupControlContainer) soundButton.DropDownControl;
+                var view = form.Ribbon.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownItem>())
+                    .Single(i => i.Tag is DevExpress.XtraBars.BarItemLink && ((DevExpress.XtraBars.BarItemLink) i.Tag).Item == soundButton);
+                form.Show();
+                try
+                {
+                    view.ShowDropDown();
+                    Application.DoEvents();
+                    var selector = popup.Controls.OfType<SoundProfilSelectorControl>().Single();
+                    Assert.Equal((int) ProfileMode.Muted, Field<ImageListBoxControl>(selector, "_imageListBox").SelectedIndex);
+                    popup.HidePopup();
+                    Application.DoEvents();
+                }
+                finally
+                {
+                    controller.SetProfile(new SoundProfile());
+                    form.Hide();
+                }
+                Assert.Equal(1, counter.Count);
+            }
+        }
+
         /// <summary>
         /// Shows the options form as ShowOptionsClick does; the action runs while it is open and
         /// must close it.

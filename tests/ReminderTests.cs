@@ -289,6 +289,29 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void TheArrowsOfSnoozeAndDismissOpenTheirMenusAndTheButtonsActAndCloseThePopUps()
+        {
+            Settings.Default.RemindLaterMinuteCount = 10;
+            var snoozed = AddTask("Snoozed", Nine);
+            var dismissed = AddTask("Dismissed", Nine);
+            ticker.Second(Nine);
+            var snooze = Field<DropDownButton>(PopUpOf(snoozed), "DropDownButton_Snooze");
+            var menu = Field<DevExpress.XtraBars.PopupMenu>(PopUpOf(snoozed), "PopupMenu_Snooze");
+
+            Mouse.Click(snooze, new System.Drawing.Point(snooze.Width - 6, snooze.Height / 2));
+            Assert.True(Field<ContextMenuStrip>(menu, "Strip").Visible);
+            Assert.Equal(2, PopUps().Length);
+            menu.HidePopup();
+            snooze.PerformClick();
+            Field<DropDownButton>(PopUpOf(dismissed), "DropDownButton_Dismiss").PerformClick();
+            Application.DoEvents();
+
+            Assert.Empty(PopUps());
+            Assert.Equal(Nine.AddMinutes(10), snoozed.Context_AlarmTime);
+            Assert.NotNull(Stored(dismissed));
+        }
+
+        [Fact]
         public void ThePopUpClosesItselfWhenItsTaskIsGoneOrMovedMoreThanADayAhead()
         {
             var gone = AddTask("Gone", Nine);

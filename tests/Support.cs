@@ -60,6 +60,22 @@ namespace Reminder.Tests
     }
 
     /// <summary>
+    /// Clicks the left button at a point of a control (client coordinates): the control's window
+    /// gets the mouse messages of a click on the screen.
+    /// </summary>
+    internal static class Mouse
+    {
+        public static void Click(Control control, System.Drawing.Point point)
+        {
+            var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            var at = (IntPtr) ((point.Y << 16) | point.X);
+            // WM_MOUSEMOVE, WM_LBUTTONDOWN, WM_LBUTTONUP
+            foreach (var message in new[] { 0x200, 0x201, 0x202 })
+                wndProc.Invoke(control, new object[] { Message.Create(control.Handle, message, (IntPtr) (message == 0x202 ? 0 : 1), at) });
+        }
+    }
+
+    /// <summary>
     /// Answers the next modal dialog of type T while the code under test waits in ShowDialog.
     /// </summary>
     internal sealed class DialogAnswer<T> : IDisposable where T : Form

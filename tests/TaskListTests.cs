@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using Polenter.DesktopReminder;
+using Polenter.DesktopReminder.Design.Editing;
 using Polenter.DesktopReminder.Design.TaskList;
 using Polenter.DesktopReminder.Model;
 using Polenter.DesktopReminder.Properties;
@@ -22,18 +23,18 @@ namespace Reminder.Tests
     {
 
         /// <summary>
-        /// The editor that the ribbon shows for a bar edit item.
+        /// The strip item that the ribbon shows for a bar item.
         /// </summary>
-        private static TextEdit EditorOf(Control parent, BarEditItem item)
+        private static ToolStripItem ViewOf(Control parent, BarItem item)
         {
             foreach (Control child in parent.Controls)
             {
                 var strip = child as ToolStrip;
                 if (strip != null)
-                    foreach (var host in strip.Items.OfType<ToolStripControlHost>())
-                        if (host.Tag is BarItemLink && ((BarItemLink) host.Tag).Item == item)
-                            return (TextEdit) host.Control;
-                var found = EditorOf(child, item);
+                    foreach (ToolStripItem view in strip.Items)
+                        if (view.Tag is BarItemLink && ((BarItemLink) view.Tag).Item == item)
+                            return view;
+                var found = ViewOf(child, item);
                 if (found != null) return found;
             }
             return null;
@@ -70,7 +71,7 @@ namespace Reminder.Tests
             var form = OpenMainForm(out dentist);
             var tasks = SharedState.TasksXtraUserControl;
             var grid = Field<GridView>(tasks, "tasksGridView");
-            var searchBox = EditorOf(form.Ribbon, Field<BarEditItem>(tasks, "_searchBarEditItem"));
+            var searchBox = (TextEdit) ((ToolStripControlHost) ViewOf(form.Ribbon, Field<BarEditItem>(tasks, "_searchBarEditItem"))).Control;
 
             Assert.Equal(3, grid.RowCount);
             searchBox.EditValue = "dent";
@@ -98,6 +99,59 @@ namespace Reminder.Tests
             var labels = Enumerable.Range(0, grid.RowCount).Select(i => ((Task) grid.GetRow(i)).LabelId).ToArray();
             var changes = Enumerable.Range(1, labels.Length - 1).Count(i => labels[i] != labels[i - 1]);
             Assert.Equal(labels.Distinct().Count() - 1, changes);
+            form.Hide();
+        }
+
+        [Fact]
+        public void AClickOnAddTaskOpensOneEditor()
+        {
+            Task dentist;
+            var form = OpenMainForm(out dentist);
+            var button = (ToolStripSplitButton) ViewOf(form.Ribbon, Field<BarItem>(SharedState.TasksXtraUserControl, "_buttonAddTask"));
+            ((TabControl) button.Owner.Parent.Parent).SelectedTab = (TabPage) button.Owner.Parent;
+            Application.DoEvents();
+            var editors = new System.Collections.Generic.List<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var editor = Application.OpenForms.OfType<TaskEditXtraForm>().FirstOrDefault(f => f.Visible && !editors.Contains(f));
+                    if (editor == null) return;
+                    editors.Add(editor);
+                    Field<MemoEdit>(editor, "notesMemo").Text = "Buy milk";
+                    Field<SimpleButton>(editor, "closeButton").PerformClick();
+                };
+                timer.Start();
+                var bounds = button.ButtonBounds;
+                Mouse.Click(button.Owner, new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+            }
+
+            Assert.Single(editors);
+            Assert.Single(AppServices.Instance.GetService<SyncManager>().Tasks, t => t.Text == "Buy milk");
+            form.Hide();
+        }
+
+        [Fact]
+        public void SpaceInTheListOpensTheSelectedTaskThroughTheEditButtonsMenu()
+        {
+            Task dentist;
+            var form = OpenMainForm(out dentist);
+            var tasks = SharedState.TasksXtraUserControl;
+            tasks.SetSelectedTasks(new[] { dentist });
+            var grid = Field<GridView>(tasks, "tasksGridView").GridControl.Controls.OfType<DataGridView>().Single();
+            var key = Message.Create(grid.Handle, 0x100, (IntPtr) Keys.Space, IntPtr.Zero);
+            string shown = null;
+            using (var answer = new DialogAnswer<TaskEditXtraForm>(f =>
+            {
+                shown = Field<MemoEdit>(f, "notesMemo").Text;
+                Field<SimpleButton>(f, "closeButton").PerformClick();
+            }))
+            {
+                grid.PreProcessMessage(ref key);
+                Assert.True(answer.Answered);
+            }
+
+            Assert.Equal("Dentist", shown);
             form.Hide();
         }
     }
