@@ -289,7 +289,7 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void TheArrowsOfSnoozeAndDismissOpenTheirMenusAndTheButtonsActAndCloseThePopUps()
+        public void TheSnoozeArrowOpensItsMenuAndSnoozeAndDismissActAndCloseThePopUps()
         {
             Settings.Default.RemindLaterMinuteCount = 10;
             var snoozed = AddTask("Snoozed", Nine);
