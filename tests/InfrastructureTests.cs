@@ -54,6 +54,17 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void ASettingNeverChangedKeepsItsDefaultAfterASaveAndReload()
+        {
+            Settings.Default.ProgramToken = Guid.NewGuid().ToString();
+            Settings.Default.Save();
+
+            var reloaded = (Settings) System.Configuration.SettingsBase.Synchronized(new Settings());
+
+            Assert.Equal("g", reloaded.LastModifiedFormat);
+        }
+
+        [Fact]
         public void TimeTickerRaisesDayMinuteAndSecondFromTheInjectedClockWhileEnabled()
         {
             var clock = new FixedClock();
