@@ -77,6 +77,21 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void TheTrayIconHasAnIconOnceTheMainFormIsUp()
+        {
+            TestApp.RegisterServices();
+            var path = TestApp.NewDatabasePath();
+            AppServices.Instance.GetService<SyncManager>().Initialize(path);
+            Settings.Default.CurrentDatabaseFilename = path;
+            var form = new DesktopReminderMainRibbonForm();
+            form.Show();
+            Application.DoEvents();
+
+            Assert.NotNull(Field<NotifyIcon>(form, "trayIcon").Icon);
+            form.Hide();
+        }
+
+        [Fact]
         public void ASecondStartFindsTheFirstRunningAndEnds()
         {
             var isAnotherRunning = typeof(Startup.Program).GetMethod("IsAnotherInstanceRunning", BindingFlags.NonPublic | BindingFlags.Static);

@@ -176,6 +176,8 @@ namespace Startup
                 if (startMinimized)
                     mainForm.WindowState = FormWindowState.Minimized;
                 Application.Run(mainForm);
+                // Application.Exit leaves the form undisposed, and with it the tray icon.
+                mainForm.Dispose();
             }
             catch (ConfigurationErrorsException ex)
             {

@@ -22,6 +22,7 @@ namespace Polenter.DesktopReminder
             // looks up its key in that form's resources, so a key must match the resource names
             // exactly, not the field names. For example, "ribbonControl1" is the key for
             // ribbonControl.
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DesktopReminder.DesktopReminderMainRibbonForm));
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.applicationMenu = new DevExpress.XtraBars.Ribbon.ApplicationMenu();
@@ -579,6 +580,8 @@ namespace Polenter.DesktopReminder
             // trayIcon
             // 
             this.trayIcon.ContextMenuStrip = this.trayMenu;
+            // Added by hand: Mono's NotifyIcon(IContainer) does not add itself to the container.
+            this.components.Add(this.trayIcon);
             // The tray icon's image and text come from resources. Whether it is visible also
             // depends on what resources set.
             resources.ApplyResources(this.trayIcon, "trayIcon");
