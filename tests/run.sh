@@ -8,7 +8,7 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 result=$(mktemp)
 # Each run keeps its settings, databases and single-instance lock in a home of its own.
 home=$(mktemp -d)
-HOME="$home" TMPDIR="$home" MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/Reminder.Tests.dll -noshadow -noappdomain -xml "$result" | tee "$result.log" || true
+HOME="$home" TMPDIR="$home" LANG=en_US.UTF-8 MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/Reminder.Tests.dll -noshadow -noappdomain -xml "$result" | tee "$result.log" || true
 python3 - "$result" <<'PY'
 import re, sys, xml.etree.ElementTree as ET
 total = failed = 0
