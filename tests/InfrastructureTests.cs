@@ -9,8 +9,16 @@ using Xunit;
 
 namespace Reminder.Tests
 {
-    public class InfrastructureTests
+    public class InfrastructureTests : IDisposable
     {
+        // The tests below register a fixed clock; later tests' forms take the program's clock.
+        private readonly IDateSource oldClock = AppServices.Instance.GetService<IDateSource>();
+
+        public void Dispose()
+        {
+            AppServices.Instance.AddService<IDateSource>(oldClock);
+        }
+
         private class FixedClock : IDateSource
         {
             public DateTime Now = new DateTime(2026, 3, 4, 10, 20, 30);
