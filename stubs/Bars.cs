@@ -252,12 +252,13 @@ namespace DevExpress.XtraBars {
   }
   internal override ToolStripItem CreateView(BarItemLink link, ViewKind kind) {
    var ed = CreateEditor(); Edit?.Forward(ed); var el = (BarEditItemLink)link; var c = (Control)ed;
-   c.Width = Width > 0 ? Width : 150; c.Height = 21;
+   c.Width = Width > 0 ? Width : 150; c.Height = 21; c.MinimumSize = new Size(c.Width, 0); // Mono's strip sizes the host from the control's preferred size
    try { ed.EditValue = editValue; } catch { }
    ed.EditValueChanged += (s, e) => { if (syncing) return; syncing = true; try { if (!Equals(editValue, ed.EditValue)) { editValue = ed.EditValue; EditValueChanged?.Invoke(this, EventArgs.Empty); } } finally { syncing = false; } };
    c.Enter += (s, e) => { el.activeEditor = ed; ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link)); };
    c.Leave += (s, e) => { HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link)); el.activeEditor = null; };
-   var host = new ToolStripControlHost(c) { AutoSize = false, Width = c.Width, Height = 22 };
+   // Mono fills the host's own Size with the editor's colour at the top of the place it lays the editor in; with no height it fills nothing
+   var host = new ToolStripControlHost(c) { AutoSize = false, Width = c.Width, Height = 0 };
    return Register(host, link, kind);
   }
   internal override void UpdateView(ToolStripItem ti, BarItemLink link) {

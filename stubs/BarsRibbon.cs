@@ -183,7 +183,9 @@ namespace DevExpress.XtraBars.Ribbon {
     for (int i = 0; i < pages.Count; i++) {
      TabPage tp;
      if (i < tabs.TabPages.Count) tp = tabs.TabPages[i];
-     else { tp = new TabPage(); var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32), Name = "ribbonPageStrip", LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow }; tp.Controls.Add(strip); tabs.TabPages.Add(tp); }
+     else { tp = new TabPage(); var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32), Name = "ribbonPageStrip", LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow }; tp.Controls.Add(strip); tabs.TabPages.Add(tp);
+      // Mono lays out the overflow with its old items while the strip moves them back, so they kept the overflow's places on the page
+      strip.Layout += (s, e) => strip.OverflowButton.DropDown.SuspendLayout(); strip.LayoutCompleted += (s, e) => strip.OverflowButton.DropDown.ResumeLayout(); }
      var page = pages[i].Key; tp.Tag = page; tp.Text = string.IsNullOrEmpty(page.Text) ? (page.Name ?? "") : page.Text; tp.Name = page.Name ?? "";
      var ts2 = (ToolStrip)tp.Controls[0];
      ts2.SuspendLayout();
