@@ -191,12 +191,15 @@ namespace DevExpress.XtraEditors {
   internal void Place() {
    if (parent != editor.Parent) { Rebuild(); return; }
    int x = editor.Right, w = ButtonWidth;
+   // Placing the buttons does not lay out the parent again: a LayoutControl would size the editor anew, which a NumericUpDown sizes back
+   parent?.SuspendLayout();
    foreach (var b in shown) {
     var eb = (EditorButton)b.Tag;
     b.SetBounds(x, editor.Top, w, editor.Height); x += w;
     b.Visible = editor.Visible; b.Enabled = editor.Enabled && eb.Enabled;
     b.BringToFront();
    }
+   parent?.ResumeLayout(false);
   }
  }
  /// <summary>Editors with editor buttons tell the LayoutControl how much room the buttons need.</summary>

@@ -5,9 +5,11 @@ using System.Windows.Forms;
 using App.Events;
 using ch;
 using DevExpress.LookAndFeel;
+using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using Microsoft.Win32;
+using Polenter.DesktopReminder.Appearance;
 using Polenter.DesktopReminder.Design.Licensing;
 using Polenter.DesktopReminder.Design.Options;
 using Polenter.DesktopReminder.Design.Sounds;
@@ -97,6 +99,36 @@ namespace Reminder.Tests
 
                 Assert.Equal(otherSkin, whilePicked);
                 Assert.Equal(before, UserLookAndFeel.Default.SkinName);
+            }
+        }
+
+        [Fact]
+        public void AppearanceTabOpensAfterARestartWithAnotherFontSize()
+        {
+            var font = AppearanceObject.DefaultFont;
+            using (new SettingsSnapshot())
+            {
+                try
+                {
+                    Settings.Default.FontSize = 14;
+                    FontSettings.ApplyDefaultFont(); // as the next start does
+                    var layouts = 0;
+                    ShowOptions(form =>
+                    {
+                        // An endless layout is cut off at the 100th, so that the timer can close the form.
+                        var layout = Field<LayoutControl>(form, "_layoutControl");
+                        layout.Layout += (s, e) => { if (++layouts == 100) layout.SuspendLayout(); };
+                        Field<TabbedControlGroup>(form, "_tabbedGroup").SelectedTabPage = Field<LayoutControlGroup>(form, "_appearanceTabPage");
+                        var timer = new Timer { Interval = 500 };
+                        timer.Tick += (s, e) => { timer.Dispose(); Click(form, "_cancelButton"); };
+                        timer.Start();
+                    });
+                    Assert.InRange(layouts, 1, 99);
+                }
+                finally
+                {
+                    AppearanceObject.DefaultFont = font;
+                }
             }
         }
 
