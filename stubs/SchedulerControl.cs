@@ -193,7 +193,7 @@ namespace DevExpress.XtraScheduler {
  public class PopupMenuShowingEventArgs : EventArgs { public PopupMenuShowingEventArgs(SchedulerPopupMenu menu) { Menu = menu; } public SchedulerPopupMenu Menu { get; set; } }
  public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
- /// <summary>The calendar grid. Views: Day (DayView.DayCount days), WorkWeek (Mon–Fri), Week (7 days from OptionsView.FirstDayOfWeek),
+ /// <summary>The calendar grid. Views: Day (DayView.DayCount days), WorkWeek (Mon–Fri of the Week view's days), Week (7 days from OptionsView.FirstDayOfWeek),
  /// Month (MonthView.WeekCount weeks from the week of the 1st); Timeline/Gantt are shown like Week.</summary>
  public class SchedulerControl : Control, ISupportInitialize {
   SchedulerStorage storage; SchedulerViewType activeViewType = SchedulerViewType.Day; DateTime anchor = DateTime.Today;
@@ -317,7 +317,7 @@ namespace DevExpress.XtraScheduler {
    DateTime WeekStart(DateTime d) => d.AddDays(-(((int)d.DayOfWeek - (int)first + 7) % 7));
    switch (activeViewType) {
     case SchedulerViewType.Day: for (int i = 0; i < Views.DayView.DayCount; i++) days.Add(anchor.AddDays(i)); break;
-    case SchedulerViewType.WorkWeek: { DateTime mon = anchor.AddDays(-(((int)anchor.DayOfWeek - (int)DayOfWeek.Monday + 7) % 7)); for (int i = 0; i < 5; i++) days.Add(mon.AddDays(i)); break; }
+    case SchedulerViewType.WorkWeek: { DateTime s = WeekStart(anchor), mon = s.AddDays(((int)DayOfWeek.Monday - (int)s.DayOfWeek + 7) % 7); for (int i = 0; i < 5; i++) days.Add(mon.AddDays(i)); break; }
     case SchedulerViewType.Month: { DateTime s = WeekStart(anchor); for (int i = 0; i < 7 * Views.MonthView.WeekCount; i++) days.Add(s.AddDays(i)); break; }
     default: { DateTime s = WeekStart(anchor); for (int i = 0; i < 7; i++) days.Add(s.AddDays(i)); break; }
    }

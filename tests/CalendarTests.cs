@@ -146,6 +146,24 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void WorkWeekWithSundayFirstShowsTheWorkDaysAfterTheSelectedSunday()
+        {
+            using (new OptionsTests.SettingsSnapshot())
+            {
+                Settings.Default.FirstDayOfWeek2 = (int) DayOfWeek.Sunday;
+                var sync = TestApp.OpenNewDatabase();
+                using (var calendar = new CalendarTab())
+                {
+                    SaveTask(sync, t => t.StartTime = new DateTime(2030, 3, 11, 9, 0, 0));
+
+                    var shown = calendar.Shown(new DateTime(2030, 3, 10), SchedulerViewType.WorkWeek);
+
+                    Assert.Equal(new[] { new DateTime(2030, 3, 11, 9, 0, 0) }, shown.Select(a => a.Appointment.Start));
+                }
+            }
+        }
+
+        [Fact]
         public void NewTaskFromTheSelectedCellIsSavedAtThatTime()
         {
             var sync = TestApp.OpenNewDatabase();
