@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress.XtraPrinting parts DesktopReminder's SchedulerPrinter and print-option controls use,
 // and for the print styles of DevExpress.XtraScheduler.Printing. PrintableComponentLink turns its Component (the
-// calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/
+// calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/Width/
 // Visible, MainView.GetRow(handle) and MainView.GetRowCellDisplayText) into pages of text lines with a page header
 // and footer, paints them on a System.Drawing.Printing.PrintDocument, and PrintPreviewForm shows that document in a
 // PrintPreviewDialog from which it can be printed. After CreateDocument, PageCount and GetPageLines(i) give the
@@ -69,8 +69,10 @@ namespace DevExpress.XtraPrinting {
 
  /// <summary>One line of a printed page's body.</summary>
  public class PrintedLine {
-  public PrintedLine(string text, PrintedLineKind kind, string[] cells = null, Color back = default(Color)) { Text = text ?? ""; Kind = kind; Cells = cells; BackColor = back; }
+  public PrintedLine(string text, PrintedLineKind kind, string[] cells = null, Color back = default(Color), int[] widths = null) { Text = text ?? ""; Kind = kind; Cells = cells; BackColor = back; Widths = widths; }
   public string Text { get; } public PrintedLineKind Kind { get; } public string[] Cells { get; } public Color BackColor { get; }
+  /// <summary>Relative widths of the cells (the grid columns' widths); cells are equally wide without them.</summary>
+  public int[] Widths { get; }
   public override string ToString() => Text;
  }
  public enum PrintedLineKind { Title, Heading, Text, ColumnHeader, Row }
@@ -178,9 +180,9 @@ namespace DevExpress.XtraPrinting {
       case PrintedLineKind.Heading: g.FillRectangle(Brushes.Gainsboro, r.X, r.Y, r.Width, r.Height - 1); g.DrawString(line.Text, bold, Brushes.Black, r, sf); break;
       case PrintedLineKind.ColumnHeader: case PrintedLineKind.Row:
        if (line.Cells != null && line.Cells.Length > 0) {
-        float w = r.Width / line.Cells.Length;
+        float total = line.Widths?.Sum() ?? line.Cells.Length, x = r.X;
         if (line.Kind == PrintedLineKind.ColumnHeader) g.FillRectangle(Brushes.Gainsboro, r.X, r.Y, r.Width, r.Height - 1);
-        for (int c = 0; c < line.Cells.Length; c++) { var cr = new RectangleF(r.X + c * w, r.Y, w, r.Height); g.DrawString(line.Cells[c], line.Kind == PrintedLineKind.ColumnHeader ? bold : Font, Brushes.Black, RectangleF.Inflate(cr, -2, 0), sf); g.DrawRectangle(pen, cr.X, cr.Y, cr.Width, cr.Height); }
+        for (int c = 0; c < line.Cells.Length; c++) { float w = r.Width * (line.Widths?[c] ?? 1) / total; var cr = new RectangleF(x, r.Y, w, r.Height); x += w; g.DrawString(line.Cells[c], line.Kind == PrintedLineKind.ColumnHeader ? bold : Font, Brushes.Black, RectangleF.Inflate(cr, -2, 0), sf); g.DrawRectangle(pen, cr.X, cr.Y, cr.Width, cr.Height); }
        } else g.DrawString(line.Text, Font, Brushes.Black, r, sf);
        break;
       default: g.DrawString(line.Text, Font, Brushes.Black, new RectangleF(r.X + 12, r.Y, r.Width - 12, r.Height), sf); break;
@@ -293,11 +295,12 @@ namespace DevExpress.XtraPrinting {
    if (columns.Count == 0 && rows.Count > 0) foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(rows[0])) if (pd.IsBrowsable) columns.Add((pd.Name, pd.DisplayName, null));
    var lines = new List<PrintedLine>();
    string[] head = columns.Select(c => c.Caption).ToArray();
-   lines.Add(new PrintedLine(string.Join(" | ", head), PrintedLineKind.ColumnHeader, head));
+   int[] widths = columns.Select(c => Prop(c.Column, "Width") as int? ?? 1).ToArray();
+   lines.Add(new PrintedLine(string.Join(" | ", head), PrintedLineKind.ColumnHeader, head, widths: widths));
    for (int h = 0; h < rows.Count; h++) {
     object r = rows[h]; int handle = h;
     string[] cells = columns.Select(c => c.Column != null && displayText != null && displayText.GetParameters()[1].ParameterType.IsInstanceOfType(c.Column) ? ((string)displayText.Invoke(view, new[] { handle, c.Column }) ?? "").Replace("\r", " ").Replace("\n", " ") : CellText(r, c.Field)).ToArray();
-    lines.Add(new PrintedLine(string.Join(" | ", cells), PrintedLineKind.Row, cells));
+    lines.Add(new PrintedLine(string.Join(" | ", cells), PrintedLineKind.Row, cells, widths: widths));
    }
    sections.Add(lines);
   }
