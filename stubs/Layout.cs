@@ -342,6 +342,8 @@ namespace DevExpress.XtraLayout {
    bounds.Width = Math.Max(0, bounds.Width - buttons);
    if (c.MaximumSize.Width > 0 && bounds.Width > c.MaximumSize.Width) bounds.Width = c.MaximumSize.Width;
    if (c.MaximumSize.Height > 0 && bounds.Height > c.MaximumSize.Height) bounds.Height = c.MaximumSize.Height;
+   // Mono draws a button's text only where a whole line fits inside its borders (4 pixels each side)
+   if (c is Button) { int missing = TextRenderer.MeasureText(c.Text, c.Font).Height + 8 - bounds.Height; if (missing > 0) bounds.Inflate(0, (missing + 1) / 2); }
    c.Bounds = bounds;
   }
   static Rectangle Align(Size s, Rectangle r, ContentAlignment a) {
