@@ -184,7 +184,7 @@ namespace DevExpress.XtraBars.Ribbon {
      TabPage tp;
      if (i < tabs.TabPages.Count) tp = tabs.TabPages[i];
      else { tp = new TabPage(); var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32), Name = "ribbonPageStrip", LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow }; tp.Controls.Add(strip); tabs.TabPages.Add(tp);
-      // Mono lays out the overflow with its old items while the strip moves them back, so they kept the overflow's places on the page
+      // Mono lays the overflow out with its old items while the strip takes some back, which left those at their overflow places; the overflow now waits for the strip
       strip.Layout += (s, e) => strip.OverflowButton.DropDown.SuspendLayout(); strip.LayoutCompleted += (s, e) => strip.OverflowButton.DropDown.ResumeLayout(); }
      var page = pages[i].Key; tp.Tag = page; tp.Text = string.IsNullOrEmpty(page.Text) ? (page.Name ?? "") : page.Text; tp.Name = page.Name ?? "";
      var ts2 = (ToolStrip)tp.Controls[0];
