@@ -277,8 +277,8 @@ namespace DevExpress.XtraGrid.Columns
 
     /// <summary>
     /// A grid column bound by FieldName to a property of the row objects. A FieldName that is not a
-    /// property of the row gives empty cells. A column is visible unless Visible is set to false or
-    /// VisibleIndex to -1.
+    /// property of the row gives empty cells. A column is hidden until Visible is set to true or
+    /// VisibleIndex to 0 or more.
     /// </summary>
     public class GridColumn : Component
     {
@@ -295,7 +295,7 @@ namespace DevExpress.XtraGrid.Columns
         private readonly FormatInfo displayFormat = new FormatInfo();
 
         // Used while the column is not in a view yet.
-        internal bool PendingVisible = true;
+        internal bool PendingVisible;
         internal int PendingVisibleIndex = -1;
         internal int PendingGroupIndex = -1;
         internal DevExpress.Data.ColumnSortOrder PendingSortOrder = DevExpress.Data.ColumnSortOrder.None;

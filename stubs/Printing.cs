@@ -281,7 +281,7 @@ namespace DevExpress.XtraPrinting {
    object view = Prop(grid, "MainView") ?? grid;
    var columns = new List<(string Field, string Caption, object Column)>();
    if (Prop(view, "Columns") is IEnumerable cols)
-    foreach (object c in cols) {
+    foreach (object c in cols.Cast<object>().OrderBy(c => Prop(c, "VisibleIndex") as int? ?? 0)) {
      if (c == null) continue;
      if (Prop(c, "Visible") is bool vis && !vis) continue;
      string field = Prop(c, "FieldName") as string ?? "", caption = Prop(c, "Caption") as string;
