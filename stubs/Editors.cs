@@ -356,22 +356,34 @@ namespace DevExpress.XtraEditors {
    }
    base.OnSelectedIndexChanged(e);
   }
-  protected override void OnTextChanged(EventArgs e) {
+  protected override void OnTextChanged(EventArgs e) { if (TakeTypedText()) base.OnTextChanged(e); }
+  /// <summary>EditValue follows the typed text: the listed item's value when the text names one, else the text.</summary>
+  bool TakeTypedText() {
    if (!core.Updating && !reverting && DropDownStyle != ComboBoxStyle.DropDownList) {
-    bool fromSelection = base.SelectedIndex >= 0 && base.Text == GetItemText(base.SelectedItem);
+    bool fromSelection = base.SelectedIndex >= 0 && base.Text == GetItemText(base.SelectedItem) && Equals(core.Value, ItemValue(base.SelectedItem));
     if (!fromSelection) {
      int i = FindStringExact(base.Text);
      object nv = i >= 0 ? ItemValue(base.Items[i]) : (object)base.Text;
-     if (!core.TrySet(nv, true)) return;
+     if (!core.TrySet(nv, true)) return false;
     }
    }
-   base.OnTextChanged(e);
+   return true;
+  }
+  TextBox typingBox;
+  /// <summary>Mono's ComboBox types into an inner TextBox and raises no TextChanged when the text comes back to the
+  /// selected item's; that box's own TextChanged is followed too.</summary>
+  void HookTypingBox() {
+   foreach (var f in typeof(ComboBox).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)) {
+    var box = f.GetValue(this) as TextBox;
+    if (box != null && box != typingBox) { typingBox = box; box.TextChanged += (s, e) => TakeTypedText(); }
+   }
   }
   internal virtual void ApplyProperties() {
    var style = properties.TextEditStyle == TextEditStyles.Standard && AllowTyping ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
    if (DropDownStyle != style) core.Guard(() => { DropDownStyle = style; ShowValue(core.Value); });
    var cb = properties as RepositoryItemComboBox; if (cb != null && cb.DropDownRows > 0) MaxDropDownItems = Math.Max(1, Math.Min(100, cb.DropDownRows));
    properties.Appearance.ApplyTo(this);
+   HookTypingBox();
   }
   internal virtual bool AllowTyping { get { return true; } }
   protected override void OnKeyPress(KeyPressEventArgs e) { if (properties.ReadOnly) e.Handled = true; base.OnKeyPress(e); }

@@ -209,6 +209,42 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void TheRepeatDialogCommitsATypedFrequencyAndTheCurrentYearButton()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t => { });
+
+            using (EditorAnswer(f =>
+            {
+                using (new DialogAnswer<RepeatOptionsXtraForm>(r =>
+                {
+                    var control = Field<RepeatOptionsControl>(r, "repeatOptionsControl");
+                    Field<DevExpress.XtraTab.XtraTabControl>(control, "tabCtrlRepeatInterval").SelectedTabPageIndex = (int) TimeUnit.Year;
+                    var every = Field<ComboBoxEdit>(control, "cmbYearFrequency");
+                    // Typed into the combo's own text box, as a user types.
+                    var typing = typeof(ComboBox).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.GetValue(every)).OfType<TextBox>().Single();
+                    typing.Text = "x";
+                    typing.Text = "1";
+                    var year = Field<ComboBoxEdit>(control, "cmbAnniversaryYear");
+                    PressButton(year, year.Properties.Buttons[1]);
+                    Field<SimpleButton>(r, "btnOk").PerformClick();
+                }))
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<HyperLinkEdit>(f, "taskLink"), new object[] { EventArgs.Empty });
+                }
+            }))
+            {
+                Assert.True(handler.OpenTaskById(task.Id));
+            }
+
+            var stored = Stored(sync, task.Id);
+            Assert.Equal(TimeUnit.Year, stored.RepeatInterval);
+            Assert.Equal(1, stored.RepeatFrequency);
+            Assert.Equal(AppServices.Instance.GetService<DateProviders.IDateSource>().GetCurrentTime().Year, stored.FirstOccurence);
+        }
+
+        [Fact]
         public void TheRepeatLinkCommitsAWeeklyRuleOnOkAndChangesNothingOnCancel()
         {
             SyncManager sync;

@@ -83,7 +83,7 @@ namespace Polenter.DesktopReminder.Design.Editing
                 _comboBox = comboBox;
                 // Fills _dateTimeProvider, which both handlers read.
                 Polenter.Services.AppServices.Instance.InjectServices(this);
-                
+                _comboBox.ButtonClick += new ButtonPressedEventHandler(this.OnButtonPressed);
             }
             #endregion
         }
