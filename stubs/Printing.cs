@@ -2,9 +2,8 @@
 // and for the print styles of DevExpress.XtraScheduler.Printing. PrintableComponentLink turns its Component (the
 // calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/Width/
 // Visible, MainView.GetRow(handle) and MainView.GetRowCellDisplayText) into pages of text lines with a page header
-// and footer, paints them on a System.Drawing.Printing.PrintDocument, and PrintPreviewForm shows that document in a
-// PrintPreviewDialog from which it can be printed. After CreateDocument, PageCount and GetPageLines(i) give the
-// rendered texts.
+// and footer, paints them (RenderPage) and prints them on a System.Drawing.Printing.PrintDocument. After CreateDocument,
+// PageCount and GetPageLines(i) give the rendered texts. The program's own PrintPreviewForm shows the pages.
 using System; using System.ComponentModel; using System.Windows.Forms; using System.Drawing; using System.Drawing.Printing; using System.Collections; using System.Collections.Generic; using System.Collections.Specialized; using System.Linq; using System.Reflection;
 using DevExpress.XtraScheduler; using DevExpress.XtraScheduler.Printing; using DevExpress.XtraPrinting.Localization;
 
@@ -336,62 +335,5 @@ namespace DevExpress.XtraPrinting {
    OnEndPrint(pe);
    return pages.ToArray();
   }
- }
-
- /// <summary>Print preview of a link: shows its pages (rendered by the link), pages through them, zooms, and prints the
- /// link's PrintDocument through the print dialog.</summary>
- public class PrintPreviewForm : Form {
-  readonly PictureBox picture = new PictureBox { SizeMode = PictureBoxSizeMode.AutoSize, BackColor = Color.White };
-  readonly Panel panel = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = SystemColors.AppWorkspace };
-  readonly ToolStripLabel pageLabel = new ToolStripLabel();
-  int page; float zoom = 0.75f;
-  public PrintPreviewForm(PrintableComponentLink link) {
-   Link = link;
-   Text = "Print Preview"; Width = 900; Height = 760; StartPosition = FormStartPosition.CenterScreen; ShowInTaskbar = false;
-   var bar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
-   bar.Items.Add(new ToolStripButton("Print...", null, (s, e) => PrintDocument()));
-   bar.Items.Add(new ToolStripSeparator());
-   bar.Items.Add(new ToolStripButton("<", null, (s, e) => ShowPage(page - 1)) { ToolTipText = "Previous page" });
-   bar.Items.Add(pageLabel);
-   bar.Items.Add(new ToolStripButton(">", null, (s, e) => ShowPage(page + 1)) { ToolTipText = "Next page" });
-   bar.Items.Add(new ToolStripSeparator());
-   var zoomBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 70 };
-   zoomBox.Items.AddRange(new object[] { "50%", "75%", "100%", "150%" }); zoomBox.SelectedIndex = 1;
-   zoomBox.SelectedIndexChanged += (s, e) => { zoom = float.Parse(((string)zoomBox.SelectedItem).TrimEnd('%')) / 100f; ShowPage(page); };
-   bar.Items.Add(zoomBox);
-   bar.Items.Add(new ToolStripButton("Close", null, (s, e) => Close()) { Alignment = ToolStripItemAlignment.Right });
-   panel.Controls.Add(picture); picture.Location = new Point(20, 20);
-   Controls.Add(panel); Controls.Add(bar);
-   link?.CreateDocument();
-   ShowPage(0);
-  }
-  public PrintableComponentLink Link { get; }
-  public int CurrentPage => page;
-  /// <summary>Shows the page with this index (clamped to the document).</summary>
-  public void ShowPage(int index) {
-   int count = Link?.PageCount ?? 0;
-   page = Math.Max(0, Math.Min(index, count - 1));
-   pageLabel.Text = count == 0 ? "No pages" : "Page " + (page + 1) + " of " + count;
-   var old = picture.Image; picture.Image = count == 0 ? null : RenderPageImage(Link, page, zoom); old?.Dispose();
-  }
-  /// <summary>A page of the link as a bitmap at the given zoom (1 = 100 pixels per inch).</summary>
-  public static Bitmap RenderPageImage(LinkBase link, int index, float zoom) {
-   Size ps = link.Landscape ? new Size(link.PageSize.Height, link.PageSize.Width) : link.PageSize;
-   var bmp = new Bitmap(Math.Max(1, (int)(ps.Width * zoom)), Math.Max(1, (int)(ps.Height * zoom))); bmp.SetResolution(100, 100);
-   using (var g = Graphics.FromImage(bmp)) {
-    g.Clear(Color.White); g.ScaleTransform(zoom, zoom);
-    g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-    link.RenderPage(index, g, new Rectangle(link.Margins.Left, link.Margins.Top, ps.Width - link.Margins.Left - link.Margins.Right, ps.Height - link.Margins.Top - link.Margins.Bottom));
-   }
-   return bmp;
-  }
-  void PrintDocument() {
-   if (Link == null) return;
-   try {
-    using (var dlg = new PrintDialog { Document = Link.PrintDocument, UseEXDialog = true })
-     if (dlg.ShowDialog(this) == DialogResult.OK) Link.PrintDocument.Print();
-   } catch (Exception ex) { MessageBox.Show(this, ex.Message, "Print", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
-  }
-  protected override void Dispose(bool disposing) { if (disposing) picture.Image?.Dispose(); base.Dispose(disposing); }
  }
 }

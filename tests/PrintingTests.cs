@@ -5,16 +5,19 @@ using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.UI;
 using Polenter.DesktopReminder.Design;
+using Polenter.DesktopReminder.Design.Printing;
 using Polenter.DesktopReminder.Design.TaskList;
 using Polenter.DesktopReminder.Model;
 using Polenter.Services;
 using SchedulerPrinting;
 using Synchronization2;
 using Xunit;
+using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
@@ -97,7 +100,7 @@ namespace Reminder.Tests
         }
 
         [Fact]
-        public void CalendarPrintsTheAppointmentsOfItsViewAndKeepsTheView()
+        public void CalendarPrintsItsViewWithTheStyleOptionsBesideThePagesAndKeepsTheView()
         {
             var sync = TestApp.OpenNewDatabase();
             SaveTasks(sync, 3);
@@ -106,12 +109,28 @@ namespace Reminder.Tests
                 calendar.Click<SwitchToMonthViewItem>();
                 calendar.Scheduler.GoToDate(new DateTime(2030, 3, 5));
 
-                var link = PrintPreview();
+                string before = null, after = null;
+                using (new DialogAnswer<PrintPreviewForm>(f =>
+                {
+                    // The Month view prints weekly, so the weekly options stand beside the pages.
+                    var options = f.Controls.OfType<WeeklyPrintOptionsControl>().Single();
+                    before = PageTexts(f.Link);
+                    Field<CheckEdit>(options, "weekendsCheckEdit").Checked = false;
+                    after = PageTexts(f.Link);
+                    f.Close();
+                }))
+                    AppServices.Instance.GetService<SchedulerPrinter>().PrintDocument();
 
-                var text = string.Join("\n", Enumerable.Range(0, link.PageCount).Select(link.GetPageText));
-                Assert.All(sync.Tasks, t => Assert.Contains(t.Text, text));
+                Assert.All(sync.Tasks, t => Assert.Contains(t.Text, after));
+                Assert.Contains("Saturday", before);
+                Assert.DoesNotContain("Saturday", after);
                 Assert.Equal(SchedulerViewType.Month, calendar.Scheduler.ActiveViewType);
             }
+        }
+
+        private static string PageTexts(PrintableComponentLink link)
+        {
+            return string.Join("\n", Enumerable.Range(0, link.PageCount).Select(link.GetPageText));
         }
     }
 }

@@ -4,6 +4,7 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Localization;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Printing;
+using Polenter.DesktopReminder.Design.Printing;
 using Polenter.Services;
 using Resources3;
 using Synchronization2;
