@@ -88,7 +88,7 @@ namespace DevExpress.XtraBars.Ribbon {
    ExpandCollapseItem = new BarButtonItem { Visibility = BarItemVisibility.Never };
    tabs = new TabControl { Name = "ribbonPages", Dock = DockStyle.Fill };
    header = new ToolStrip { Name = "ribbonHeader", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(16, 16) };
-   appButton = new ToolStripButton("File") { Name = "ribbonApplicationButton", Visible = false, Font = new Font(SystemFonts.MenuFont, FontStyle.Bold) };
+   appButton = new ToolStripButton("File") { Name = "ribbonApplicationButton", Visible = false, Font = new Font(SystemFonts.MenuFont, FontStyle.Bold), AutoToolTip = false };
    appButton.Click += (s, e) => ShowApplicationMenu();
    header.Items.Add(appButton);
    tabs.SelectedIndexChanged += (s, e) => { if (rebuilding) return; var p = SelectedPage; if (p != lastSelected) { lastSelected = p; SelectedPageChanged?.Invoke(this, EventArgs.Empty); } };
@@ -99,7 +99,7 @@ namespace DevExpress.XtraBars.Ribbon {
   protected override Size DefaultSize => new Size(600, 118);
 
   public object ApplicationButtonDropDownControl { get => appDrop; set { appDrop = value; appButton.Visible = value != null; } }
-  string appCaption; public string ApplicationCaption { get => appCaption; set { appCaption = value; appButton.ToolTipText = value ?? ""; } }
+  public string ApplicationCaption { get; set; }
   public BarManagerCategoryCollection Categories { get; }
   public BarItem ExpandCollapseItem { get; set; }
   public BarItems Items { get; }

@@ -352,6 +352,9 @@ namespace DevExpress.XtraGrid.Columns
 
         internal void SetWidthFromGrid(int value) { width = Math.Max(1, value); }
 
+        /// <summary>The width the grid shows the column at (Width while it is not shown).</summary>
+        public int VisibleWidth { get { if (View != null && View.Grid != null) foreach (DataGridViewColumn d in View.Grid.Columns) if (d.Tag == this) return d.Width; return width; } }
+
         public int MaxWidth { get { return maxWidth; } set { maxWidth = value; Changed(true); } }
 
         public int MinWidth { get { return minWidth; } set { minWidth = value; Changed(true); } }

@@ -295,7 +295,7 @@ namespace DevExpress.XtraPrinting {
    if (columns.Count == 0 && rows.Count > 0) foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(rows[0])) if (pd.IsBrowsable) columns.Add((pd.Name, pd.DisplayName, null));
    var lines = new List<PrintedLine>();
    string[] head = columns.Select(c => c.Caption).ToArray();
-   int[] widths = columns.Select(c => Prop(c.Column, "Width") as int? ?? 1).ToArray();
+   int[] widths = columns.Select(c => Prop(c.Column, "VisibleWidth") as int? ?? 1).ToArray();
    lines.Add(new PrintedLine(string.Join(" | ", head), PrintedLineKind.ColumnHeader, head, widths: widths));
    for (int h = 0; h < rows.Count; h++) {
     object r = rows[h]; int handle = h;

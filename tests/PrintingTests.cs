@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.UI;
@@ -111,6 +113,30 @@ namespace Reminder.Tests
                 var text = string.Join("\n", Enumerable.Range(0, link.PageCount).Select(link.GetPageText));
                 Assert.All(sync.Tasks, t => Assert.Contains(t.Text, text));
                 Assert.Equal(SchedulerViewType.Month, calendar.Scheduler.ActiveViewType);
+            }
+        }
+
+        [Fact]
+        public void TaskListPrintsItsColumnsAtTheWidthsTheGridShowsAfterWeekIsShown()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTasks(sync, 3);
+            using (var calendar = new CalendarTab())
+            using (var host = new Form { Width = 1000 })
+            {
+                calendar.Control.TabExit();
+                var tasks = EnterTaskList(sync, host);
+                Application.DoEvents();
+                // what the grid's Customize window does when Week is ticked
+                Members.Field<GridColumn>(Members.Field<TaskListControl>(tasks, "_taskListControl"), "colWeekNumber").Visible = true;
+                Application.DoEvents();
+
+                var link = PrintPreview();
+
+                var grid = Members.Field<GridView>(tasks, "tasksGridView").GridControl.Controls.OfType<DataGridView>().Single();
+                var shown = grid.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Width);
+                Assert.Equal(shown, link.Pages[0].Body.First(l => l.Kind == PrintedLineKind.ColumnHeader).Widths);
+                tasks.TabExit();
             }
         }
     }
