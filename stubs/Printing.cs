@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress.XtraPrinting parts DesktopReminder's SchedulerPrinter and print-option controls use,
 // and for the print styles of DevExpress.XtraScheduler.Printing. PrintableComponentLink turns its Component (the
-// calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/Width/
+// calendar's SchedulerControl, or a task GridControl read through reflection: MainView.Columns FieldName/Caption/VisibleWidth/
 // Visible, MainView.GetRow(handle) and MainView.GetRowCellDisplayText) into pages of text lines with a page header
 // and footer, paints them (RenderPage) and prints them on a System.Drawing.Printing.PrintDocument. After CreateDocument,
 // PageCount and GetPageLines(i) give the rendered texts. The program's own PrintPreviewForm shows the pages.
@@ -294,7 +294,7 @@ namespace DevExpress.XtraPrinting {
    if (columns.Count == 0 && rows.Count > 0) foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(rows[0])) if (pd.IsBrowsable) columns.Add((pd.Name, pd.DisplayName, null));
    var lines = new List<PrintedLine>();
    string[] head = columns.Select(c => c.Caption).ToArray();
-   int[] widths = columns.Select(c => Prop(c.Column, "Width") as int? ?? 1).ToArray();
+   int[] widths = columns.Select(c => Prop(c.Column, "VisibleWidth") as int? ?? 1).ToArray();
    lines.Add(new PrintedLine(string.Join(" | ", head), PrintedLineKind.ColumnHeader, head, widths: widths));
    for (int h = 0; h < rows.Count; h++) {
     object r = rows[h]; int handle = h;
