@@ -18,19 +18,26 @@ namespace Reminder.Tests
     public class StartupTests
     {
 
-        [Fact]
-        public void TheMainFormOpensTheLastDatabaseWithTheTaskListShown()
+        /// <summary>Starts the main form on a new database, as the program starts on the last one.</summary>
+        private static DesktopReminderMainRibbonForm StartMainForm(out string path)
         {
             TestApp.RegisterServices();
-            var syncManager = AppServices.Instance.GetService<SyncManager>();
-            var path = TestApp.NewDatabasePath();
-            syncManager.Initialize(path);
+            path = TestApp.NewDatabasePath();
+            AppServices.Instance.GetService<SyncManager>().Initialize(path);
             Settings.Default.CurrentDatabaseFilename = path;
-
             var form = new DesktopReminderMainRibbonForm();
             form.Show();
             Application.DoEvents();
+            return form;
+        }
 
+        [Fact]
+        public void TheMainFormOpensTheLastDatabaseWithTheTaskListShown()
+        {
+            string path;
+            var form = StartMainForm(out path);
+
+            var syncManager = AppServices.Instance.GetService<SyncManager>();
             Assert.Same(form, SharedState.GetMainRibbon());
             Assert.Same(syncManager, Field<SyncManager>(form, "databaseService"));
             Assert.Equal(path, syncManager.GetConnectionName());
@@ -55,13 +62,8 @@ namespace Reminder.Tests
         [Fact]
         public void ATabsRibbonItemsJoinTheMainRibbonWhileItsTabIsShown()
         {
-            TestApp.RegisterServices();
-            var path = TestApp.NewDatabasePath();
-            AppServices.Instance.GetService<SyncManager>().Initialize(path);
-            Settings.Default.CurrentDatabaseFilename = path;
-            var form = new DesktopReminderMainRibbonForm();
-            form.Show();
-            Application.DoEvents();
+            string path;
+            var form = StartMainForm(out path);
             var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "tabControl");
             var addNote = Field<DevExpress.XtraBars.BarButtonItem>(SharedState.NotepadXtraUserControl, "barButtonItemAdd");
             Func<bool> shown = () => System.Linq.Enumerable.Any(StripItems(form.Ribbon), i => i.Tag is DevExpress.XtraBars.BarItemLink && ((DevExpress.XtraBars.BarItemLink) i.Tag).Item == addNote);
@@ -79,13 +81,8 @@ namespace Reminder.Tests
         [Fact]
         public void TheTrayIconHasAnIconOnceTheMainFormIsUp()
         {
-            TestApp.RegisterServices();
-            var path = TestApp.NewDatabasePath();
-            AppServices.Instance.GetService<SyncManager>().Initialize(path);
-            Settings.Default.CurrentDatabaseFilename = path;
-            var form = new DesktopReminderMainRibbonForm();
-            form.Show();
-            Application.DoEvents();
+            string path;
+            var form = StartMainForm(out path);
 
             Assert.NotNull(Field<NotifyIcon>(form, "trayIcon").Icon);
             form.Hide();

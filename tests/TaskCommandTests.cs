@@ -196,11 +196,22 @@ namespace Reminder.Tests
         /// </summary>
         private static void RepeatWeeklyOnFriday(HyperLinkEdit link, string button)
         {
-            using (new DialogAnswer<RepeatOptionsXtraForm>(r =>
+            Repeat(link, control =>
             {
-                var control = Field<RepeatOptionsControl>(r, "repeatOptionsControl");
                 Field<DevExpress.XtraTab.XtraTabControl>(control, "tabCtrlRepeatInterval").SelectedTabPageIndex = (int) TimeUnit.Week;
                 Field<CheckedListBoxControl>(control, "chkDaysOfWeek").Items.Cast<CheckedListBoxItem>().Single(i => (int) i.Value == (int) DaysOfWeek.Friday).CheckState = CheckState.Checked;
+            }, button);
+        }
+
+        /// <summary>
+        /// Clicks the editor's repeat link; in the dialog it opens, edits the rule and presses the
+        /// given button.
+        /// </summary>
+        private static void Repeat(HyperLinkEdit link, Action<RepeatOptionsControl> edit, string button)
+        {
+            using (new DialogAnswer<RepeatOptionsXtraForm>(r =>
+            {
+                edit(Field<RepeatOptionsControl>(r, "repeatOptionsControl"));
                 Field<SimpleButton>(r, button).PerformClick();
             }))
             {
@@ -215,25 +226,17 @@ namespace Reminder.Tests
             var handler = OpenHandler(out sync);
             var task = Seed(sync, t => { });
 
-            using (EditorAnswer(f =>
+            using (EditorAnswer(f => Repeat(Field<HyperLinkEdit>(f, "taskLink"), control =>
             {
-                using (new DialogAnswer<RepeatOptionsXtraForm>(r =>
-                {
-                    var control = Field<RepeatOptionsControl>(r, "repeatOptionsControl");
-                    Field<DevExpress.XtraTab.XtraTabControl>(control, "tabCtrlRepeatInterval").SelectedTabPageIndex = (int) TimeUnit.Year;
-                    var every = Field<ComboBoxEdit>(control, "cmbYearFrequency");
-                    // Typed into the combo's own text box, as a user types.
-                    var typing = typeof(ComboBox).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.GetValue(every)).OfType<TextBox>().Single();
-                    typing.Text = "x";
-                    typing.Text = "1";
-                    var year = Field<ComboBoxEdit>(control, "cmbAnniversaryYear");
-                    PressButton(year, year.Properties.Buttons[1]);
-                    Field<SimpleButton>(r, "btnOk").PerformClick();
-                }))
-                {
-                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<HyperLinkEdit>(f, "taskLink"), new object[] { EventArgs.Empty });
-                }
-            }))
+                Field<DevExpress.XtraTab.XtraTabControl>(control, "tabCtrlRepeatInterval").SelectedTabPageIndex = (int) TimeUnit.Year;
+                var every = Field<ComboBoxEdit>(control, "cmbYearFrequency");
+                // Typed into the combo's own text box, as a user types.
+                var typing = typeof(ComboBox).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.GetValue(every)).OfType<TextBox>().Single();
+                typing.Text = "x";
+                typing.Text = "1";
+                var year = Field<ComboBoxEdit>(control, "cmbAnniversaryYear");
+                PressButton(year, year.Properties.Buttons[1]);
+            }, "btnOk")))
             {
                 Assert.True(handler.OpenTaskById(task.Id));
             }

@@ -24,7 +24,11 @@ namespace Polenter.DesktopReminder.Design.Printing
         public PrintPreviewForm(PrintableComponentLink link)
         {
             Link = link;
-            Text = "Print Preview"; Width = 1100; Height = 760; StartPosition = FormStartPosition.CenterScreen; ShowInTaskbar = false;
+            Text = "Print Preview";
+            Width = 1100;
+            Height = 760;
+            StartPosition = FormStartPosition.CenterScreen;
+            ShowInTaskbar = false;
             var bar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
             bar.Items.Add(new ToolStripButton("Print...", null, (s, e) => PrintDocument()));
             bar.Items.Add(new ToolStripSeparator());
@@ -33,11 +37,17 @@ namespace Polenter.DesktopReminder.Design.Printing
             bar.Items.Add(new ToolStripButton(">", null, (s, e) => ShowPage(page + 1)) { ToolTipText = "Next page" });
             bar.Items.Add(new ToolStripSeparator());
             var zoomBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 70 };
-            zoomBox.Items.AddRange(new object[] { "50%", "75%", "100%", "150%" }); zoomBox.SelectedIndex = 1;
-            zoomBox.SelectedIndexChanged += (s, e) => { zoom = float.Parse(((string)zoomBox.SelectedItem).TrimEnd('%')) / 100f; ShowPage(page); };
+            zoomBox.Items.AddRange(new object[] { "50%", "75%", "100%", "150%" });
+            zoomBox.SelectedIndex = 1;
+            zoomBox.SelectedIndexChanged += (s, e) =>
+            {
+                zoom = float.Parse(((string)zoomBox.SelectedItem).TrimEnd('%')) / 100f;
+                ShowPage(page);
+            };
             bar.Items.Add(zoomBox);
             bar.Items.Add(new ToolStripButton("Close", null, (s, e) => Close()) { Alignment = ToolStripItemAlignment.Right });
-            panel.Controls.Add(picture); picture.Location = new Point(20, 20);
+            panel.Controls.Add(picture);
+            picture.Location = new Point(20, 20);
             Controls.Add(panel);
             Control optionsView = CreateOptionsView(link);
             if (optionsView != null)
@@ -79,17 +89,22 @@ namespace Polenter.DesktopReminder.Design.Printing
             int count = Link.PageCount;
             page = Math.Max(0, Math.Min(index, count - 1));
             pageLabel.Text = count == 0 ? "No pages" : "Page " + (page + 1) + " of " + count;
-            var old = picture.Image; picture.Image = count == 0 ? null : RenderPageImage(page); old?.Dispose();
+            var old = picture.Image;
+            picture.Image = count == 0 ? null : RenderPageImage(page);
+            if (old != null)
+                old.Dispose();
         }
 
         /// <summary>A page of the link as a bitmap at the current zoom (1 = 100 pixels per inch).</summary>
         private Bitmap RenderPageImage(int index)
         {
             Size ps = Link.Landscape ? new Size(Link.PageSize.Height, Link.PageSize.Width) : Link.PageSize;
-            var bmp = new Bitmap(Math.Max(1, (int)(ps.Width * zoom)), Math.Max(1, (int)(ps.Height * zoom))); bmp.SetResolution(100, 100);
+            var bmp = new Bitmap(Math.Max(1, (int)(ps.Width * zoom)), Math.Max(1, (int)(ps.Height * zoom)));
+            bmp.SetResolution(100, 100);
             using (var g = Graphics.FromImage(bmp))
             {
-                g.Clear(Color.White); g.ScaleTransform(zoom, zoom);
+                g.Clear(Color.White);
+                g.ScaleTransform(zoom, zoom);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 Link.RenderPage(index, g, new Rectangle(Link.Margins.Left, Link.Margins.Top, ps.Width - Link.Margins.Left - Link.Margins.Right, ps.Height - Link.Margins.Top - Link.Margins.Bottom));
             }
@@ -101,14 +116,21 @@ namespace Polenter.DesktopReminder.Design.Printing
             try
             {
                 using (var dlg = new PrintDialog { Document = Link.PrintDocument, UseEXDialog = true })
-                    if (dlg.ShowDialog(this) == DialogResult.OK) Link.PrintDocument.Print();
+                {
+                    if (dlg.ShowDialog(this) == DialogResult.OK)
+                        Link.PrintDocument.Print();
+                }
             }
-            catch (Exception ex) { MessageBox.Show(this, ex.Message, "Print", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, "Print", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) picture.Image?.Dispose();
+            if (disposing && picture.Image != null)
+                picture.Image.Dispose();
             base.Dispose(disposing);
         }
     }
