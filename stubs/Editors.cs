@@ -334,7 +334,13 @@ namespace DevExpress.XtraEditors {
    int i = IndexOfValue(v);
    if (i >= 0) { if (base.SelectedIndex != i) base.SelectedIndex = i; return; }
    if (base.SelectedIndex != -1) base.SelectedIndex = -1;
-   if (DropDownStyle != ComboBoxStyle.DropDownList) base.Text = v == null ? "" : Convert.ToString(v);
+   if (DropDownStyle != ComboBoxStyle.DropDownList) base.Text = v == null ? "" : Convert.ToString(v); else Invalidate();
+  }
+  /// <summary>A value that is none of the items shows as its text; Mono's list-only ComboBox draws nothing for it.</summary>
+  protected override void OnPaint(PaintEventArgs e) {
+   base.OnPaint(e);
+   if (DropDownStyle == ComboBoxStyle.DropDownList && base.SelectedIndex < 0 && core.Value != null)
+    TextRenderer.DrawText(e.Graphics, Convert.ToString(core.Value), Font, new Rectangle(2, 0, Width - SystemInformation.VerticalScrollBarWidth - 4, Height), Focused ? SystemColors.HighlightText : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
   }
   internal void SyncItems() {
    syncing++;

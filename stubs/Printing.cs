@@ -68,10 +68,14 @@ namespace DevExpress.XtraPrinting {
 
  /// <summary>One line of a printed page's body.</summary>
  public class PrintedLine {
-  public PrintedLine(string text, PrintedLineKind kind, string[] cells = null, Color back = default(Color), int[] widths = null) { Text = text ?? ""; Kind = kind; Cells = cells; BackColor = back; Widths = widths; }
+  public PrintedLine(string text, PrintedLineKind kind, string[] cells = null, Color back = default(Color), int[] widths = null, Font font = null) { Text = text ?? ""; Kind = kind; Cells = cells; BackColor = back; Widths = widths; Font = font; }
   public string Text { get; } public PrintedLineKind Kind { get; } public string[] Cells { get; } public Color BackColor { get; }
   /// <summary>Relative widths of the cells (the grid columns' widths); cells are equally wide without them.</summary>
   public int[] Widths { get; }
+  /// <summary>The font a text line is drawn in (an appointment's: its print style's AppointmentFont); the link's when null.</summary>
+  public Font Font { get; }
+  /// <summary>Height on the page in hundredths of an inch: LinkBase.LineHeight, or more for a larger font.</summary>
+  internal int Height => Math.Max(LinkBase.LineHeight, Font == null ? 0 : (int)Math.Ceiling(Font.GetHeight(100f)) + 2);
   public override string ToString() => Text;
  }
  public enum PrintedLineKind { Title, Heading, Text, ColumnHeader, Row }
@@ -109,16 +113,15 @@ namespace DevExpress.XtraPrinting {
    if (body.Count == 0) body.Add(new List<PrintedLine>());
    Size ps = Landscape ? new Size(PageSize.Height, PageSize.Width) : PageSize;
    int usable = ps.Height - Margins.Top - Margins.Bottom - 3 * LineHeight;
-   int perPage = Math.Max(5, usable / LineHeight);
    foreach (var section in body) {
     var repeat = section.TakeWhile(l => l.Kind == PrintedLineKind.Title || l.Kind == PrintedLineKind.ColumnHeader).ToList();
     int i = 0;
     do {
      var page = new PrintedPage();
      if (i > 0) page.Body.AddRange(repeat);
-     int room = perPage - page.Body.Count;
-     page.Body.AddRange(section.Skip(i).Take(room));
-     i += room; pages.Add(page);
+     int used = page.Body.Sum(l => l.Height), first = i;
+     for (; i < section.Count && (i == first || used + section[i].Height <= usable); i++) { used += section[i].Height; page.Body.Add(section[i]); }
+     pages.Add(page);
     } while (i < section.Count);
    }
    for (int p = 0; p < pages.Count; p++) { pages[p].Header = Slots(HeaderFooter?.Header, p); pages[p].Footer = Slots(HeaderFooter?.Footer, p); }
@@ -171,7 +174,7 @@ namespace DevExpress.XtraPrinting {
     if (page.Header.Length > 0) { Slots3(page.Header, bounds.Top); g.DrawLine(pen, bounds.Left, bounds.Top + LineHeight + 2, bounds.Right, bounds.Top + LineHeight + 2); }
     int y = bounds.Top + 2 * LineHeight;
     foreach (var line in page.Body) {
-     var r = new RectangleF(bounds.X, y, bounds.Width, LineHeight);
+     var r = new RectangleF(bounds.X, y, bounds.Width, line.Height);
      sf.Alignment = StringAlignment.Near;
      if (!line.BackColor.IsEmpty) using (var b = new SolidBrush(ConvertColor(line.BackColor))) g.FillRectangle(b, r.X, r.Y, r.Width, r.Height - 1);
      switch (line.Kind) {
@@ -184,9 +187,9 @@ namespace DevExpress.XtraPrinting {
         for (int c = 0; c < line.Cells.Length; c++) { float w = r.Width * (line.Widths?[c] ?? 1) / total; var cr = new RectangleF(x, r.Y, w, r.Height); x += w; g.DrawString(line.Cells[c], line.Kind == PrintedLineKind.ColumnHeader ? bold : Font, Brushes.Black, RectangleF.Inflate(cr, -2, 0), sf); g.DrawRectangle(pen, cr.X, cr.Y, cr.Width, cr.Height); }
        } else g.DrawString(line.Text, Font, Brushes.Black, r, sf);
        break;
-      default: g.DrawString(line.Text, Font, Brushes.Black, new RectangleF(r.X + 12, r.Y, r.Width - 12, r.Height), sf); break;
+      default: g.DrawString(line.Text, line.Font ?? Font, Brushes.Black, new RectangleF(r.X + 12, r.Y, r.Width - 12, r.Height), sf); break;
      }
-     y += LineHeight;
+     y += line.Height;
     }
     if (page.Footer.Length > 0) { int fy = bounds.Bottom - LineHeight; g.DrawLine(pen, bounds.Left, fy - 2, bounds.Right, fy - 2); Slots3(page.Footer, fy); }
    }
@@ -266,7 +269,7 @@ namespace DevExpress.XtraPrinting {
       string text = a.Subject ?? "";
       if (!string.IsNullOrEmpty(a.Description)) text += " (" + a.Description.Replace("\r", " ").Replace("\n", " ") + ")";
       if (a.IsRecurring) text += " [recurring]";
-      lines.Add(new PrintedLine(when + "  " + text, PrintedLineKind.Text, null, labels != null && a.LabelId > 0 ? labels.ColorOf(a.LabelId) : Color.Empty));
+      lines.Add(new PrintedLine(when + "  " + text, PrintedLineKind.Text, null, labels != null && a.LabelId > 0 ? labels.ColorOf(a.LabelId) : Color.Empty, font: (style as LayoutPrintStyle)?.AppointmentFont));
      }
     }
     sections.Add(lines);

@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
@@ -13,6 +15,7 @@ using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.UI;
 using Polenter.DesktopReminder.Design;
 using Polenter.DesktopReminder.Design.Printing;
+using Polenter.DesktopReminder.Design.Printing.Controls;
 using Polenter.DesktopReminder.Design.TaskList;
 using Polenter.DesktopReminder.Model;
 using Polenter.Services;
@@ -127,6 +130,33 @@ namespace Reminder.Tests
                 Assert.Contains("Saturday", before);
                 Assert.DoesNotContain("Saturday", after);
                 Assert.Equal(SchedulerViewType.Month, calendar.Scheduler.ActiveViewType);
+            }
+        }
+
+        [Fact]
+        public void CalendarPrintsAppointmentsInTheFontChosenBesideThePages()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTasks(sync, 1);
+            using (var calendar = new CalendarTab())
+            using (var chosen = new Font(FontFamily.GenericSerif, 16f))
+            {
+                calendar.Click<SwitchToMonthViewItem>();
+                calendar.Scheduler.GoToDate(new DateTime(2030, 3, 5));
+
+                PrintedLine printed = null;
+                using (new DialogAnswer<PrintPreviewForm>(f =>
+                {
+                    var options = f.Controls.OfType<WeeklyPrintOptionsControl>().Single();
+                    var fontBox = Field<ComboBoxEdit>(Field<PrintStyleControl>(options, "printStyleControl"), "cmbApptTextFont");
+                    // what the font dialog's OK hands the box
+                    fontBox.EditValue = Activator.CreateInstance(typeof(PrintStyleControl).GetNestedType("FontValue", BindingFlags.NonPublic), chosen);
+                    printed = f.Link.Pages.SelectMany(p => p.Body).Single(l => l.Text.Contains("Errand 0"));
+                    f.Close();
+                }))
+                    AppServices.Instance.GetService<SchedulerPrinter>().PrintDocument();
+
+                Assert.Same(chosen, printed.Font);
             }
         }
 
