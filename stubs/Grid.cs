@@ -190,6 +190,8 @@ namespace DevExpress.XtraGrid
             BackgroundColor = SystemColors.Window;
             BorderStyle = BorderStyle.None;
             EditMode = DataGridViewEditMode.EditProgrammatically;
+            // Mono copies the control's font into these styles once, when the grid is made.
+            Font = DefaultCellStyle.Font = ColumnHeadersDefaultCellStyle.Font = AppearanceObject.DefaultFont;
         }
 
         private static readonly System.Reflection.MethodInfo vScrollHandler =
@@ -224,6 +226,17 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        /// <summary>Width Mono shares out among the Fill columns: the client width less the row headers, the vertical scroll bar and the other columns.</summary>
+        internal int FillSpace
+        {
+            get
+            {
+                int w = ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
+                foreach (DataGridViewColumn c in Columns) if (c.Visible && c.InheritedAutoSizeMode != DataGridViewAutoSizeColumnMode.Fill) w -= c.Width;
+                return w;
+            }
+        }
+
         /// <summary>Scrolls so that the grid row is at the top (as far as the scroll range allows).</summary>
         internal void ScrollToRowIndex(int index)
         {
@@ -247,6 +260,13 @@ namespace DevExpress.XtraGrid
             }
             catch (Exception) { }
         }
+
+        /// <summary>Above zero while Mono lays the grid out; it then sets the Fill columns' widths from their FillWeight.</summary>
+        internal int LayingOut;
+
+        protected override void OnLayout(LayoutEventArgs e) { LayingOut++; try { base.OnLayout(e); } finally { LayingOut--; } }
+
+        protected override void OnResize(EventArgs e) { LayingOut++; try { base.OnResize(e); } finally { LayingOut--; } }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {

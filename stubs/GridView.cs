@@ -1589,6 +1589,15 @@ namespace DevExpress.XtraGrid.Views.Base
         private void OnGridColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
             if (Syncing) return;
+            if (Grid.LayingOut == 0 && e.Column.InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)
+            {
+                // A width given to a Fill column (a dragged border): it keeps it, the other Fill columns share what is left.
+                var others = Grid.Columns.Cast<DataGridViewColumn>().Where(c => c != e.Column && c.Visible && c.InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.Fill).ToList();
+                float share = Math.Max(1, Grid.FillSpace - e.Column.Width) / (float)others.Sum(c => c.Width);
+                e.Column.FillWeight = e.Column.Width;
+                foreach (DataGridViewColumn c in others) c.FillWeight = c.Width * share;
+                Grid.PerformLayout();
+            }
             foreach (DataGridViewColumn dc in Grid.Columns)
             {
                 GridColumn col = dc.Tag as GridColumn;

@@ -139,6 +139,24 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void AWidthGivenToAShownColumnStaysAfterTheListIsLaidOutAndReachesTheColumn()
+        {
+            Task dentist;
+            var form = OpenMainForm(out dentist);
+            var text = Field<GridColumn>(Field<TaskListControl>(SharedState.TasksXtraUserControl, "_taskListControl"), "colText");
+            var grid = Field<GridView>(SharedState.TasksXtraUserControl, "tasksGridView").GridControl.Controls.OfType<DataGridView>().Single();
+            var shown = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == text);
+
+            var widened = shown.Width + 60;
+            shown.Width = widened;
+            grid.PerformLayout();
+
+            Assert.Equal(widened, shown.Width);
+            Assert.Equal(widened, text.Width);
+            form.Hide();
+        }
+
+        [Fact]
         public void GroupingInFreeModeBringsTheProDialogAtTheLicenceCheckAfterATabChangeAndIsRemoved()
         {
             Task dentist;
