@@ -264,9 +264,19 @@ namespace DevExpress.XtraGrid
         /// <summary>Above zero while Mono lays the grid out; it then sets the Fill columns' widths from their FillWeight.</summary>
         internal int LayingOut;
 
-        protected override void OnLayout(LayoutEventArgs e) { LayingOut++; try { base.OnLayout(e); } finally { LayingOut--; } }
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            LayingOut++;
+            try { base.OnLayout(e); }
+            finally { LayingOut--; }
+        }
 
-        protected override void OnResize(EventArgs e) { LayingOut++; try { base.OnResize(e); } finally { LayingOut--; } }
+        protected override void OnResize(EventArgs e)
+        {
+            LayingOut++;
+            try { base.OnResize(e); }
+            finally { LayingOut--; }
+        }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
