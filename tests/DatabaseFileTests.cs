@@ -24,7 +24,7 @@ using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
-    public class DatabaseFileTests
+    public class DatabaseFileTests : IDisposable
     {
         private class FixedClock : IDateSource
         {
@@ -47,9 +47,9 @@ namespace Reminder.Tests
         private static DesktopReminderMainRibbonForm mainForm;
 
         /// <summary>
-        /// Opens a new database under the main form: the first call starts the form on it as the
-        /// program starts on the last database. The form is hidden after its start; a test that
-        /// needs it on the screen shows it.
+        /// Opens a new database under the main form: the first call in a test starts the form on it
+        /// as the program starts on the last database, and the test tears it down at its end. The
+        /// form is hidden after its start; a test that needs it on the screen shows it.
         /// </summary>
         internal static DesktopReminderMainRibbonForm ShowMainForm()
         {
@@ -63,6 +63,12 @@ namespace Reminder.Tests
                 mainForm.Hide();
             }
             return mainForm;
+        }
+
+        public void Dispose()
+        {
+            if (mainForm != null)
+                TestApp.CloseMainForm(mainForm);
         }
 
         /// <summary>A second copy of the program's data on a file, as another process holds it.</summary>

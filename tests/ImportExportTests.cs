@@ -119,7 +119,7 @@ namespace Reminder.Tests
         [Fact]
         public void WeeklyAndMonthlyTasksExportedToICalendarAndImportedBackKeepTextTimeAndRepeatRule()
         {
-            DatabaseFileTests.ShowMainForm();
+            var form = DatabaseFileTests.ShowMainForm();
             var syncManager = SharedState.GetPrimaryStore();
             AddTasks(syncManager, t =>
             {
@@ -172,6 +172,7 @@ namespace Reminder.Tests
             Assert.Equal(TimeUnit.Month, monthly.RepeatInterval);
             Assert.Equal(RepeatMode.Absolute, monthly.RepeatMode);
             Assert.Equal(2, syncManager.Tasks.Count);
+            TestApp.CloseMainForm(form);
         }
 
         [Fact]

@@ -96,7 +96,7 @@ namespace Reminder.Tests
                     using (new MessageBoxAnswer(DialogResult.No))
                         editor.Close();
             if (form != null)
-                form.Hide();
+                TestApp.CloseMainForm(form);
         }
 
         [Fact]

@@ -300,7 +300,7 @@ namespace Reminder.Tests
                 finally
                 {
                     controller.SetProfile(new SoundProfile());
-                    form.Hide();
+                    TestApp.CloseMainForm(form);
                 }
                 Assert.Equal(1, counter.Count);
             }

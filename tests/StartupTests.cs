@@ -15,20 +15,27 @@ using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
-    public class StartupTests
+    public class StartupTests : IDisposable
     {
+        private DesktopReminderMainRibbonForm opened;
 
         /// <summary>Starts the main form on a new database, as the program starts on the last one.</summary>
-        private static DesktopReminderMainRibbonForm StartMainForm(out string path)
+        private DesktopReminderMainRibbonForm StartMainForm(out string path)
         {
             TestApp.RegisterServices();
             path = TestApp.NewDatabasePath();
             AppServices.Instance.GetService<SyncManager>().Initialize(path);
             Settings.Default.CurrentDatabaseFilename = path;
-            var form = new DesktopReminderMainRibbonForm();
+            var form = opened = new DesktopReminderMainRibbonForm();
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        public void Dispose()
+        {
+            if (opened != null)
+                TestApp.CloseMainForm(opened);
         }
 
         [Fact]
@@ -43,7 +50,6 @@ namespace Reminder.Tests
             Assert.Equal(path, syncManager.GetConnectionName());
             var tabs = Field<DevExpress.XtraTab.XtraTabControl>(form, "tabControl");
             Assert.Same(Field<DevExpress.XtraTab.XtraTabPage>(form, "tasksTabPage"), tabs.SelectedTabPage);
-            form.Hide();
         }
 
         private static IEnumerable<ToolStripItem> StripItems(Control control)
@@ -75,7 +81,6 @@ namespace Reminder.Tests
             tabs.SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(form, "tasksTabPage");
             Application.DoEvents();
             Assert.False(shown());
-            form.Hide();
         }
 
         [Fact]
@@ -85,7 +90,6 @@ namespace Reminder.Tests
             var form = StartMainForm(out path);
 
             Assert.NotNull(Field<NotifyIcon>(form, "trayIcon").Icon);
-            form.Hide();
         }
 
         [Fact]

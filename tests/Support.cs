@@ -44,6 +44,18 @@ namespace Reminder.Tests
             syncManager.Initialize(NewDatabasePath());
             return syncManager;
         }
+
+        /// <summary>
+        /// Tears down a main form a test opened. Its licence check timer, started on a tab change
+        /// and not among the form's components, is disposed with it, so it cannot fire in the
+        /// message loop of a later test.
+        /// </summary>
+        public static void CloseMainForm(Polenter.DesktopReminder.DesktopReminderMainRibbonForm form)
+        {
+            var timer = Members.Field<Timer>(form, "tickTimer");
+            if (timer != null) timer.Dispose();
+            form.Dispose();
+        }
     }
 
     /// <summary>

@@ -24,8 +24,9 @@ using static Reminder.Tests.Members;
 
 namespace Reminder.Tests
 {
-    public class TaskListTests
+    public class TaskListTests : IDisposable
     {
+        private DesktopReminderMainRibbonForm opened;
 
         /// <summary>
         /// The strip item that the ribbon shows for a bar item.
@@ -48,7 +49,7 @@ namespace Reminder.Tests
         /// <summary>
         /// Opens the main form on a database holding tasks in two categories.
         /// </summary>
-        private static DesktopReminderMainRibbonForm OpenMainForm(out Task dentist)
+        private DesktopReminderMainRibbonForm OpenMainForm(out Task dentist)
         {
             TestApp.RegisterServices();
             var sync = AppServices.Instance.GetService<SyncManager>();
@@ -62,11 +63,17 @@ namespace Reminder.Tests
                 sync.SaveUnitOfWork(unitOfWork);
             }
             Settings.Default.CurrentDatabaseFilename = path;
-            var form = new DesktopReminderMainRibbonForm();
+            var form = opened = new DesktopReminderMainRibbonForm();
             form.Show();
             Application.DoEvents();
             dentist = sync.Tasks.Single(t => t.Text == "Dentist");
             return form;
+        }
+
+        public void Dispose()
+        {
+            if (opened != null)
+                TestApp.CloseMainForm(opened);
         }
 
         [Fact]
@@ -86,7 +93,6 @@ namespace Reminder.Tests
 
             tasks.SetSelectedTasks(new[] { dentist });
             Assert.Equal(new[] { dentist }, tasks.GetSelectedTasks());
-            form.Hide();
         }
 
         [Fact]
@@ -104,9 +110,6 @@ namespace Reminder.Tests
             var labels = Enumerable.Range(0, grid.RowCount).Select(i => ((Task) grid.GetRow(i)).LabelId).ToArray();
             var changes = Enumerable.Range(1, labels.Length - 1).Count(i => labels[i] != labels[i - 1]);
             Assert.Equal(labels.Distinct().Count() - 1, changes);
-            // Left grouped, the hidden form's licence check would show its dialog in a later test.
-            Field<TaskListControl>(tasks, "_taskListControl").ApplyGroupingSetting(null);
-            form.Hide();
         }
 
         /// <summary>
@@ -135,7 +138,6 @@ namespace Reminder.Tests
             foreach (var name in new[] { "colStartDayOfWeek", "colStartDate", "colText", "colTimeToStartTask" })
                 Assert.Equal(new[] { "Invoice", "Garden", "Dentist" }, SortedDescending(grid, column(name)));
             Assert.Equal(new[] { "Garden", "Invoice", "Dentist" }, SortedDescending(grid, column("colStartTimeOfDay")));
-            form.Hide();
         }
 
         [Fact]
@@ -153,7 +155,6 @@ namespace Reminder.Tests
 
             Assert.Equal(widened, shown.Width);
             Assert.Equal(widened, text.Width);
-            form.Hide();
         }
 
         [Fact]
@@ -172,7 +173,6 @@ namespace Reminder.Tests
             }
 
             Assert.Equal(0, Field<GridView>(tasks, "tasksGridView").GroupCount);
-            form.Hide();
         }
 
         [Fact]
@@ -201,7 +201,6 @@ namespace Reminder.Tests
 
             Assert.Single(editors);
             Assert.Single(AppServices.Instance.GetService<SyncManager>().Tasks, t => t.Text == "Buy milk");
-            form.Hide();
         }
 
         [Fact]
@@ -225,7 +224,6 @@ namespace Reminder.Tests
             }
 
             Assert.Equal("Dentist", shown);
-            form.Hide();
         }
     }
 }

@@ -346,7 +346,7 @@ namespace Reminder.Tests
             public void Dispose()
             {
                 foreach (var remove in unjoin) remove();
-                Form.Dispose();
+                TestApp.CloseMainForm(Form);
                 SharedState.SetMainRibbon(mainRibbon);
                 SharedState.TasksXtraUserControl = tasks;
                 SharedState.CalendarXtraUserControl = calendar;
