@@ -87,8 +87,8 @@ namespace App.Reminders
                 }
                 else
                 {
-                    // With no days chosen the task repeats every seven days from StartTime.
-                    result = result.AddDays(7);
+                    // With no days chosen the task repeats every RepeatFrequency weeks from StartTime.
+                    result = result.AddDays(7 * task.RepeatFrequency);
                 }
             }
             while (IsDateBeforeCurrentDate(currentDate, result, task.IsTimeOfDayDefined));
