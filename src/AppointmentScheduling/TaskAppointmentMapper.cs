@@ -263,8 +263,18 @@ namespace AppointmentScheduling
             string[] splittedText = text.Split(new string[] { subjectDescriptionSeperator }, StringSplitOptions.RemoveEmptyEntries);
 
             string subject = splittedText.Length > 0 ? splittedText[0] : null;
+            string overflow = null;
+            if (subject != null && subject.Length >= 255)
+            {
+                overflow = subject.Substring(254);
+                subject = subject.Substring(0, 254);
+            }
 
             string description = splittedText.Length > 1 ? splittedText[1] : null;
+            if (overflow != null)
+            {
+                description = description == null ? overflow : overflow + subjectDescriptionSeperator + description;
+            }
 
             return new Tuple<string, string>(subject, description);
         }
