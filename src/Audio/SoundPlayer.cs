@@ -44,6 +44,7 @@ namespace Audio
 			}
 			try
 			{
+				this.Stop();
 				PlayerDevice device = new PlayerDevice(soundFileFullPath);
 				device.SetRepeating(repeat);
 				device.Play();
