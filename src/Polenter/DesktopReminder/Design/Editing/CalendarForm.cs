@@ -119,6 +119,10 @@ namespace Polenter.DesktopReminder.Design.Editing
         }
         protected override void Dispose(bool disposing)
         {
+            if (disposing && timeNotifier != null)
+            {
+                timeNotifier.NewDayHasCome -= new EventHandler<TimeTickEventArgs>(OnNewDayHasCome);
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
