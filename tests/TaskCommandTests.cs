@@ -248,6 +248,33 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void TheRepeatDialogStaysOpenOnOkWhileTheStartingYearIsNoNumberOnAnyTab()
+        {
+            SyncManager sync;
+            var handler = OpenHandler(out sync);
+            var task = Seed(sync, t => { });
+
+            bool stayedOpen = false;
+            using (EditorAnswer(f => Repeat(Field<HyperLinkEdit>(f, "taskLink"), control =>
+            {
+                var tabs = Field<DevExpress.XtraTab.XtraTabControl>(control, "tabCtrlRepeatInterval");
+                tabs.SelectedTabPageIndex = (int) TimeUnit.Year;
+                var year = Field<ComboBoxEdit>(control, "cmbAnniversaryYear");
+                year.SelectedIndex = 1;
+                typeof(ComboBox).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.GetValue(year)).OfType<TextBox>().Single().Text = "abc";
+                tabs.SelectedTabPageIndex = (int) TimeUnit.Month;
+                Field<SimpleButton>(control.FindForm(), "btnOk").PerformClick();
+                stayedOpen = control.FindForm().DialogResult == DialogResult.None;
+            }, "btnCancel")))
+            {
+                Assert.True(handler.OpenTaskById(task.Id));
+            }
+
+            Assert.True(stayedOpen);
+            Assert.False(Stored(sync, task.Id).IsRepeated);
+        }
+
+        [Fact]
         public void TheRepeatLinkCommitsAWeeklyRuleOnOkAndChangesNothingOnCancel()
         {
             SyncManager sync;

@@ -427,10 +427,12 @@ namespace Polenter.DesktopReminder.Design.Editing
             if (GetFieldForCurrentInterval() != null && !int.TryParse(GetFieldForCurrentInterval().Text, out number))
                 _errorProvider.SetError(GetFieldForCurrentInterval(), Resources.Errors_InvalidValue);
 
+            // The starting year is committed for every interval, so it is checked on every tab.
+            DxErrorProviderAddBlankOrNumberValidation(_errorProvider);
+
             switch (RepeatInterval)
             {
                 case TimeUnit.Year:
-                    DxErrorProviderAddBlankOrNumberValidation(_errorProvider);
                     break;
                 case TimeUnit.Month:
                     ValidateMonthly(_errorProvider);
