@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -159,7 +160,8 @@ namespace Polenter.DesktopReminder.Design.Editing
             Icon = Resources.UserControl.Icon;
             // Rebuild the captions whenever the language changes, so an open dialog follows the
             // new setting without reopening.
-            Resources.LanguageChanged += (s, e) => CreateTexts();
+            Resources.LanguageChanged += OnLanguageChanged;
+            Disposed += (s, e) => Resources.LanguageChanged -= OnLanguageChanged;
             DataInput = _task;
             // Commands raised by the task are routed to this form; the handler is attached after
             // DataInput is assigned so it subscribes on the task itself.
@@ -172,6 +174,11 @@ namespace Polenter.DesktopReminder.Design.Editing
         public Task Task
         {
             get { return _task; }
+        }
+
+        private void OnLanguageChanged(object sender, EventArgs e)
+        {
+            CreateTexts();
         }
     }
 }
