@@ -336,6 +336,20 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void EnterOpensTheFocusedNoteWhileThePointerIsOffItsRow()
+        {
+            OpenNotepad(uow => AddNote(uow, "Work"));
+            NoteList.SelectNoteById(sync.GetNotes().Single().Id);
+            var grid = NoteList.GetGridControl().Controls.OfType<DataGridView>().Single();
+            Cursor.Position = grid.PointToScreen(new System.Drawing.Point(grid.Width - 2, grid.Height - 2));
+
+            var key = Message.Create(grid.Handle, 0x100, (IntPtr) Keys.Enter, IntPtr.Zero);
+            grid.PreProcessMessage(ref key);
+
+            Assert.Single(notepad.GetOpenForms(), f => f.Note.Title == "Work");
+        }
+
+        [Fact]
         public void ATaskMarkedDoneWritesItsSummaryIntoItsNote()
         {
             OpenNotepad(uow => AddTask(uow, AddNote(uow, "Work"), "Call Bob"));

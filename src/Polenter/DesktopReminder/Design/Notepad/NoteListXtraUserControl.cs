@@ -177,9 +177,8 @@ namespace Polenter.DesktopReminder.Design.Notepad {
 
         private void _NotesView_KeyPress(Object sender, KeyPressEventArgs e) {
             if (e.KeyChar == '\r') {
-                // Enter goes through the double-click handler, so it runs the same row hit test
-                // and focused-note check.
-                _NotesView_DoubleClick(_NotesView, e);
+                // Enter opens the focused note directly, since the mouse may not be over a data row.
+                if (GetFocusedNote() != null) OnCurrentNoteDoubleClick();
                 // Marks the key as handled so the Enter character is not processed any further.
                 e.Handled = true;
             }
