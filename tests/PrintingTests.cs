@@ -161,6 +161,33 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void AnEndPickedBeforeTheStartBecomesAndShowsTheHourAfterTheStart()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            SaveTasks(sync, 1);
+            using (var calendar = new CalendarTab())
+            {
+                calendar.Click<SwitchToMonthViewItem>();
+                TimeSpan start = TimeSpan.Zero, end = TimeSpan.Zero;
+                object shown = null;
+                using (new DialogAnswer<PrintPreviewForm>(f =>
+                {
+                    var interval = Field<TimeIntervalControl>(f.Controls.OfType<WeeklyPrintOptionsControl>().Single(), "timeInterval");
+                    var endBox = Field<ImageComboBoxEdit>(interval, "cboEnd");
+                    endBox.EditValue = interval.Start;
+                    start = interval.Start;
+                    end = interval.End;
+                    shown = endBox.EditValue;
+                    f.Close();
+                }))
+                    AppServices.Instance.GetService<SchedulerPrinter>().PrintDocument();
+
+                Assert.Equal(start.Add(TimeSpan.FromHours(1)), end);
+                Assert.Equal(end, shown);
+            }
+        }
+
+        [Fact]
         public void TaskListPrintsItsColumnsAtTheWidthsTheGridShowsAfterWeekIsShown()
         {
             var sync = TestApp.OpenNewDatabase();

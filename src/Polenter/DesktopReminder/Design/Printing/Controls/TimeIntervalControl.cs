@@ -103,6 +103,7 @@ namespace Polenter.DesktopReminder.Design.Printing.Controls
             var value = (TimeSpan)e.NewValue;
             if (value <= Start) {
                 value = Start.Add(new TimeSpan(1, 0, 0));
+                e.NewValue = value;
             }
             // Holding the lock stops the End setter from writing back into cboEnd while its value
             // is already changing.
@@ -122,6 +123,7 @@ namespace Polenter.DesktopReminder.Design.Printing.Controls
             var value = (TimeSpan)e.NewValue;
             if (value >= End) {
                 value = End.Add(new TimeSpan(-1, 0, 0));
+                e.NewValue = value;
             }
             updateLock.Acquire();
             try {
