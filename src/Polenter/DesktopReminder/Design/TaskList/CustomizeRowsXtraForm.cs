@@ -123,9 +123,9 @@ public class CustomizeRowsXtraForm : DevExpress.XtraEditors.XtraForm
   [MethodImpl(MethodImplOptions.NoInlining)]
   private void RowHeightSpinEdit_ValueChanged(object c, EventArgs e)
   {
-    // This handler has no counter check, so any Value set while handlers are attached is written
-    // to the grid.
-    this.gridView.RowHeight = Convert.ToInt32(this.rowHeightSpinEdit.Value);
+    // Values set while the editors are being refreshed from the grid are not written back.
+    if (this.updateCounter == 0)
+      this.gridView.RowHeight = Convert.ToInt32(this.rowHeightSpinEdit.Value);
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
