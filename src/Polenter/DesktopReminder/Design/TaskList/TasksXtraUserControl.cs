@@ -573,7 +573,7 @@ namespace Polenter.DesktopReminder.Design.TaskList
         /// </summary>
         void RaiseInDataDoubleClick(object sender, EventArgs e)
         {
-            GridHitInfo hitInfoGridView = tasksGridView.CalcHitInfo(PointToClient(Control.MousePosition));
+            GridHitInfo hitInfoGridView = tasksGridView.CalcHitInfo(tasksGridControl.PointToClient(Control.MousePosition));
             if (hitInfoGridView.InDataRow)
             {
                 _menuItemEditTask.PerformClick();
