@@ -60,13 +60,15 @@ namespace Polenter.DesktopReminder.Tools.Configuration
                 return;
             var path2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             path2 = Path.Combine(path2, "Polenter.DesktopReminder");
+            if (!Directory.Exists(path2))
+                return;
             var list = Directory.GetDirectories(path2, "1.*.*.*", SearchOption.AllDirectories).ToList();
             var source = list.Select(c => new ConfigurationFolder(c)).ToList();
             var source2 = source.Where(c => c.Path.Contains("Polenter.DesktopReminder") && (c.Version != null));
             source = source2.ToList();
-            // Names are compared as text, not as Version values, and the last entry is taken as
+            // Folders are compared by their Version values, and the last entry is taken as
             // the newest.
-            source.Sort((c, y) => StringComparer.CurrentCultureIgnoreCase.Compare(c.Name, y.Name));
+            source.Sort((c, y) => c.Version.CompareTo(y.Version));
             var k = source.LastOrDefault();
             if (k == null)
                 return;
