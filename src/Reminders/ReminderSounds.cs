@@ -178,9 +178,12 @@ namespace Reminders
 			}
 			// When repeat mode fails with the custom file it falls back to the bundled alarm and
 			// returns; repeat mode never reaches the single-sound branch.
-			if (this.GetPlaybackState() == ProfileMode.Repeated && !this._soundPlayer.Play(this.RepeatedSoundFile, true))
+			if (this.GetPlaybackState() == ProfileMode.Repeated)
 			{
-				this._soundPlayer.Play(this.GetRepeatedSoundPath(), true);
+				if (!this._soundPlayer.Play(this.RepeatedSoundFile, true))
+				{
+					this._soundPlayer.Play(this.GetRepeatedSoundPath(), true);
+				}
 				return;
 			}
 			// Reached in single mode, and in any other non-muted state, so the custom single sound
