@@ -157,7 +157,9 @@ namespace Startup
                 // UI culture and formatting culture are set separately; an empty or unknown name
                 // keeps the thread's current culture. The first day of the week is set after both,
                 // because it edits the culture objects assigned here.
-                Thread.CurrentThread.CurrentUICulture = GetCultureInfo(Settings.Default.UICulture);
+                var uiCulture = GetCultureInfo(Settings.Default.UICulture);
+                if (!ReferenceEquals(uiCulture, Thread.CurrentThread.CurrentCulture))
+                    Thread.CurrentThread.CurrentUICulture = uiCulture;
                 Thread.CurrentThread.CurrentCulture = GetCultureInfo(Settings.Default.Culture);
                 SetFirstDayOfWeek();
 
