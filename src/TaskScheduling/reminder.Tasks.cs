@@ -161,7 +161,7 @@ namespace TaskScheduling
             {
                 if (!task.AlarmTime.HasValue)
                 {
-                    task.AlarmTime = new DateTime?(task.StartTime);
+                    task.AlarmTime = new DateTime?(task.StartTime.Subtract(difference));
                 }
                 task.AlarmTime = new DateTime?(task.AlarmTime.Value.Add(difference));
             }
