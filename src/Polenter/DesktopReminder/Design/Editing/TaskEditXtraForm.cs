@@ -211,6 +211,7 @@ namespace Polenter.DesktopReminder.Design.Editing
             clockTicker.NewMinuteHasCome -= OnNewMinute;
             clockTicker.NewDayHasCome -= OnNewDay;
             ae.SharedState.NotepadXtraUserControl.NotesDeleted -= OnNotesChanged;
+            categoryBinder.Presenter = null;
         }
 
         private void OnNewMinute(object sender, TimeTickEventArgs e)

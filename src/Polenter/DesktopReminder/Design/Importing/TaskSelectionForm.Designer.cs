@@ -107,6 +107,10 @@ namespace Polenter.DesktopReminder.Design.Importing
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (this.categoryEditBinder != null))
+            {
+                this.categoryEditBinder.Presenter = null;
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
