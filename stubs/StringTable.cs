@@ -5,10 +5,10 @@
 // The numbers that the code hands (through string.Format) to a file dialog's Filter give the placeholder
 // followed by "|*", one description and pattern pair, so that the dialog takes it:
 //   324   DatabaseDialogs/FileDialogs.cs (PickNewDatabasePath, PickDatabaseToOpen, PickDatabaseSavePath)
-//   3296  DesktopReminderMainRibbonForm.3.cs OnExportTasksClicked, through CalendarExporter and SaveFileSettings
-//   3304  DesktopReminderMainRibbonForm.3.cs OnImportICalClicked, through TaskImporter and OpenFileSettings
-//   3308  DesktopReminderMainRibbonForm.3.cs OnImportDatabaseClicked, through TaskImporter and OpenFileSettings
-//   3312  DesktopReminderMainRibbonForm.3.cs OnExportDatabaseClicked, through TaskImporter and OpenFileSettings
+//   3296  DesktopReminderMainRibbonForm.FileMenu.cs OnExportTasksClicked, through CalendarExporter and SaveFileSettings
+//   3304  DesktopReminderMainRibbonForm.FileMenu.cs OnImportICalClicked, through TaskImporter and OpenFileSettings
+//   3308  DesktopReminderMainRibbonForm.FileMenu.cs OnImportDatabaseClicked, through TaskImporter and OpenFileSettings
+//   3312  DesktopReminderMainRibbonForm.FileMenu.cs OnExportDatabaseClicked, through TaskImporter and OpenFileSettings
 //   5068  Design/Options/SoundFileBrowserControl.cs GetFilter (the sound file picker)
 namespace Resources3
 {

@@ -1,7 +1,7 @@
 // Stand-in for the vendor's update web service that the program asks for the newest version
 // (src/UpdateChecking/UpdateChecker.cs: UpdateProviderService.GetUpdateInfoAsync(ProductRequest)
 // with GetUpdateInfoCompleted; the result's Version and UpdateUrl are read in
-// DesktopReminderMainRibbonForm.2.cs StoreUpdateInfo). The real service cannot be had; this small
+// DesktopReminderMainRibbonForm.StartupAndUpdates.cs StoreUpdateInfo). The real service cannot be had; this small
 // console program answers the same SOAP call on 127.0.0.1 only, so that the program's own
 // generated-style client (a SoapHttpClientProtocol subclass with [SoapDocumentMethod], in
 // namespace Polenter.DesktopReminder.Polenter_Support) can be run against it.
