@@ -200,7 +200,7 @@ namespace Reminder.Tests
             var form = ShowMainForm();
             AddTask(OpenSecondCopy(Settings.Default.CurrentDatabaseFilename), "saved elsewhere");
 
-            Field<BarItem>(form, "newReminderItem").PerformClick();
+            Field<BarItem>(form, "refreshViewItem").PerformClick();
 
             Assert.Equal(new[] { "saved elsewhere" }, TasksShown(form));
         }

@@ -239,7 +239,7 @@ namespace Reminder.Tests
                     Settings.Default.Polenter_Support_UpdateProviderService = "http://127.0.0.1:" + port + "/UpdateProviderService.asmx";
                     Invoke(form, handler, handler == "ToggleSchedulerClick" ? new object[] { null, null } : new object[0]);
                     WaitFor(() => result.Completed || !checker.GetIsChecking(), 20000);
-                    var download = OptionsTests.Field<DevExpress.XtraBars.BarItem>(form, "importButton");
+                    var download = OptionsTests.Field<DevExpress.XtraBars.BarItem>(form, "downloadUpdateButton");
                     result.DownloadItemShown = download.Visibility == DevExpress.XtraBars.BarItemVisibility.Always;
                     result.DownloadTooltip = download.SuperTip != null;
                 }

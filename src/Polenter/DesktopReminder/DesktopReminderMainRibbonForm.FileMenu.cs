@@ -57,26 +57,26 @@ namespace Polenter.DesktopReminder
 			SharedState.NotepadXtraUserControl = notepadControl;
 
 			// The layout's items under the names the form's code uses.
-			addTaskButton = minimizeBarItem;
+			minimizeToTrayButton = minimizeBarItem;
 			showItem = bbtnShowMenuItem;
 			exitItem = bbtnHideMenuItem;
 			soundButton = soundBarItem;
 			listPopup = recentDatabasesPopupMenu;
 			profileList = recentDatabasesListItem;
-			importButton = downloadBarItem;
+			downloadUpdateButton = downloadBarItem;
 			checkUpdateItem = downloadHelpBarItem;
 			exportButton = favoriteBarItem;
 			exitAppButton = bookmarkBarItem;
-			newReminderItem = refreshBarItem;
-			restoreMenu = contextSubItem;
-			helpMenu = moreSubItem;
+			refreshViewItem = refreshBarItem;
+			categoryMenu = contextSubItem;
+			noteMenu = moreSubItem;
 			optionsMenu = databaseSubItem;
 			backupMenu = exportSubItem;
 			proButton = organizeBarItem;
-			groupingButton = importDataBarItem;
-			configButton = exportBarItem;
+			importICalButton = importDataBarItem;
+			exportTasksButton = exportBarItem;
 			restoreBackupButton = databaseInfoBarItem;
-			sortButton = updateBarItem;
+			restoreLayoutButton = updateBarItem;
 
 			RestoreWindowState();
 		}

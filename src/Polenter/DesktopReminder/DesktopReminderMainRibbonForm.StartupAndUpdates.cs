@@ -122,7 +122,7 @@ namespace Polenter.DesktopReminder {
 
                         if (dialogResult == DialogResult.Yes)
                         {
-                            importButton.PerformClick();
+                            downloadUpdateButton.PerformClick();
                         }
                     }
                     else
@@ -166,11 +166,11 @@ namespace Polenter.DesktopReminder {
 
             // The old tooltip is disposed first so that when no update is available the button is
             // left with none.
-            if (importButton.SuperTip != null)
+            if (downloadUpdateButton.SuperTip != null)
             {
-                importButton.SuperTip.Dispose();
+                downloadUpdateButton.SuperTip.Dispose();
 
-                importButton.SuperTip = null;
+                downloadUpdateButton.SuperTip = null;
             }
 
             if (!AppUtilities.IsUpdateAvailable())
@@ -200,7 +200,7 @@ namespace Polenter.DesktopReminder {
 
             superToolTip.Setup(setupArgs);
 
-            importButton.SuperTip = superToolTip;
+            downloadUpdateButton.SuperTip = superToolTip;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(
@@ -423,7 +423,7 @@ namespace Polenter.DesktopReminder {
 
                 if (SC_MINIMIZE == returnValue)
                 {
-                    addTaskButton.PerformClick();
+                    minimizeToTrayButton.PerformClick();
                     // Returning here keeps the message from base.WndProc, so the default minimize
                     // never happens.
                     return;
@@ -457,11 +457,11 @@ namespace Polenter.DesktopReminder {
             {
                 AppServices.Instance.InjectServices(this);
 
-                notepadControl.Initialize(newReminderItem);
+                notepadControl.Initialize(refreshViewItem);
 
                 calendarControl.Initialize();
 
-                tasksControl.Initialize(restoreMenu, helpMenu, newReminderItem);
+                tasksControl.Initialize(categoryMenu, noteMenu, refreshViewItem);
 
                 CreateSoundProfilePopup();
 

@@ -101,20 +101,20 @@ namespace Polenter.DesktopReminder {
     private CalendarXtraUserControl calendarControl;
     private NotifyIcon trayIcon;
     private ApplicationMenu appMenu;
-    private BarButtonItem addTaskButton;
+    private BarButtonItem minimizeToTrayButton;
     private BarButtonItem editTaskButton;
     private ContextMenuStrip trayMenu;
     private ToolStripMenuItem showItem;
     private ToolStripMenuItem exitItem;
-    private BarButtonItem importButton;
+    private BarButtonItem downloadUpdateButton;
     private BarButtonItem exportButton;
     private BarButtonItem clockBarItem;
     private BarButtonItem aboutButton;
     private BarSubItem optionsMenu;
     private BarButtonItem helpButton;
     private BarButtonItem websiteButton;
-    private BarButtonItem sortButton;
-    private BarButtonItem newReminderItem;
+    private BarButtonItem restoreLayoutButton;
+    private BarButtonItem refreshViewItem;
     private BarButtonItem calendarButton;
     private BarButtonItem checkUpdateItem;
     private BarButtonItem syncButton;
@@ -133,17 +133,17 @@ namespace Polenter.DesktopReminder {
     private BarButtonItem languageButton;
     private BarButtonItem proButton;
     private RibbonPageGroup toolsGroup;
-    private BarSubItem restoreMenu;
-    private BarButtonItem groupingButton;
+    private BarSubItem categoryMenu;
+    private BarButtonItem importICalButton;
     private PopupMenu listPopup;
     private BarListItem profileList;
     private BarButtonItem restoreBackupButton;
     private BarSubItem backupMenu;
-    private BarButtonItem configButton;
+    private BarButtonItem exportTasksButton;
     private XtraTabPage notepadTabPage;
     private NotepadXtraUserControl notepadControl;
     private BarButtonItem exitAppButton;
-    private BarSubItem helpMenu;
+    private BarSubItem noteMenu;
     private ApplicationMenu applicationMenu;
     private BarButtonItem printBarItem;
     private BarButtonItem optionsBarItem;
@@ -249,10 +249,10 @@ namespace Polenter.DesktopReminder {
     /// </summary>
     private void UpdateMenuVisibility() {
       if (AppUtilities.IsUpdateAvailable()) {
-        importButton.Visibility = BarItemVisibility.Always;
+        downloadUpdateButton.Visibility = BarItemVisibility.Always;
         checkUpdateItem.Visibility = BarItemVisibility.Never;
       } else {
-        importButton.Visibility = BarItemVisibility.Never;
+        downloadUpdateButton.Visibility = BarItemVisibility.Never;
         checkUpdateItem.Visibility = BarItemVisibility.Always;
       }
 
@@ -267,7 +267,7 @@ namespace Polenter.DesktopReminder {
       // A null task set disables the items that need tasks. proButton depends only on categories.
       Boolean TasksExists = (SharedState.GetPrimaryStore().Tasks != null);
 
-      newReminderItem.Enabled = TasksExists;
+      refreshViewItem.Enabled = TasksExists;
       optionsMenu.Enabled = TasksExists;
       backupMenu.Enabled = TasksExists;
       proButton.Enabled = (SharedState.GetPrimaryStore().GetCategories() != null);
@@ -310,8 +310,8 @@ namespace Polenter.DesktopReminder {
     private void WireEvents() {
       tabControl.SelectedPageChanged += new TabPageChangedEventHandler(OnTabPageChanged);
       tasksControl.EndGrouping += new EventHandler(OnHelpClick);
-      groupingButton.ItemClick += new ItemClickEventHandler(OnImportICalClicked);
-      configButton.ItemClick += new ItemClickEventHandler(OnExportTasksClicked);
+      importICalButton.ItemClick += new ItemClickEventHandler(OnImportICalClicked);
+      exportTasksButton.ItemClick += new ItemClickEventHandler(OnExportTasksClicked);
       SingleInstanceComponent.NewInstance += new NewInstanceEventHandler(OnNewInstanceRequested);
       LicenseBase.Instance().StatusChanged += new EventHandler(OnStartupTimer);
       reminderNotifier.Changed += new EventHandler(OnReminderUpdated);
@@ -326,7 +326,7 @@ namespace Polenter.DesktopReminder {
       listPopup.BeforePopup += new CancelEventHandler(OnPopupBeforeShow);
       profileList.ListItemClick += new ListItemClickEventHandler(OnProfileListItemClick);
       restoreBackupButton.ItemClick += new ItemClickEventHandler(OnRestoreBackupClick);
-      sortButton.ItemClick += new ItemClickEventHandler(RestoreLayoutClick);
+      restoreLayoutButton.ItemClick += new ItemClickEventHandler(RestoreLayoutClick);
 
       // RibbonControl Tabs Event handling
       ribbonControl.SelectedPageChanged += new EventHandler(OnSelectedPageChanged);
