@@ -65,9 +65,9 @@ namespace CalendarSync
                     _taskCommandHandler.TasksSaved -= OnTasksSaved;
                     _taskCommandHandler.TasksDeleted -= OnTasksDeleted;
                     _taskCommandHandler.TasksUpdated -= OnTasksUpdated;
-                    _taskCommandHandler.CategoriesDeleted -= OnCategoriesDeleted;
+                    _taskCommandHandler.CategoriesAdded -= OnCategoriesAdded;
                     _taskCommandHandler.CategoriesUpdated -= OnCategoriesUpdated;
-                    _taskCommandHandler.CategoriesAdded -= OnCategoriesUpdated;
+                    _taskCommandHandler.CategoriesDeleted -= OnCategoriesUpdated;
                 }
 
                 _taskCommandHandler = value;
@@ -77,11 +77,11 @@ namespace CalendarSync
                     _taskCommandHandler.TasksSaved += OnTasksSaved;
                     _taskCommandHandler.TasksDeleted += OnTasksDeleted;
                     _taskCommandHandler.TasksUpdated += OnTasksUpdated;
-                    _taskCommandHandler.CategoriesDeleted += OnCategoriesDeleted;
+                    _taskCommandHandler.CategoriesAdded += OnCategoriesAdded;
                     _taskCommandHandler.CategoriesUpdated += OnCategoriesUpdated;
-                    // A deleted category is reported through CategoriesAdded; the labels are
-                    // rebuilt from the repository as for an edit.
-                    _taskCommandHandler.CategoriesAdded += OnCategoriesUpdated;
+                    // For a deleted category the labels are rebuilt from the repository, as for
+                    // an edit.
+                    _taskCommandHandler.CategoriesDeleted += OnCategoriesUpdated;
                 }
             }
         }
@@ -137,7 +137,7 @@ namespace CalendarSync
             }
         }
 
-        void OnCategoriesDeleted(object sender, CategoryEvents.CategoryListEventArgs e)
+        void OnCategoriesAdded(object sender, CategoryEvents.CategoryListEventArgs e)
         {
             Category[] categories = e.Categories;
             for (var i = 0; i < categories.Length; i++)

@@ -942,7 +942,7 @@ namespace Tasks.Commands
                     return null;
                 }
 
-                OnCategoriesDeleted(new CategoryEvents.CategoryListEventArgs(new[] { createdCategory }));
+                OnCategoriesAdded(new CategoryEvents.CategoryListEventArgs(new[] { createdCategory }));
                 return createdCategory;
             }
         }
@@ -1104,7 +1104,7 @@ namespace Tasks.Commands
 
             if (deletedCategory != null)
             {
-                OnCategoriesAdded(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
+                OnCategoriesDeleted(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
             }
 
             var movedTasks = Repository.Tasks.Where(t => taskIds.Any(id => t.Id == id)).ToArray();
@@ -1145,7 +1145,7 @@ namespace Tasks.Commands
 
             if (deletedCategory != null)
             {
-                OnCategoriesAdded(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
+                OnCategoriesDeleted(new CategoryEvents.CategoryListEventArgs(new[] { deletedCategory }));
             }
         }
 
@@ -1239,11 +1239,11 @@ namespace Tasks.Commands
             if (handler != null) handler(this, e);
         }
 
-        public event EventHandler<CategoryEvents.CategoryListEventArgs> CategoriesAdded;
+        public event EventHandler<CategoryEvents.CategoryListEventArgs> CategoriesDeleted;
 
-        protected virtual void OnCategoriesAdded(CategoryEvents.CategoryListEventArgs e)
+        protected virtual void OnCategoriesDeleted(CategoryEvents.CategoryListEventArgs e)
         {
-            var handler = CategoriesAdded;
+            var handler = CategoriesDeleted;
             if (handler != null) handler(this, e);
         }
 
@@ -1255,11 +1255,11 @@ namespace Tasks.Commands
             if (handler != null) handler(this, e);
         }
 
-        public event EventHandler<CategoryEvents.CategoryListEventArgs> CategoriesDeleted;
+        public event EventHandler<CategoryEvents.CategoryListEventArgs> CategoriesAdded;
 
-        protected virtual void OnCategoriesDeleted(CategoryEvents.CategoryListEventArgs e)
+        protected virtual void OnCategoriesAdded(CategoryEvents.CategoryListEventArgs e)
         {
-            var handler = CategoriesDeleted;
+            var handler = CategoriesAdded;
             if (handler != null) handler(this, e);
         }
 

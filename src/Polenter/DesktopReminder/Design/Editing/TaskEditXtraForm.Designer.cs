@@ -547,12 +547,12 @@ namespace Polenter.DesktopReminder.Design.Editing
                 {
                     if (this.presenter != null)
                     {
-                        this.presenter.CategoriesDeleted -= new EventHandler<CategoryEvents.CategoryListEventArgs>(this.LoadCategories);
+                        this.presenter.CategoriesAdded -= new EventHandler<CategoryEvents.CategoryListEventArgs>(this.LoadCategories);
                     }
                     this.presenter = value;
                     if (this.presenter != null)
                     {
-                        this.presenter.CategoriesDeleted += new EventHandler<CategoryEvents.CategoryListEventArgs>(this.LoadCategories);
+                        this.presenter.CategoriesAdded += new EventHandler<CategoryEvents.CategoryListEventArgs>(this.LoadCategories);
                     }
                 }
             }
