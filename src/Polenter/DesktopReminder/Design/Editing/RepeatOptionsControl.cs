@@ -69,9 +69,9 @@ namespace Polenter.DesktopReminder.Design.Editing
                 DateTime now;
 
                 now = _dateTimeProvider.GetCurrentTime(true);
-                // The button at index 1 is enabled only while the text differs from the current
+                // The current-year button is enabled only while the text differs from the current
                 // year. Text that is not a number parses to 0 and keeps it enabled.
-                _comboBox.Properties.Buttons[1].Enabled = (parsedYear != now.Year);
+                _comboBox.Properties.Buttons[CenterYear].Enabled = (parsedYear != now.Year);
             }
 
             #region ctors
