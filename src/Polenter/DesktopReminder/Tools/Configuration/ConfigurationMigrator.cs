@@ -51,33 +51,32 @@ namespace Polenter.DesktopReminder.Tools.Configuration
         }
         public void Migrate()
         {
-            var sasConfiguration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
-            var path = sasConfiguration.FilePath;
-            var directory = Path.GetDirectoryName(path);
+            var configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
+            var configFilePath = configuration.FilePath;
+            var configDirectory = Path.GetDirectoryName(configFilePath);
             // An existing folder means this version already has its own settings, so nothing is
             // migrated.
-            if (Directory.Exists(directory))
+            if (Directory.Exists(configDirectory))
                 return;
-            var path2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            path2 = Path.Combine(path2, "Polenter.DesktopReminder");
-            if (!Directory.Exists(path2))
+            var productFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            productFolder = Path.Combine(productFolder, "Polenter.DesktopReminder");
+            if (!Directory.Exists(productFolder))
                 return;
-            var list = Directory.GetDirectories(path2, "1.*.*.*", SearchOption.AllDirectories).ToList();
-            var source = list.Select(c => new ConfigurationFolder(c)).ToList();
-            var source2 = source.Where(c => c.Path.Contains("Polenter.DesktopReminder") && (c.Version != null));
-            source = source2.ToList();
+            var versionFolderPaths = Directory.GetDirectories(productFolder, "1.*.*.*", SearchOption.AllDirectories).ToList();
+            var versionFolders = versionFolderPaths.Select(c => new ConfigurationFolder(c)).ToList();
+            versionFolders = versionFolders.Where(c => c.Path.Contains("Polenter.DesktopReminder") && (c.Version != null)).ToList();
             // Folders are compared by their Version values, and the last entry is taken as
             // the newest.
-            source.Sort((c, y) => c.Version.CompareTo(y.Version));
-            var k = source.LastOrDefault();
-            if (k == null)
+            versionFolders.Sort((c, y) => c.Version.CompareTo(y.Version));
+            var newest = versionFolders.LastOrDefault();
+            if (newest == null)
                 return;
-            var text3 = Path.Combine(k.Path, "user.config");
-            if (!File.Exists(text3))
+            var newestConfigFile = Path.Combine(newest.Path, "user.config");
+            if (!File.Exists(newestConfigFile))
                 return;
             // The target folder is known to be missing here, and the copy needs it.
-            Directory.CreateDirectory(directory);
-            Migrate(text3, path);
+            Directory.CreateDirectory(configDirectory);
+            Migrate(newestConfigFile, configFilePath);
             // Settings already loaded keep their values until reloaded from the copied file.
             Settings.Default.Reload();
         }
