@@ -107,7 +107,7 @@ namespace Polenter.DesktopReminder.Design.Importing
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (this.categoryEditBinder != null))
+            if (disposing)
             {
                 this.categoryEditBinder.Presenter = null;
             }
