@@ -178,7 +178,9 @@ namespace Polenter.DesktopReminder.Design.Notepad {
         private void _NotesView_KeyPress(Object sender, KeyPressEventArgs e) {
             if (e.KeyChar == '\r') {
                 // Enter opens the focused note directly, since the mouse may not be over a data row.
-                if (GetFocusedNote() != null) OnCurrentNoteDoubleClick();
+                if (GetFocusedNote() != null) {
+                    OnCurrentNoteDoubleClick();
+                }
                 // Marks the key as handled so the Enter character is not processed any further.
                 e.Handled = true;
             }
