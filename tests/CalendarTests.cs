@@ -121,6 +121,19 @@ namespace Reminder.Tests
         }
 
         [Fact]
+        public void EveryLineAfterTheFirstOfATasksTextGoesIntoItsAppointmentsDescription()
+        {
+            var sync = TestApp.OpenNewDatabase();
+            using (new CalendarTab())
+            {
+                var task = SaveTask(sync, t => t.Text = string.Join(Environment.NewLine, "Call Bob", "about the car", "", "and the house"));
+
+                Assert.Equal("Call Bob", task.Appointment.Subject);
+                Assert.Equal("about the car" + Environment.NewLine + "and the house", task.Appointment.Description);
+            }
+        }
+
+        [Fact]
         public void MonthlyTasksFallOnTheirDayOrOnTheirWeekdayOfTheMonth()
         {
             var sync = TestApp.OpenNewDatabase();

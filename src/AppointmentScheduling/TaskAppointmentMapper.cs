@@ -259,7 +259,7 @@ namespace AppointmentScheduling
 
             string subjectDescriptionSeperator = System.Environment.NewLine;
             // RemoveEmptyEntries drops blank lines, so the subject is the first non-empty line and
-            // the description only the second one; later lines are not copied.
+            // the description holds every later one.
             string[] splittedText = text.Split(new string[] { subjectDescriptionSeperator }, StringSplitOptions.RemoveEmptyEntries);
 
             string subject = splittedText.Length > 0 ? splittedText[0] : null;
@@ -270,7 +270,7 @@ namespace AppointmentScheduling
                 subject = subject.Substring(0, 254);
             }
 
-            string description = splittedText.Length > 1 ? splittedText[1] : null;
+            string description = splittedText.Length > 1 ? string.Join(subjectDescriptionSeperator, splittedText, 1, splittedText.Length - 1) : null;
             if (overflow != null)
             {
                 description = description == null ? overflow : overflow + subjectDescriptionSeperator + description;
