@@ -455,8 +455,6 @@ namespace Polenter.DesktopReminder.Design.Editing
         {
             base.OnShown(e);
 
-            components.Dispose();
-
             // The baseline copy lives in its own nested unit of work, so edits to the task never
             // reach it. It is taken on Shown, after OnLoad has defaulted the alarm time, so that
             // default alone never counts as an unsaved change.
@@ -516,6 +514,7 @@ namespace Polenter.DesktopReminder.Design.Editing
             // Disposing the session also discards the nested unit of work that holds the baseline
             // copy.
             editedTask.Session.Dispose();
+            components.Dispose();
 
             ae.SharedState.DefaultGateway.Decrement();
 
