@@ -123,14 +123,10 @@ namespace Reminder.Tests
         [Fact]
         public void EveryLineAfterTheFirstOfATasksTextGoesIntoItsAppointmentsDescription()
         {
-            var sync = TestApp.OpenNewDatabase();
-            using (new CalendarTab())
-            {
-                var task = SaveTask(sync, t => t.Text = string.Join(Environment.NewLine, "Call Bob", "about the car", "", "and the house"));
+            var task = SaveTask(TestApp.OpenNewDatabase(), t => t.Text = string.Join(Environment.NewLine, "Call Bob", "about the car", "", "and the house"));
 
-                Assert.Equal("Call Bob", task.Appointment.Subject);
-                Assert.Equal("about the car" + Environment.NewLine + "and the house", task.Appointment.Description);
-            }
+            Assert.Equal("Call Bob", task.Appointment.Subject);
+            Assert.Equal("about the car" + Environment.NewLine + "and the house", task.Appointment.Description);
         }
 
         [Fact]
